@@ -1,0 +1,7 @@
+namespace Dorrora.DairySireSearch.DependencyServices
+{
+    public interface IAppVersion
+    {
+        string GetAppVersion();
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+namespace Dorrora.DairySireSearch.DependencyServices
+{
+    public interface IPathToBytes
+    {
+        Byte[] ToBytes(String path);
+    }
+}

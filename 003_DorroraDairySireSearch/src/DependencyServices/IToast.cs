@@ -1,0 +1,7 @@
+namespace Dorrora.DairySireSearch.DependencyServices
+{
+    public interface IToast
+    {
+        void Show(string message);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Dorrora.DairySireSearch.Models.LoginModels
+{
+    public enum AppleSignInCredentialState
+    {
+        Authorized,
+        Revoked,
+        NotFound,
+        Unknown
+    }
+}

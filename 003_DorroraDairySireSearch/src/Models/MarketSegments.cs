@@ -1,0 +1,8 @@
+namespace Dorrora.DairySireSearch.Models
+{
+    public enum MarketSegments
+    {
+        UnitedStates,
+        International
+    }
+}

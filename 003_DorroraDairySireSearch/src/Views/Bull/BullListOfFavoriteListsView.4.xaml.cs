@@ -1,0 +1,31 @@
+using Microsoft.AppCenter.Analytics;
+using Microsoft.AppCenter.Crashes;
+using Syncfusion.SfDataGrid.XForms;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Dorrora.DairySireSearch.Views.Bull
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class BullListOfFavoriteListsView : ContentPage
+    {
+        /// <summary>
+        /// Every selected row in this page's grid takes the one colour passed to the constructor.
+        /// </summary>
+        public class CustomSelectionController : GridSelectionController
+        {
+            public CustomSelectionController(SfDataGrid datagrid, Color selectionColor) : base(datagrid)
+            {
+                SelectionColor = selectionColor;
+            }
+
+            /// <summary>
+            /// The row index and row data are not used; the same colour comes back for every row.
+            /// </summary>
+            public override Color GetSelectionColor(int rowIndex, object rowData)
+            {
+                return SelectionColor;
+            }
+        }
+    }
+}

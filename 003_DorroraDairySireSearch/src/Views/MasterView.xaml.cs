@@ -1,0 +1,43 @@
+using System;
+using Dorrora.DairySireSearch.DTO;
+using Dorrora.DairySireSearch.ViewModels;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using Syncfusion.ListView.XForms;
+using Dorrora.DairySireSearch.Helpers;
+
+namespace Dorrora.DairySireSearch.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class MasterView : ContentPage
+    {
+        public MasterView()
+        {
+            InitializeComponent();
+        }
+
+        public void AssignMenuItems(BaseNavigationMenuItemComposite[] navigationMenuItems)
+        {
+            ViewModel.SetNavigationMenuItems(navigationMenuItems);
+        }
+
+        public void TapGestureRecognizer_Tapped(object sender, EventArgs e)
+        {
+            // Flips the current presented state, so each tap on the logo opens or closes the menu.
+            ShowMenu(!IsPresented);
+        }
+
+        public void MenuItemButton_ClickedHandler(object sender, EventArgs e)
+        {
+            var button = (ImageButton)sender;
+            // CommandParameter is bound to the row's item in every item template, so it holds that
+            // menu entry; a sender or parameter of another type throws InvalidCastException.
+            var menuItem = (BaseNavigationMenuItemComposite)button.CommandParameter;
+
+            // The arrow button calls the view model directly instead of going through the row's
+            // MenuItemCommand tap.
+            ViewModel.NavigateToMenuItem(menuItem, false);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace Skyline.Forms
+{
+    public interface IAppVersionService
+    {
+        string GetAppVersion();
+    }
+}

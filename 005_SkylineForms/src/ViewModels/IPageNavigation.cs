@@ -1,0 +1,9 @@
+namespace Skyline.Forms.ViewModels
+{
+    internal class IPageNavigation
+    {
+        public IPageNavigation()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Skyline.Forms.ViewModels
+{
+    internal class SinglePageNavigation
+    {
+        public SinglePageNavigation()
+        {
+        }
+    }
+}

@@ -89,6 +89,17 @@ namespace AppHost
             return Start(() => (Application)Activator.CreateInstance(appType));
         }
 
+        /// <summary>Starts the backend stand-in (MobileBackend.BackendServer) when it is built beside this program; its address.</summary>
+        public static string StartBackend()
+        {
+            Type server = Type.GetType("MobileBackend.BackendServer, MobileBackend");
+            if (server == null)
+                return null;
+            object backend = Activator.CreateInstance(server, new object[] { null });
+            server.GetMethod("Start").Invoke(backend, new object[] { 0 });
+            return (string)server.GetProperty("Url").GetValue(backend);
+        }
+
         /// <summary>Runs work on the main thread, as the user's taps and the platform's calls do.</summary>
         public static Task Run(Func<Task> work) => Dispatcher.Run(work);
 

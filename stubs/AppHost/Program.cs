@@ -1,6 +1,7 @@
 // The start program: does what the phone's launcher does, from the command line.
 //   dotnet run --project stubs/AppHost -- [--backend URL] [applink]
-// Starts the app against the backend named by --backend or DSS_BACKEND_URL, with its data in
+// Starts the app against the backend named by --backend or DSS_BACKEND_URL, else against the
+// backend stand-in (stubs/MobileBackend) started here on a free loopback port, with its data in
 // DSS_DATA_DIR (default ~/.dairysiresearch), waits for start-up to settle, hands in the app link if
 // one is given, then prints the page stack with each page's title and visible texts. Alerts and
 // action sheets are printed as they come, answered with their first button.
@@ -25,9 +26,12 @@ namespace AppHost
                     appLink = args[i];
             }
             if (string.IsNullOrEmpty(backend))
-                Host.Print($"No backend given (--backend URL or {BackendVariable}): the app uses its own backend addresses.");
+                backend = Host.StartBackend();
+            if (string.IsNullOrEmpty(backend))
+                Host.Print($"No backend given (--backend URL or {BackendVariable}) and no stand-in built: the app uses its own backend addresses.");
             else
                 Environment.SetEnvironmentVariable(BackendVariable, backend);
+            Host.Print($"Backend: {backend}");
             Host.Print($"Data folder: {DataFolder.Path}");
 
             Xamarin.Forms.Application app;

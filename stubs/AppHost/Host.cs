@@ -239,7 +239,7 @@ namespace AppHost
             string shown = null;
             if (element is Picker picker)
                 shown = $"{picker.Title}: {(picker.SelectedIndex >= 0 ? picker.Items[picker.SelectedIndex] : "")}";
-            else if (element.GetType().GetProperty("Text")?.GetValue(element) is string value && value.Length > 0)
+            else if (element.GetType().GetProperties().FirstOrDefault(p => p.Name == "Text" && p.PropertyType == typeof(string))?.GetValue(element) is string value && value.Length > 0)
                 shown = value;
             else if (element is Label label && label.FormattedText != null)
                 shown = label.FormattedText.ToString();
@@ -249,11 +249,22 @@ namespace AppHost
                 shown = cell.Text + (string.IsNullOrEmpty(cell.Detail) ? "" : " / " + cell.Detail);
             if (shown != null)
                 text.AppendLine($"{indent}{element.GetType().Name}: {shown.Replace("\n", " ")}");
-            var children = element is ListView list
-                ? ((ITemplatedItemsView<Cell>)list).TemplatedItems.Cast<Element>()
-                : ((IElementController)element).LogicalChildren;
+            IEnumerable<Element> children = ((IElementController)element).LogicalChildren;
+            if (element is ListView list)
+                children = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+            else if (element is ItemsView items && items.ItemsSource != null && items.ItemTemplate != null)
+                children = items.ItemsSource.Cast<object>().Select(item => ItemView(items, item));
             foreach (var child in children.ToList())
                 DescribeView(text, child, indent);
+        }
+
+        // A collection's row as its template makes it for the item.
+        static Element ItemView(ItemsView items, object item)
+        {
+            var template = items.ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, items) : items.ItemTemplate;
+            var view = (Element)template.CreateContent();
+            view.BindingContext = item;
+            return view;
         }
     }
 }

@@ -73,7 +73,11 @@ namespace AppHost
                 var app = create();
                 App = app;
                 _shown = new List<Page>();
-                app.DescendantAdded += (sender, e) => Enable(e.Element);
+                app.DescendantAdded += (sender, e) =>
+                {
+                    if (e.Element is Page added)
+                        added.IsPlatformEnabled = true;
+                };
                 app.ModalPushing += (sender, e) => Enable(e.Modal);
                 Enable(app.MainPage);
                 app.SendStart();

@@ -170,7 +170,7 @@ namespace Dorrora.DairySireSearch.Helpers
                 httpClient.DefaultRequestHeaders.Add("ZUMO-API-VERSION", "2.0.0");
 
                 // Missing email is sent as an empty query value rather than failing.
-                var uri = string.Format("{0}/api/DistributorController/VerifyDistributor?emailaddress={1}", "https://mobile-backend.example", Uri.EscapeDataString(SettingsHelper.LoginEmail ?? string.Empty));
+                var uri = string.Format("{0}/api/DistributorController/VerifyDistributor?emailaddress={1}", BackendAddress.MobileBackend, Uri.EscapeDataString(SettingsHelper.LoginEmail ?? string.Empty));
                 var res = await httpClient.GetAsync(new Uri(uri));
                 if (res.IsSuccessStatusCode)
                 {

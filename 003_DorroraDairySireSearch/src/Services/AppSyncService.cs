@@ -136,7 +136,7 @@ namespace Dorrora.DairySireSearch.Services
                 store.DefineTable<Dorrora.DairySireSearch.Models.TableSchemaModel>();
                 store.DefineTable<MarketingList>();
 
-                client = new MobileServiceClient("https://sire-search-backend.example", new HttpClientHandler());
+                client = new MobileServiceClient(BackendAddress.SyncService, new HttpClientHandler());
 
                 // The sync context must be set up with the store before any sync table is used.
                 await client.SyncContext.InitializeAsync(store, new AppSyncHandler(), StoreTrackingOptions.AllNotificationsAndChangeDetection);

@@ -49,7 +49,7 @@ namespace Dorrora.DairySireSearch.Services
             {
                 if (client == null)
                 {
-                    client = new MobileServiceClient("https://mobile-backend.example");
+                    client = new MobileServiceClient(BackendAddress.MobileBackend);
                 }
 
                 return client;
@@ -205,7 +205,7 @@ namespace Dorrora.DairySireSearch.Services
                     DateTime date = await AppRepository.Instance.BullRepository.GetLatestBullUpdateDate();
                     // The date is the newest update stored locally, so the server returns only
                     // bulls changed after it.
-                    string uri = "https://mobile-backend.example" + "/api/bulldetail/GetChangedBullDetails?skip=" + skip.ToString() + "&take=" + pageSize.ToString() + "&date=" + date.ToString("yyy-MM-ddTHH:mm:ss.fff");
+                    string uri = BackendAddress.MobileBackend + "/api/bulldetail/GetChangedBullDetails?skip=" + skip.ToString() + "&take=" + pageSize.ToString() + "&date=" + date.ToString("yyy-MM-ddTHH:mm:ss.fff");
 
                     var res = await client.GetAsync(new Uri(uri));
                     res.EnsureSuccessStatusCode();
@@ -240,7 +240,7 @@ namespace Dorrora.DairySireSearch.Services
                 //This is our first time download bull details
                 do
                 {
-                    string uri = "https://mobile-backend.example" + "/api/bulldetail/getbulldetails?skip=" + skip.ToString() + "&take=" + pageSize.ToString();
+                    string uri = BackendAddress.MobileBackend + "/api/bulldetail/getbulldetails?skip=" + skip.ToString() + "&take=" + pageSize.ToString();
 
                     var res = await client.GetAsync(new Uri(uri));
                     res.EnsureSuccessStatusCode();

@@ -55,7 +55,7 @@ namespace Dorrora.DairySireSearch.Services
             // Reachability is probed only when the network rules allow use: Wi-Fi-only needs Wi-Fi
             // or desktop plus login, otherwise any connection will do.
             if ((isWifiSettingOn && IsWifiAConnectionType()) && isConnected && isLoggedIn || (!isWifiSettingOn && isConnected))
-                isReachableAndConnected = await CrossConnectivity.Current.IsRemoteReachable("https://mobile-backend.example", 80, 5000);
+                isReachableAndConnected = await CrossConnectivity.Current.IsRemoteReachable(BackendAddress.MobileBackend, BackendAddress.ReachabilityPort, 5000);
             else
                 isReachableAndConnected = false;
 

@@ -30,11 +30,11 @@ namespace MobileBackend
         List<string> distributors;
 
         /// <summary>
-        /// dataFolder defaults to the data folder beside this assembly.
+        /// dataFolder defaults to the MobileBackendData folder beside this assembly (a copy of data/).
         /// </summary>
         public BackendServer(string dataFolder = null)
         {
-            this.dataFolder = dataFolder ?? Path.Combine(Path.GetDirectoryName(typeof(BackendServer).Assembly.Location), "data");
+            this.dataFolder = dataFolder ?? Path.Combine(Path.GetDirectoryName(typeof(BackendServer).Assembly.Location), "MobileBackendData");
         }
 
         /// <summary>

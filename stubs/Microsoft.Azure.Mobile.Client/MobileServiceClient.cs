@@ -248,6 +248,11 @@ namespace Microsoft.WindowsAzure.MobileServices
             return JObject.FromObject(item, Serializer);
         }
 
+        internal static string IdOf(JObject item)
+        {
+            return (string)item.GetValue(MobileServiceSystemColumns.Id, StringComparison.OrdinalIgnoreCase);
+        }
+
         internal static T ToItem<T>(JToken token)
         {
             return token.ToObject<T>(Serializer);

@@ -86,7 +86,7 @@ namespace Microsoft.WindowsAzure.MobileServices.SQLiteStore
 
         internal void Upsert(string tableName, JObject item)
         {
-            string id = (string)item.GetValue(MobileServiceSystemColumns.Id, StringComparison.OrdinalIgnoreCase);
+            string id = MobileServiceJson.IdOf(item);
             lock (connection)
             {
                 connection.Execute("INSERT OR REPLACE INTO " + Name(tableName) + " (Id, Json) VALUES (?, ?)", id, item.ToString(Formatting.None));

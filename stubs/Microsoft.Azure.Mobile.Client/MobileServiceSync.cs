@@ -213,7 +213,7 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
         public async Task<JObject> ExecuteAsync()
         {
             string path = "/tables/" + TableName;
-            string id = (string)Item.GetValue(MobileServiceSystemColumns.Id, StringComparison.OrdinalIgnoreCase);
+            string id = MobileServiceJson.IdOf(Item);
             string version = (string)Item.GetValue(MobileServiceSystemColumns.Version, StringComparison.OrdinalIgnoreCase);
             string body;
             if (Kind == MobileServiceTableOperationKind.Insert)
@@ -275,7 +275,7 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
             if (item != null)
             {
                 context.Store.Upsert(TableName, item);
-                context.Changed(TableName, (string)item.GetValue(MobileServiceSystemColumns.Id, StringComparison.OrdinalIgnoreCase));
+                context.Changed(TableName, MobileServiceJson.IdOf(item));
             }
             return Task.CompletedTask;
         }
@@ -384,7 +384,7 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
         public Task InsertAsync(T instance)
         {
             var item = MobileServiceJson.ToJObject(instance);
-            string id = (string)item[MobileServiceSystemColumns.Id];
+            string id = MobileServiceJson.IdOf(item);
             if (string.IsNullOrEmpty(id))
             {
                 id = Guid.NewGuid().ToString();
@@ -403,22 +403,39 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
 
         public Task UpdateAsync(T instance)
         {
-            var item = MobileServiceJson.ToJObject(instance);
-            string id = (string)item[MobileServiceSystemColumns.Id];
-            Store.Upsert(TableName, item);
-            context.Enqueue(TableName, id, MobileServiceTableOperationKind.Update, null);
-            context.Changed(TableName, id);
-            return Task.CompletedTask;
+            return Change(instance, MobileServiceTableOperationKind.Update);
         }
 
         public Task DeleteAsync(T instance)
         {
+            return Change(instance, MobileServiceTableOperationKind.Delete);
+        }
+
+        /// <summary>
+        /// Writes (or deletes) the row and queues the change; a queued delete keeps the item, since
+        /// the row is gone by push time.
+        /// </summary>
+        Task Change(T instance, MobileServiceTableOperationKind kind)
+        {
             var item = MobileServiceJson.ToJObject(instance);
-            string id = (string)item[MobileServiceSystemColumns.Id];
-            Store.Delete(TableName, id);
-            context.Enqueue(TableName, id, MobileServiceTableOperationKind.Delete, item);
+            string id = MobileServiceJson.IdOf(item);
+            bool delete = kind == MobileServiceTableOperationKind.Delete;
+            if (delete)
+            {
+                Store.Delete(TableName, id);
+            }
+            else
+            {
+                Store.Upsert(TableName, item);
+            }
+            context.Enqueue(TableName, id, kind, delete ? item : null);
             context.Changed(TableName, id);
             return Task.CompletedTask;
+        }
+
+        string PullPointKey(string queryId)
+        {
+            return "deltaToken|" + TableName + "|" + queryId;
         }
 
         /// <summary>
@@ -432,7 +449,7 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
             {
                 await context.PushAsync();
             }
-            string pointKey = "deltaToken|" + TableName + "|" + queryId;
+            string pointKey = PullPointKey(queryId);
             string since = queryId == null ? null : Store.GetConfig(pointKey);
             string path = "/tables/" + TableName + "?__includeDeleted=true" + (since == null ? string.Empty : "&updatedAt=" + Uri.EscapeDataString(since));
             var rows = (JArray)MobileServiceJson.Parse(await context.Client.SendAsync(HttpMethod.Get, path, null, null));
@@ -440,7 +457,7 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
             DateTimeOffset? latest = null;
             foreach (JObject row in rows)
             {
-                string id = (string)row[MobileServiceSystemColumns.Id];
+                string id = MobileServiceJson.IdOf(row);
                 var updatedAt = (DateTimeOffset?)row[MobileServiceSystemColumns.UpdatedAt];
                 if (updatedAt != null && (latest == null || updatedAt > latest))
                 {
@@ -493,7 +510,7 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
             }
             if (!string.IsNullOrEmpty(queryId))
             {
-                Store.SetConfig("deltaToken|" + TableName + "|" + queryId, null);
+                Store.SetConfig(PullPointKey(queryId), null);
             }
             var selection = (MobileServiceTableQuery<T>)(query ?? CreateQuery());
             foreach (var json in Store.Read(TableName))
@@ -501,7 +518,7 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
                 var row = MobileServiceJson.Parse(json);
                 if (selection.Apply(new[] { MobileServiceJson.ToItem<T>(row) }).Any())
                 {
-                    Store.Delete(TableName, (string)((JObject)row).GetValue(MobileServiceSystemColumns.Id, StringComparison.OrdinalIgnoreCase));
+                    Store.Delete(TableName, MobileServiceJson.IdOf((JObject)row));
                 }
             }
             return Task.CompletedTask;

@@ -11,11 +11,8 @@ namespace Microsoft.AppCenter
     {
         static readonly List<string> log = new List<string>();
 
-        public static IReadOnlyList<Type> StartedServices { get; private set; } = new Type[0];
-
         public static void Start(string appSecret, params Type[] services)
         {
-            StartedServices = services;
             Record("Start " + string.Join(", ", services.Select(s => s.Name)));
         }
 

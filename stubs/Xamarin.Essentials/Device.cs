@@ -5,38 +5,18 @@ using System.Reflection;
 
 namespace Xamarin.Essentials
 {
-    public readonly struct DevicePlatform : IEquatable<DevicePlatform>
+    public enum DevicePlatform
     {
-        readonly string name;
-
-        internal DevicePlatform(string name) => this.name = name;
-
-        public static DevicePlatform iOS { get; } = new DevicePlatform("iOS");
-        public static DevicePlatform Unknown { get; } = new DevicePlatform("Unknown");
-
-        public bool Equals(DevicePlatform other) => name == other.name;
-        public override bool Equals(object obj) => obj is DevicePlatform other && Equals(other);
-        public override int GetHashCode() => name?.GetHashCode() ?? 0;
-        public override string ToString() => name ?? "";
-        public static bool operator ==(DevicePlatform left, DevicePlatform right) => left.Equals(right);
-        public static bool operator !=(DevicePlatform left, DevicePlatform right) => !left.Equals(right);
+        Unknown,
+        Android,
+        iOS,
+        UWP
     }
 
-    public readonly struct DeviceIdiom : IEquatable<DeviceIdiom>
+    public enum DeviceIdiom
     {
-        readonly string name;
-
-        DeviceIdiom(string name) => this.name = name;
-
-        public static DeviceIdiom Phone { get; } = new DeviceIdiom("Phone");
-        public static DeviceIdiom Desktop { get; } = new DeviceIdiom("Desktop");
-
-        public bool Equals(DeviceIdiom other) => name == other.name;
-        public override bool Equals(object obj) => obj is DeviceIdiom other && Equals(other);
-        public override int GetHashCode() => name?.GetHashCode() ?? 0;
-        public override string ToString() => name ?? "";
-        public static bool operator ==(DeviceIdiom left, DeviceIdiom right) => left.Equals(right);
-        public static bool operator !=(DeviceIdiom left, DeviceIdiom right) => !left.Equals(right);
+        Phone,
+        Desktop
     }
 
     public static class DeviceInfo
@@ -47,7 +27,7 @@ namespace Xamarin.Essentials
             {
                 try
                 {
-                    return new DevicePlatform(Xamarin.Forms.Device.RuntimePlatform);
+                    return Enum.TryParse(Xamarin.Forms.Device.RuntimePlatform, out DevicePlatform platform) ? platform : DevicePlatform.Unknown;
                 }
                 catch (InvalidOperationException)
                 {

@@ -29,10 +29,10 @@ namespace Syncfusion.Pdf
 
     public class PdfMargins
     {
-        public float Left { get; set; } = 40;
-        public float Top { get; set; } = 40;
-        public float Right { get; set; } = 40;
-        public float Bottom { get; set; } = 40;
+        internal float Left { get; set; } = 40;
+        internal float Top { get; set; } = 40;
+        internal float Right { get; set; } = 40;
+        internal float Bottom { get; set; } = 40;
 
         public float All
         {
@@ -47,11 +47,11 @@ namespace Syncfusion.Pdf
     {
         public PdfPageOrientation Orientation { get; set; }
 
-        public PdfMargins Margins { get; set; } = new PdfMargins();
+        public PdfMargins Margins { get; } = new PdfMargins();
 
-        public float Width { get; set; } = 595f;
+        public float Width { get; } = 595f;
 
-        public float Height { get; set; } = 842f;
+        internal float Height { get; } = 842f;
     }
 
     public class PdfPageTemplateElement
@@ -62,7 +62,7 @@ namespace Syncfusion.Pdf
             Graphics = new PdfGraphics(() => Bounds.Size);
         }
 
-        public RectangleF Bounds { get; set; }
+        public RectangleF Bounds { get; }
 
         public PdfGraphics Graphics { get; }
     }
@@ -140,9 +140,9 @@ namespace Syncfusion.Pdf
             this.document = document;
         }
 
-        public int Count => pages.Count;
+        internal int Count => pages.Count;
 
-        public PdfPage this[int index] => pages[index];
+        internal PdfPage this[int index] => pages[index];
 
         public PdfPage Add()
         {
@@ -170,7 +170,7 @@ namespace Syncfusion.Pdf
 
         public PdfPageCollection Pages { get; }
 
-        public PdfDocumentTemplate Template { get; set; } = new PdfDocumentTemplate();
+        public PdfDocumentTemplate Template { get; } = new PdfDocumentTemplate();
 
         /// <summary>Appends every page of the loaded documents, in order.</summary>
         public static void Merge(PdfDocument dest, PdfLoadedDocument[] sourceDocuments)

@@ -39,7 +39,7 @@ namespace Syncfusion.Pdf.Graphics
 
         public float Size { get; }
 
-        public PdfFontStyle Style { get; }
+        internal PdfFontStyle Style { get; }
 
         /// <summary>The line height of the font, in points.</summary>
         public float Height => (float)XFont.GetHeight();

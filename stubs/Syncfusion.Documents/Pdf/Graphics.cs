@@ -18,9 +18,9 @@ namespace Syncfusion.Pdf.Graphics
             R = red; G = green; B = blue; A = alpha;
         }
 
-        public byte R { get; }
-        public byte G { get; }
-        public byte B { get; }
+        internal byte R { get; }
+        internal byte G { get; }
+        internal byte B { get; }
         internal byte A { get; }
 
         internal XColor ToXColor() => XColor.FromArgb(A, R, G, B);
@@ -37,14 +37,14 @@ namespace Syncfusion.Pdf.Graphics
 
     public class PdfSolidBrush : PdfBrush
     {
+        readonly PdfColor color;
+
         public PdfSolidBrush(PdfColor color)
         {
-            Color = color;
+            this.color = color;
         }
 
-        public PdfColor Color { get; set; }
-
-        internal override PdfColor BrushColor => Color;
+        internal override PdfColor BrushColor => color;
     }
 
     public static class PdfBrushes
@@ -70,9 +70,9 @@ namespace Syncfusion.Pdf.Graphics
             Width = width;
         }
 
-        public PdfColor Color { get; set; }
+        internal PdfColor Color { get; }
 
-        public float Width { get; set; }
+        internal float Width { get; }
 
         internal bool IsVisible => Color.A != 0;
 

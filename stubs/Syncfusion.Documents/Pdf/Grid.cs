@@ -24,7 +24,7 @@ namespace Syncfusion.Pdf.Grid
 
     public class PdfPaddings
     {
-        public PdfPaddings() : this(0.5f, 0.5f, 0.5f, 0.5f) { }
+        internal PdfPaddings() : this(0.5f, 0.5f, 0.5f, 0.5f) { }
 
         public PdfPaddings(float left, float right, float top, float bottom)
         {
@@ -103,11 +103,7 @@ namespace Syncfusion.Pdf.Grid
 
         PdfStringFormat stringFormat;
 
-        public PdfStringFormat StringFormat
-        {
-            get => stringFormat ??= new PdfStringFormat();
-            set => stringFormat = value;
-        }
+        public PdfStringFormat StringFormat => stringFormat ??= new PdfStringFormat();
 
         internal PdfStringFormat OwnStringFormat => stringFormat;
 
@@ -124,7 +120,7 @@ namespace Syncfusion.Pdf.Grid
             this.row = row;
         }
 
-        public int Count => Fill().Count;
+        internal int Count => Fill().Count;
 
         public PdfGridCell this[int index] => Fill()[index];
 
@@ -154,11 +150,7 @@ namespace Syncfusion.Pdf.Grid
 
         public PdfGridCellCollection Cells { get; }
 
-        public PdfGridRowStyle Style
-        {
-            get => style ??= new PdfGridRowStyle();
-            set => style = value;
-        }
+        public PdfGridRowStyle Style => style ??= new PdfGridRowStyle();
 
         /// <summary>The height set, or else the height the cells' content needs.</summary>
         public float Height
@@ -204,8 +196,6 @@ namespace Syncfusion.Pdf.Grid
             this.grid = grid;
         }
 
-        public int Count => rows.Count;
-
         public PdfGridRow this[int index] => rows[index];
 
         public void Add(int count)
@@ -226,11 +216,7 @@ namespace Syncfusion.Pdf.Grid
         /// <summary>The width set; zero lets the column share the room the set columns leave.</summary>
         public float Width { get; set; }
 
-        public PdfStringFormat Format
-        {
-            get => format ??= new PdfStringFormat();
-            set => format = value;
-        }
+        public PdfStringFormat Format => format ??= new PdfStringFormat();
 
         internal PdfStringFormat OwnFormat => format;
     }
@@ -268,16 +254,12 @@ namespace Syncfusion.Pdf.Grid
 
     public class PdfGridLayoutResult
     {
-        internal PdfGridLayoutResult(PdfPage page, RectangleF bounds)
+        internal PdfGridLayoutResult(RectangleF bounds)
         {
-            Page = page;
             Bounds = bounds;
         }
 
-        /// <summary>The page the grid ended on.</summary>
-        public PdfPage Page { get; }
-
-        /// <summary>Where the grid's last part lies on that page.</summary>
+        /// <summary>Where the grid's last part lies on the page it ended on.</summary>
         public RectangleF Bounds { get; }
     }
 
@@ -296,7 +278,7 @@ namespace Syncfusion.Pdf.Grid
     public class PdfGrid
     {
         static readonly PdfFont defaultFont = new PdfStandardFont(PdfFontFamily.Helvetica, 8f);
-        object dataSource;
+        PdfPen defaultBorder = PdfPens.Black;
 
         public PdfGrid()
         {
@@ -310,7 +292,7 @@ namespace Syncfusion.Pdf.Grid
 
         public PdfGridHeaderCollection Headers { get; }
 
-        public PdfGridStyle Style { get; set; } = new PdfGridStyle();
+        public PdfGridStyle Style { get; } = new PdfGridStyle();
 
         public bool RepeatHeader { get; set; }
 
@@ -322,10 +304,8 @@ namespace Syncfusion.Pdf.Grid
         /// </summary>
         public object DataSource
         {
-            get => dataSource;
             set
             {
-                dataSource = value;
                 if (value is DataTable table)
                 {
                     Columns.Add(table.Columns.Count);
@@ -346,16 +326,10 @@ namespace Syncfusion.Pdf.Grid
             }
         }
 
-        /// <summary>TableGrid: thin black lines round every cell.</summary>
+        /// <summary>TableGrid: thin black lines round every cell that sets no border of its own.</summary>
         public void ApplyBuiltinStyle(PdfGridBuiltinStyle gridStyle)
         {
-            foreach (var row in Headers.All.Concat(Rows.All))
-            {
-                for (int c = 0; c < row.Cells.Count; c++)
-                {
-                    row.Cells[c].Style.Borders.All = new PdfPen(PdfBrushes.Black, 0.5f);
-                }
-            }
+            defaultBorder = new PdfPen(PdfBrushes.Black, 0.5f);
         }
 
         public PdfGridLayoutResult Draw(PdfPage page, PointF location)
@@ -404,7 +378,7 @@ namespace Syncfusion.Pdf.Grid
                 cy += DrawRow(page.Graphics, row, x, cy, widths);
                 rowsOnPage++;
             }
-            return new PdfGridLayoutResult(page, new RectangleF(x, top, widths.Sum(), cy - top));
+            return new PdfGridLayoutResult(new RectangleF(x, top, widths.Sum(), cy - top));
         }
 
         /// <summary>Draws the whole grid on the graphics, without breaking it across pages.</summary>
@@ -522,9 +496,9 @@ namespace Syncfusion.Pdf.Grid
             DrawBorder(graphics, borders.Right, bounds.X + bounds.Width, bounds.Y, bounds.X + bounds.Width, bounds.Y + bounds.Height);
         }
 
-        static void DrawBorder(PdfGraphics graphics, PdfPen pen, float x1, float y1, float x2, float y2)
+        void DrawBorder(PdfGraphics graphics, PdfPen pen, float x1, float y1, float x2, float y2)
         {
-            graphics.DrawLine(pen ?? PdfPens.Black, new PointF(x1, y1), new PointF(x2, y2));
+            graphics.DrawLine(pen ?? defaultBorder, new PointF(x1, y1), new PointF(x2, y2));
         }
 
         /// <summary>Stretch fills the cell's inner area; Center fits the image inside it, centred.</summary>

@@ -276,7 +276,6 @@ namespace Syncfusion.XlsIO.Implementation
 
         public bool Bold
         {
-            get => First.Style.Font.Bold;
             set => XL.Style.Font.Bold = value;
         }
 
@@ -332,7 +331,6 @@ namespace Syncfusion.XlsIO.Implementation
     internal class NameImpl : IName
     {
         readonly WorksheetImpl sheet;
-        IRange refersTo;
 
         internal NameImpl(WorksheetImpl sheet, string name)
         {
@@ -344,10 +342,8 @@ namespace Syncfusion.XlsIO.Implementation
 
         public IRange RefersToRange
         {
-            get => refersTo;
             set
             {
-                refersTo = value;
                 var range = (RangeImpl)value;
                 if (sheet.Sheet.DefinedNames.Contains(Name))
                 {

@@ -21,7 +21,7 @@ namespace Syncfusion.XlsIO
 
     public interface IApplication
     {
-        ExcelVersion DefaultVersion { get; set; }
+        ExcelVersion DefaultVersion { set; }
         IWorkbooks Workbooks { get; }
     }
 
@@ -79,13 +79,13 @@ namespace Syncfusion.XlsIO
 
     public interface IFont
     {
-        bool Bold { get; set; }
+        bool Bold { set; }
     }
 
     public interface IName
     {
         string Name { get; }
-        IRange RefersToRange { get; set; }
+        IRange RefersToRange { set; }
     }
 
     public interface INames
@@ -97,7 +97,8 @@ namespace Syncfusion.XlsIO
 
     public class Application : IApplication
     {
-        public ExcelVersion DefaultVersion { get; set; }
+        /// <summary>ClosedXML writes the one xlsx format, which every listed version reads.</summary>
+        public ExcelVersion DefaultVersion { set { } }
 
         public IWorkbooks Workbooks { get; } = new WorkbooksImpl();
     }

@@ -29,9 +29,9 @@ namespace Syncfusion.Pdf
 
     public class PdfMargins
     {
-        internal float Left { get; set; } = 40;
+        public float Left { get; private set; } = 40;
         internal float Top { get; set; } = 40;
-        internal float Right { get; set; } = 40;
+        public float Right { get; private set; } = 40;
         internal float Bottom { get; set; } = 40;
 
         public float All

@@ -345,7 +345,8 @@ namespace Syncfusion.Pdf.Grid
         /// <summary>
         /// Draws the grid on the page and, where its rows pass the bottom of the page's client area,
         /// goes on at the top of the next page (added when there is none), with the header rows
-        /// again when RepeatHeader is set.
+        /// again when RepeatHeader is set. That is the one layout the format asks for (Paginate,
+        /// FitPage).
         /// </summary>
         public PdfGridLayoutResult Draw(PdfPage page, float x, float y, float width, PdfGridLayoutFormat format)
         {
@@ -387,15 +388,13 @@ namespace Syncfusion.Pdf.Grid
             DrawWhole(graphics, location.X, location.Y, graphics.ClientSize.Width - location.X);
         }
 
-        float DrawWhole(PdfGraphics graphics, float x, float y, float width)
+        void DrawWhole(PdfGraphics graphics, float x, float y, float width)
         {
             var widths = ColumnWidths(width);
-            float cy = y;
             foreach (var row in Headers.All.Concat(Rows.All))
             {
-                cy += DrawRow(graphics, row, x, cy, widths);
+                y += DrawRow(graphics, row, x, y, widths);
             }
-            return cy - y;
         }
 
         /// <summary>

@@ -156,7 +156,8 @@ namespace Syncfusion.Pdf.Graphics
                     return new FontResolverInfo(familyName, isBold, isItalic);
                 }
             }
-            var pattern = familyName + (isBold ? ":bold" : "") + (isItalic ? ":italic" : "");
+            // PDFsharp embeds TrueType outlines, so fontconfig is asked for a TrueType face.
+            var pattern = familyName + (isBold ? ":bold" : "") + (isItalic ? ":italic" : "") + ":fontformat=TrueType";
             return new FontResolverInfo("file:" + MachineFontFile(pattern));
         }
 

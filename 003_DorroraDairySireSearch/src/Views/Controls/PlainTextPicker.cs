@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace Dorrora.DairySireSearch.Views.Controls
+{
+    /// <summary>
+    /// A Picker the app's style targets (FontSize, HorizontalTextAlignment).
+    /// </summary>
+    public class PlainTextPicker : Picker
+    {
+    }
+}

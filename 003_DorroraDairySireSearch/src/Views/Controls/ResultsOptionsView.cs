@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace Dorrora.DairySireSearch.Views.Controls
+{
+    /// <summary>
+    /// A view the app's style targets (BackgroundColor).
+    /// </summary>
+    public class ResultsOptionsView : ContentView
+    {
+    }
+}

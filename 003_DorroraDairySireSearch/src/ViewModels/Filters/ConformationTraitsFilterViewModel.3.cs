@@ -8,7 +8,6 @@ using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels.Interfaces;
 using Dorrora.DairySireSearch.ViewModels.UserControls;
 using Skyline.Forms;
-using Skyline.Forms.ViewModels.Popup;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 

@@ -6,7 +6,6 @@ using Dorrora.DairySireSearch.Models;
 using Skyline.Forms;
 using Xamarin.Forms;
 using System.Linq;
-using Dorrora.DairySireSearch.Constants;
 using Dorrora.DairySireSearch.Methods;
 using Dorrora.Style.Constants;
 using Dorrora.Style.Forms;

@@ -13,7 +13,6 @@ using Xamarin.Forms.Xaml;
 using Syncfusion.XlsIO;
 using Syncfusion.XlsIO.Implementation;
 using Plugin.Messaging;
-using Dorrora.DairySireSearch.Constants;
 using Dorrora.DairySireSearch.Extension;
 using Dorrora.DairySireSearch.Views.Proposal;
 using Syncfusion.Pdf;

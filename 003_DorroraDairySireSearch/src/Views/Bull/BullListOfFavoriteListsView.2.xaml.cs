@@ -9,7 +9,6 @@ using Syncfusion.XForms.Buttons;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Dorrora.DairySireSearch.Helpers.Constants;
 
 namespace Dorrora.DairySireSearch.Views.Bull
 {

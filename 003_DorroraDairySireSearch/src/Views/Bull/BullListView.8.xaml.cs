@@ -1,6 +1,5 @@
 using System.Drawing;
 using FFImageLoading.Forms;
-using Dorrora.DairySireSearch.Constants;
 using Dorrora.DairySireSearch.Enums;
 using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Models.Bind;

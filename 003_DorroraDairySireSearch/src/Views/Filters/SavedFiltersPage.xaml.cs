@@ -1,5 +1,4 @@
 using FFImageLoading.Forms;
-using Dorrora.DairySireSearch.Constants;
 using Dorrora.DairySireSearch.Converters;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;

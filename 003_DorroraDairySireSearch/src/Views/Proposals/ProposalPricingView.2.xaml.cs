@@ -1,8 +1,6 @@
-using Dorrora.DairySireSearch.Constants;
 using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Interfaces;
 using Dorrora.DairySireSearch.Models;
-using Skyline.Forms.Plugin.Abstractions;
 using Syncfusion.GridCommon.ScrollAxis;
 using Syncfusion.SfDataGrid.XForms;
 using Xamarin.Forms;

@@ -13,7 +13,7 @@ namespace Dorrora.DairySireSearch.Views.Controls
         public DorroraHamburgerMenuButton()
         {
             BindingContext = new DorroraHamburgerMenuButtonViewModel();
-            SetBinding(CommandProperty, "MenuClickedCommand");
+            this.SetBinding(CommandProperty, "MenuClickedCommand");
 
             var menuImage = new Image
             {

@@ -2,6 +2,9 @@
 // the order it shows them.
 using System.Collections;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Syncfusion.SfListView.XForms")]
 
 namespace Syncfusion.DataSource
 {

@@ -1,11 +1,7 @@
 // Stand-in for the vendor text input layout (Syncfusion.XForms.TextInputLayout.SfTextInputLayout):
 // a ContentView that holds its input view as its content and keeps the hint, colours and error
 // state it is given. No drawing of its own.
-using System.Runtime.CompilerServices;
 using Xamarin.Forms;
-
-[assembly: InternalsVisibleTo("Syncfusion.SfListView.XForms")]
-[assembly: InternalsVisibleTo("Syncfusion.SfDataGrid.XForms")]
 
 namespace Syncfusion.XForms.TextInputLayout
 {

@@ -1,7 +1,8 @@
 // Stand-in for the vendor list view (Syncfusion.ListView.XForms.SfListView): a view that holds its
-// items (in DataSource.DisplayItems, in source order), its templates and its selection, and raises
-// SelectionChanged when the selection changes and Loaded when it is first laid out. It draws no
-// rows of its own.
+// items (in DataSource.DisplayItems, in source order), its templates and its selection, shows one
+// view per item made from its item template (a stack of them as its content), and raises
+// SelectionChanged when the selection changes and Loaded when it is first laid out. No scrolling,
+// sizing or drawing of its own.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -50,7 +51,8 @@ namespace Syncfusion.ListView.XForms
                 propertyChanged: (b, o, n) => ((SfListView)b).OnItemsSourceChanged((IEnumerable)o, (IEnumerable)n));
 
         public static readonly BindableProperty ItemTemplateProperty =
-            BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(SfListView), null);
+            BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(SfListView), null,
+                propertyChanged: (b, o, n) => ((SfListView)b).ShowItems());
 
         public static readonly BindableProperty SelectedItemTemplateProperty =
             BindableProperty.Create(nameof(SelectedItemTemplate), typeof(DataTemplate), typeof(SfListView), null);
@@ -151,6 +153,7 @@ namespace Syncfusion.ListView.XForms
         public void RefreshListViewItem(int startIndex, int endIndex, bool canReload)
         {
             DataSource.Refresh(ItemsSource);
+            ShowItems();
         }
 
         protected override void OnSizeAllocated(double width, double height)
@@ -169,11 +172,29 @@ namespace Syncfusion.ListView.XForms
             if (newSource is INotifyCollectionChanged newObservable)
                 newObservable.CollectionChanged += OnSourceCollectionChanged;
             DataSource.Refresh(newSource);
+            ShowItems();
         }
 
         void OnSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             DataSource.Refresh(ItemsSource);
+            ShowItems();
+        }
+
+        void ShowItems()
+        {
+            var items = new StackLayout { Spacing = 0 };
+            foreach (var item in DataSource.DisplayItems)
+            {
+                var template = ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, this) : ItemTemplate;
+                var content = template?.CreateContent();
+                var view = content as View ?? (content as ViewCell)?.View;
+                if (view == null)
+                    continue;
+                view.BindingContext = item;
+                items.Children.Add(view);
+            }
+            Content = items;
         }
 
         void OnSelectedItemChanged(object item)

@@ -9,19 +9,6 @@ namespace Dorrora.DairySireSearch.Services
 {
     public partial class FilterService
     {
-        private static string priceType;
-
-        /// <summary>
-        /// This holds the deferred query built up by the filters. Nothing is evaluated until a
-        /// caller enumerates it, so a change to the bulls or to the filter items before then
-        /// changes the result.
-        /// </summary>
-        private IEnumerable<Bull> filteredBullQuery { get; set; }
-
-        private List<Bull> originalListOfBulls { get; set; }
-
-        private BreedSelectionItem selectedFilterBreed { get; set; }
-
         /// <summary>
         /// The AAA selection does not narrow anything; the current query is returned unchanged.
         /// </summary>

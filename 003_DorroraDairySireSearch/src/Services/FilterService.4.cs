@@ -12,13 +12,6 @@ namespace Dorrora.DairySireSearch.Services
     {
 
         /// <summary>
-        /// Every Apply method reads this sequence and returns a narrower one without assigning it
-        /// back, so the caller decides whether a result becomes the input for the next filter.
-        /// </summary>
-        IEnumerable<Bull> filteredBullQuery { get; set; }
-
-
-        /// <summary>
         /// Range filter on JPI. The conformation filters that follow repeat this shape for one
         /// trait each, with the same inclusive bounds.
         /// </summary>

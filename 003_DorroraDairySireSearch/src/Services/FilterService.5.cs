@@ -10,13 +10,6 @@ namespace Dorrora.DairySireSearch.Services
 	public partial class FilterService
 	{
 		/// <summary>
-		/// Source sequence every Apply* method narrows; each returns a deferred query over it, so
-		/// the predicates run only when the result is enumerated, against whatever this property
-		/// holds at that time.
-		/// </summary>
-		private IEnumerable<Bull> filteredBullQuery { get; set; }
-
-		/// <summary>
 		/// Each min/max filter keeps only bulls that have a value for the trait and lie in the
 		/// inclusive range, so a bull with no value is dropped even when the range covers
 		/// everything. With min 2 and max 5, values 2 and 5 pass and 1.9 and null do not.

@@ -10,9 +10,6 @@ namespace Dorrora.DairySireSearch.Services
 {
     public partial class FilterService
     {
-        private Filter filter { get; set; }
-        private IEnumerable<Bull> filteredBullQuery { get; set; }
-
         #region Pro Filters
         /// <summary>
         /// Each range filter keeps bulls whose value lies between the selected min and max, both

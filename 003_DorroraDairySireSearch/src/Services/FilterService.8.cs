@@ -9,8 +9,6 @@ namespace Dorrora.DairySireSearch.Services
     {
 
 
-        private Filter filter { get; set; }
-
         private static double getMin(double a, double b)
         {
             return (a < b) ? a : b;

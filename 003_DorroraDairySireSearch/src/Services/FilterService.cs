@@ -1,6 +1,5 @@
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Models.Filters;
-using Dorrora.DairySireSearch.Utility;
 using System.Collections.Generic;
 
 namespace Dorrora.DairySireSearch.Services

@@ -502,6 +502,8 @@ namespace Dorrora.DairySireSearch.Models
             OpenBreedListViewCommand = new Command(OpenBreedListView);
         }
 
+        // Not data: kept out of a saved filter's JSON, which may only name this assembly's types.
+        [Newtonsoft.Json.JsonIgnore]
         public ICommand OpenBreedListViewCommand { private set; get; }
 
         /// <summary>

@@ -12,6 +12,13 @@ namespace Dorrora.DairySireSearch.Models.Filters
         public double SelectedMaxItem { get; set; }
 
         /// <summary>
+        /// The ends as last set through the checks below, i.e. by the user's slider, apart from
+        /// what code assigns to the selection directly.
+        /// </summary>
+        public double UserMinValue { get; set; }
+        public double UserMaxValue { get; set; }
+
+        /// <summary>
         /// Stores a new lower end and returns what was stored: the lower end cannot pass the
         /// selected upper end, so a min above the max is held at the max. Set the max first when
         /// both change.
@@ -19,6 +26,7 @@ namespace Dorrora.DairySireSearch.Models.Filters
         public double CheckAndSetFilterReturnSelectedMinValue(double value)
         {
             SelectedMinItem = value > SelectedMaxItem ? SelectedMaxItem : value;
+            UserMinValue = SelectedMinItem;
             CheckFilterActive();
             return SelectedMinItem;
         }
@@ -30,6 +38,7 @@ namespace Dorrora.DairySireSearch.Models.Filters
         public double CheckAndSetFilterReturnSelectedMaxValue(double value)
         {
             SelectedMaxItem = value < SelectedMinItem ? SelectedMinItem : value;
+            UserMaxValue = SelectedMaxItem;
             CheckFilterActive();
             return SelectedMaxItem;
         }

@@ -5,10 +5,7 @@ using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Models.Filters;
 using Dorrora.DairySireSearch.Services;
-using Dorrora.DairySireSearch.ViewModels.Interfaces;
-using Dorrora.DairySireSearch.ViewModels.UserControls;
 using Skyline.Forms;
-using Skyline.Forms.ViewModels.Popup;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;
 

@@ -4,11 +4,8 @@ using System.Linq;
 using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Models.Filters;
-using Dorrora.DairySireSearch.Services.Data;
 using Skyline.Forms;
-using Skyline.Forms.Models;
 using Xamarin.Essentials;
-using Skyline.Forms.Enums;
 using Microsoft.AppCenter.Crashes;
 using Microsoft.AppCenter.Analytics;
 using Xamarin.Forms;
@@ -65,7 +62,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //PPR FILTER------------------------->
         #region PPR Filter
-        private BullTraitMinMax pPRMinMax;
         public BullTraitMinMax PPRMinMax
         {
             get => pPRMinMax;
@@ -76,7 +72,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem pPRFilter;
         public SelectMinMaxFilterItem PPRFilter
         {
             get => pPRFilter;
@@ -87,7 +82,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double pPRMinSelectedItem;
         public double PPRMinSelectedItem
         {
             get => pPRMinSelectedItem;
@@ -100,7 +94,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double pPRMaxSelectedItem;
         public double PPRMaxSelectedItem
         {
             get => pPRMaxSelectedItem;
@@ -166,7 +159,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //PTI FILTER------------------------->
         #region PTI Filter
-        private BullTraitMinMax pTIMinMax;
         public BullTraitMinMax PTIMinMax
         {
             get => pTIMinMax;
@@ -177,7 +169,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem pTIFilter;
         public SelectMinMaxFilterItem PTIFilter
         {
             get => pTIFilter;
@@ -188,7 +179,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double pTIMinSelectedItem;
         public double PTIMinSelectedItem
         {
             get => pTIMinSelectedItem;
@@ -201,7 +191,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double pTIMaxSelectedItem;
         public double PTIMaxSelectedItem
         {
             get => pTIMaxSelectedItem;
@@ -257,7 +246,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //PREDICTED TRANSMITTING ABILITY FOR TYPE FILTER------------------------->
         #region Predicted Transmitting Ability For Type Filter
-        private bool isPredictedTransmittingAbilityForTypeFilterVisible;
         public bool IsPredictedTransmittingAbilityForTypeFilterVisible
         {
             get => isPredictedTransmittingAbilityForTypeFilterVisible;
@@ -268,7 +256,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax predictedTransmittingAbilityForTypeMinMax;
         public BullTraitMinMax PredictedTransmittingAbilityForTypeMinMax
         {
             get => predictedTransmittingAbilityForTypeMinMax;
@@ -279,7 +266,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem predictedTransmittingAbilityForTypeFilter;
         public SelectMinMaxFilterItem PredictedTransmittingAbilityForTypeFilter
         {
             get => predictedTransmittingAbilityForTypeFilter;
@@ -290,7 +276,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double predictedTransmittingAbilityForTypeMinSelectedItem;
         public double PredictedTransmittingAbilityForTypeMinSelectedItem
         {
             get => predictedTransmittingAbilityForTypeMinSelectedItem;
@@ -303,7 +288,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double predictedTransmittingAbilityForTypeMaxSelectedItem;
         public double PredictedTransmittingAbilityForTypeMaxSelectedItem
         {
             get => predictedTransmittingAbilityForTypeMaxSelectedItem;
@@ -360,7 +344,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //STATURE FILTER------------------------->
         #region Stature Filter
-        private bool isStatureFilterVisible;
         public bool IsStatureFilterVisible
         {
             get => isStatureFilterVisible;
@@ -371,7 +354,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax statureMinMax;
         public BullTraitMinMax StatureMinMax
         {
             get => statureMinMax;
@@ -382,7 +364,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem statureFilter;
         public SelectMinMaxFilterItem StatureFilter
         {
             get => statureFilter;
@@ -393,7 +374,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double statureMinSelectedItem;
         public double StatureMinSelectedItem
         {
             get => statureMinSelectedItem;
@@ -406,7 +386,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double statureMaxSelectedItem;
         public double StatureMaxSelectedItem
         {
             get => statureMaxSelectedItem;
@@ -460,7 +439,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //STRENGTH FILTER------------------------->
         #region Strength Filter
-        private bool isStrengthFilterVisible;
         public bool IsStrengthFilterVisible
         {
             get => isStrengthFilterVisible;
@@ -471,7 +449,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax strengthMinMax;
         public BullTraitMinMax StrengthMinMax
         {
             get => strengthMinMax;
@@ -482,7 +459,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem strengthFilter;
         public SelectMinMaxFilterItem StrengthFilter
         {
             get => strengthFilter;
@@ -493,7 +469,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double strengthMinSelectedItem;
         public double StrengthMinSelectedItem
         {
             get => strengthMinSelectedItem;
@@ -506,7 +481,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double strengthMaxSelectedItem;
         public double StrengthMaxSelectedItem
         {
             get => strengthMaxSelectedItem;
@@ -559,7 +533,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //BODY DEPTH FILTER------------------------->
         #region Body Depth Filter
-        private bool isBodyDepthFilterVisible;
         public bool IsBodyDepthFilterVisible
         {
             get => isBodyDepthFilterVisible;
@@ -570,7 +543,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax bodyDepthMinMax;
         public BullTraitMinMax BodyDepthMinMax
         {
             get => bodyDepthMinMax;
@@ -581,7 +553,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem bodyDepthFilter;
         public SelectMinMaxFilterItem BodyDepthFilter
         {
             get => bodyDepthFilter;
@@ -592,7 +563,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double bodyDepthMinSelectedItem;
         public double BodyDepthMinSelectedItem
         {
             get => bodyDepthMinSelectedItem;
@@ -605,7 +575,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double bodyDepthMaxSelectedItem;
         public double BodyDepthMaxSelectedItem
         {
             get => bodyDepthMaxSelectedItem;
@@ -658,7 +627,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //DAIRY FORM FILTER------------------------->
         #region Dairy Form Filter
-        private bool isDairyFormFilterVisible;
         public bool IsDairyFormFilterVisible
         {
             get => isDairyFormFilterVisible;
@@ -669,7 +637,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax dairyFormMinMax;
         public BullTraitMinMax DairyFormMinMax
         {
             get => dairyFormMinMax;
@@ -680,7 +647,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem dairyFormFilter;
         public SelectMinMaxFilterItem DairyFormFilter
         {
             get => dairyFormFilter;
@@ -691,7 +657,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double dairyFormMinSelectedItem;
         public double DairyFormMinSelectedItem
         {
             get => dairyFormMinSelectedItem;
@@ -704,7 +669,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double dairyFormMaxSelectedItem;
         public double DairyFormMaxSelectedItem
         {
             get => dairyFormMaxSelectedItem;
@@ -757,7 +721,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //RUMP ANGLE FILTER------------------------->
         #region Rump Angle Filter
-        private bool isRumpAngleFilterVisible;
         public bool IsRumpAngleFilterVisible
         {
             get => isRumpAngleFilterVisible;
@@ -768,7 +731,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax rumpAngleMinMax;
         public BullTraitMinMax RumpAngleMinMax
         {
             get => rumpAngleMinMax;
@@ -779,7 +741,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem rumpAngleFilter;
         public SelectMinMaxFilterItem RumpAngleFilter
         {
             get => rumpAngleFilter;
@@ -790,7 +751,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double rumpAngleMinSelectedItem;
         public double RumpAngleMinSelectedItem
         {
             get => rumpAngleMinSelectedItem;

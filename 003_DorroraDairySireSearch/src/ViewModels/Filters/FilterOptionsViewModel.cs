@@ -9,7 +9,6 @@ using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Models.Filters;
 using Dorrora.DairySireSearch.Repository;
 using Dorrora.DairySireSearch.Services;
-using Dorrora.DairySireSearch.Validators;
 using Dorrora.DairySireSearch.Views;
 using Dorrora.DairySireSearch.Views.Bull;
 using Dorrora.DairySireSearch.Views.Filters;

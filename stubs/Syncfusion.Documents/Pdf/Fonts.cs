@@ -39,7 +39,7 @@ namespace Syncfusion.Pdf.Graphics
 
         public float Size { get; }
 
-        public PdfFontStyle Style { get; }
+        internal PdfFontStyle Style { get; }
 
         /// <summary>The line height of the font, in points.</summary>
         public float Height => (float)XFont.GetHeight();
@@ -156,7 +156,8 @@ namespace Syncfusion.Pdf.Graphics
                     return new FontResolverInfo(familyName, isBold, isItalic);
                 }
             }
-            var pattern = familyName + (isBold ? ":bold" : "") + (isItalic ? ":italic" : "");
+            // PDFsharp embeds TrueType outlines, so fontconfig is asked for a TrueType face.
+            var pattern = familyName + (isBold ? ":bold" : "") + (isItalic ? ":italic" : "") + ":fontformat=TrueType";
             return new FontResolverInfo("file:" + MachineFontFile(pattern));
         }
 

@@ -5,8 +5,6 @@ using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Models.Filters;
 using Dorrora.DairySireSearch.Services;
-using Dorrora.DairySireSearch.ViewModels.Interfaces;
-using Dorrora.DairySireSearch.ViewModels.UserControls;
 using Skyline.Forms;
 using Syncfusion.XForms.Buttons;
 using Xamarin.Forms;

@@ -4,7 +4,6 @@ using System.Linq;
 using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Models.Filters;
-using Dorrora.DairySireSearch.Services.Data;
 using Skyline.Forms;
 using Xamarin.Essentials;
 using Microsoft.AppCenter.Crashes;
@@ -63,7 +62,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //PPR FILTER------------------------->
         #region PPR Filter
-        private BullTraitMinMax pPRMinMax;
         public BullTraitMinMax PPRMinMax
         {
             get => pPRMinMax;
@@ -74,7 +72,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem pPRFilter;
         public SelectMinMaxFilterItem PPRFilter
         {
             get => pPRFilter;
@@ -85,7 +82,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double pPRMinSelectedItem;
         public double PPRMinSelectedItem
         {
             get => pPRMinSelectedItem;
@@ -98,7 +94,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double pPRMaxSelectedItem;
         public double PPRMaxSelectedItem
         {
             get => pPRMaxSelectedItem;
@@ -164,7 +159,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //PTI FILTER------------------------->
         #region PTI Filter
-        private BullTraitMinMax pTIMinMax;
         public BullTraitMinMax PTIMinMax
         {
             get => pTIMinMax;
@@ -175,7 +169,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem pTIFilter;
         public SelectMinMaxFilterItem PTIFilter
         {
             get => pTIFilter;
@@ -186,7 +179,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double pTIMinSelectedItem;
         public double PTIMinSelectedItem
         {
             get => pTIMinSelectedItem;
@@ -199,7 +191,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double pTIMaxSelectedItem;
         public double PTIMaxSelectedItem
         {
             get => pTIMaxSelectedItem;
@@ -255,7 +246,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //PREDICTED TRANSMITTING ABILITY FOR TYPE FILTER------------------------->
         #region Predicted Transmitting Ability For Type Filter
-        private bool isPredictedTransmittingAbilityForTypeFilterVisible;
         public bool IsPredictedTransmittingAbilityForTypeFilterVisible
         {
             get => isPredictedTransmittingAbilityForTypeFilterVisible;
@@ -266,7 +256,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax predictedTransmittingAbilityForTypeMinMax;
         public BullTraitMinMax PredictedTransmittingAbilityForTypeMinMax
         {
             get => predictedTransmittingAbilityForTypeMinMax;
@@ -277,7 +266,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem predictedTransmittingAbilityForTypeFilter;
         public SelectMinMaxFilterItem PredictedTransmittingAbilityForTypeFilter
         {
             get => predictedTransmittingAbilityForTypeFilter;
@@ -288,7 +276,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double predictedTransmittingAbilityForTypeMinSelectedItem;
         public double PredictedTransmittingAbilityForTypeMinSelectedItem
         {
             get => predictedTransmittingAbilityForTypeMinSelectedItem;
@@ -301,7 +288,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double predictedTransmittingAbilityForTypeMaxSelectedItem;
         public double PredictedTransmittingAbilityForTypeMaxSelectedItem
         {
             get => predictedTransmittingAbilityForTypeMaxSelectedItem;
@@ -358,7 +344,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //STATURE FILTER------------------------->
         #region Stature Filter
-        private bool isStatureFilterVisible;
         public bool IsStatureFilterVisible
         {
             get => isStatureFilterVisible;
@@ -369,7 +354,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax statureMinMax;
         public BullTraitMinMax StatureMinMax
         {
             get => statureMinMax;
@@ -380,7 +364,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem statureFilter;
         public SelectMinMaxFilterItem StatureFilter
         {
             get => statureFilter;
@@ -391,7 +374,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double statureMinSelectedItem;
         public double StatureMinSelectedItem
         {
             get => statureMinSelectedItem;
@@ -404,7 +386,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double statureMaxSelectedItem;
         public double StatureMaxSelectedItem
         {
             get => statureMaxSelectedItem;
@@ -458,7 +439,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //STRENGTH FILTER------------------------->
         #region Strength Filter
-        private bool isStrengthFilterVisible;
         public bool IsStrengthFilterVisible
         {
             get => isStrengthFilterVisible;
@@ -469,7 +449,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax strengthMinMax;
         public BullTraitMinMax StrengthMinMax
         {
             get => strengthMinMax;
@@ -480,7 +459,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem strengthFilter;
         public SelectMinMaxFilterItem StrengthFilter
         {
             get => strengthFilter;
@@ -491,7 +469,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double strengthMinSelectedItem;
         public double StrengthMinSelectedItem
         {
             get => strengthMinSelectedItem;
@@ -504,7 +481,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double strengthMaxSelectedItem;
         public double StrengthMaxSelectedItem
         {
             get => strengthMaxSelectedItem;
@@ -557,7 +533,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //BODY DEPTH FILTER------------------------->
         #region Body Depth Filter
-        private bool isBodyDepthFilterVisible;
         public bool IsBodyDepthFilterVisible
         {
             get => isBodyDepthFilterVisible;
@@ -568,7 +543,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax bodyDepthMinMax;
         public BullTraitMinMax BodyDepthMinMax
         {
             get => bodyDepthMinMax;
@@ -579,7 +553,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem bodyDepthFilter;
         public SelectMinMaxFilterItem BodyDepthFilter
         {
             get => bodyDepthFilter;
@@ -590,7 +563,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double bodyDepthMinSelectedItem;
         public double BodyDepthMinSelectedItem
         {
             get => bodyDepthMinSelectedItem;
@@ -603,7 +575,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double bodyDepthMaxSelectedItem;
         public double BodyDepthMaxSelectedItem
         {
             get => bodyDepthMaxSelectedItem;
@@ -656,7 +627,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //DAIRY FORM FILTER------------------------->
         #region Dairy Form Filter
-        private bool isDairyFormFilterVisible;
         public bool IsDairyFormFilterVisible
         {
             get => isDairyFormFilterVisible;
@@ -667,7 +637,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax dairyFormMinMax;
         public BullTraitMinMax DairyFormMinMax
         {
             get => dairyFormMinMax;
@@ -678,7 +647,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem dairyFormFilter;
         public SelectMinMaxFilterItem DairyFormFilter
         {
             get => dairyFormFilter;
@@ -689,7 +657,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double dairyFormMinSelectedItem;
         public double DairyFormMinSelectedItem
         {
             get => dairyFormMinSelectedItem;
@@ -702,7 +669,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double dairyFormMaxSelectedItem;
         public double DairyFormMaxSelectedItem
         {
             get => dairyFormMaxSelectedItem;
@@ -755,7 +721,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
         //RUMP ANGLE FILTER------------------------->
         #region Rump Angle Filter
-        private bool isRumpAngleFilterVisible;
         public bool IsRumpAngleFilterVisible
         {
             get => isRumpAngleFilterVisible;
@@ -766,7 +731,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private BullTraitMinMax rumpAngleMinMax;
         public BullTraitMinMax RumpAngleMinMax
         {
             get => rumpAngleMinMax;
@@ -777,7 +741,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private SelectMinMaxFilterItem rumpAngleFilter;
         public SelectMinMaxFilterItem RumpAngleFilter
         {
             get => rumpAngleFilter;
@@ -788,7 +751,6 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
             }
         }
 
-        private double rumpAngleMinSelectedItem;
         public double RumpAngleMinSelectedItem
         {
             get => rumpAngleMinSelectedItem;

@@ -112,9 +112,10 @@ namespace Dorrora.DairySireSearch.Repository
         }
 
         /// <summary>
-        /// With a marketing list id, only a bull on that list (conventional or sexed) is found, and
-        /// it is returned with SelectedMarketingList set so its prices follow that list. A null or
-        /// empty id finds the bull wherever it is.
+        /// With a marketing list id, a DORRORA bull is found only if it is on that list
+        /// (conventional or sexed); other companies' bulls are always found, as in FilterService's
+        /// marketing list filter. The bull comes back with SelectedMarketingList set so its prices
+        /// follow that list. A null or empty id finds the bull wherever it is.
         /// </summary>
         public async Task<Bull> GetBullByBreedCountryRegNo(string breed, string country, string registrationNumber, string marketingList)
         {
@@ -122,7 +123,7 @@ namespace Dorrora.DairySireSearch.Repository
             var args = new List<object> { breed, country, registrationNumber };
             if (!string.IsNullOrEmpty(marketingList))
             {
-                sql += " AND (ConventionalMarketingLists LIKE ? OR SexedMarketingLists LIKE ?)";
+                sql += " AND (IFNULL(IsDorrora, 0) = 0 OR ConventionalMarketingLists LIKE ? OR SexedMarketingLists LIKE ?)";
                 args.Add("%" + marketingList + "%");
                 args.Add("%" + marketingList + "%");
             }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using AppHost;
+using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;
 using Newtonsoft.Json;
@@ -64,6 +65,22 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.Equal(2600, (await repository.GetBullByBullKey("HOUSA1")).TPI);
             Assert.Equal(4, await repository.GetBullsForDisplayCount("HO"));
             Assert.Equal(new DateTime(2024, 6, 1), await repository.GetLatestBullUpdateDate());
+        }
+
+        [Fact]
+        public async Task FiltersSavedWithNoUserGoToTheSignedInUserFoundByMobileServiceId()
+        {
+            Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory().FullName);
+            Host.Init();
+            var user = new UserDetail { Id = Guid.NewGuid().ToString(), UserId = "sid:" + Guid.NewGuid() };
+            await AppRepository.Instance.UserRepository.Save(user);
+            var filter = new SavedFilter { Id = Guid.NewGuid().ToString(), SavedFilterName = "High TPI", UserId = "" };
+            await AppRepository.Instance.SavedFilterRepository.Save(filter);
+            SettingsHelper.MobileServiceUserId = user.UserId;
+
+            await AppRepository.Instance.AssignDataWithNoUserToCurrentUser();
+
+            Assert.Equal(user.Id, (await AppRepository.Instance.SavedFilterRepository.Fetch(filter.Id)).UserId);
         }
     }
 }

@@ -4,10 +4,10 @@ using System.Runtime.CompilerServices;
 namespace Dorrora.DairySireSearch.Models
 {
     /// <summary>
-    /// Base of models bound to the UI: raises PropertyChanged. It adds no public property, so
-    /// SQLite-net maps none from it.
+    /// Base of stored models bound to the UI: the ModelBase row fields (Id, UpdatedAt, CreatedAt,
+    /// Version) plus PropertyChanged.
     /// </summary>
-    public class BindableModelBase : INotifyPropertyChanged
+    public class BindableModelBase : ModelBase, INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
 

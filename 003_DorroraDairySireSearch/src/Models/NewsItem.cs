@@ -5,8 +5,6 @@ using Skyline.Forms;
 using SQLite;
 using System.Collections.Generic;
 using System.Windows.Input;
-using Dorrora.DairySireSearch.Extensions;
-using Dorrora.Style.Forms.Resources;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 

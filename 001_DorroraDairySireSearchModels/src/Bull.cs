@@ -57,6 +57,7 @@ namespace Dorrora.DairySireSearch.Models {
         public string MGSRegistrationNumber { get; set; }
         public bool? IsActive { get; set; }
         public bool? IsDorrora { get; set; }
+        public bool IsUrus { get; set; }
         public string AvailabilityStatus { get; set; }
         public string ControllerNumber { get; set; }
         public string MGGSName { get; set; }

@@ -55,7 +55,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
                                                                      DoublePrefaceConverter.Convert(bull.Milk, true).ToString()));
 
             this.Traits.Add(BullDetailTraitDisplayModel.CreateDetailTraitModel(TranslationHelper.Translate("CombinedFatAndProtein"),
-                DoublePrefaceConverter.Convert(bull.CombinedFatAndProtein, roundToWholeNumber: true).ToString()));
+                DoublePrefaceConverter.Convert(bull.CombinedFatAndProtein, true).ToString()));
 
             this.Traits.Add(BullDetailTraitDisplayModel.CreateDetailTraitModel(TranslationHelper.Translate("DaughterPregnancyRate"),
                 DoubleRoundToNearestTenthConverter.Convert(bull.DaughterPregnancyRate).ToString()));

@@ -9,6 +9,7 @@ using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views.Bull
 {
+    using Style = Xamarin.Forms.Style;
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AryshireGeneralAttributesView : ContentView
     {

@@ -1,13 +1,10 @@
 using Xamarin.Forms;
 using Dorrora.DairySireSearch.Helpers;
-using Dorrora.DairySireSearch.LANHelpers;
-using Dorrora.Style.Forms.Helpers;
 using Dorrora.DairySireSearch.Models;
 using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views.Bull
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class BrownSwissGeneralAttributesView : ContentView
 	{
 		public BrownSwissGeneralAttributesView()

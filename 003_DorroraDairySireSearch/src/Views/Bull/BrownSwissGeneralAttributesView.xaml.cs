@@ -5,9 +5,12 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views.Bull {
+	using Style = Xamarin.Forms.Style;
 	[XamlCompilation(XamlCompilationOptions.Compile)]
 	[global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Views\\Bull\\BrownSwissGeneralAttributesView.xaml")]
 	public partial class BrownSwissGeneralAttributesView : global::Xamarin.Forms.ContentView {
+		private Grid gridGenAttributes;
+
 		/// <summary>
 		/// Builds the view in code: sets a fresh view model, then a header of two status tags above
 		/// a ten-row, two-column grid whose rows hide per bull.

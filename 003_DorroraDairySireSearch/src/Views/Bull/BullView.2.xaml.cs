@@ -10,6 +10,7 @@ using Xamarin.Forms;
 
 namespace Dorrora.DairySireSearch.Views.Bull
 {
+    using Bull = Dorrora.DairySireSearch.Models.Bull;
     public partial class BullView : ContentPage
     {
 		/// <summary>

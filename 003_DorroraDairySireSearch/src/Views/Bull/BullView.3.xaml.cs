@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views.Bull
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BullView : ContentPage
     {
         void AnimateActionMenuIn()

@@ -10,7 +10,6 @@ using Syncfusion.Data;
 using System.Linq;
 using Syncfusion.OfficeChart;
 using Dorrora.DairySireSearch.Models;
-using Dorrora.DairySireSearch.Enums;
 using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views.Bull

@@ -5,6 +5,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views.Bull {
+  using Style = Xamarin.Forms.Style;
   [XamlCompilation(XamlCompilationOptions.Compile)]
   public partial class GuernseyGeneralAttributesView : ContentView {
     public GuernseyGeneralAttributesView ( Models.Bull bull ) {

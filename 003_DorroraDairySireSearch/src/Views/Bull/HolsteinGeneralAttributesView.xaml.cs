@@ -6,6 +6,7 @@ using Dorrora.DairySireSearch.ViewModels.Bull;
 
 namespace Dorrora.DairySireSearch.Views.Bull
 {
+    using Style = Xamarin.Forms.Style;
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HolsteinGeneralAttributesView : ContentView
     {

@@ -6,6 +6,7 @@ using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views.Bull
 {
+    using Style = Xamarin.Forms.Style;
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class JerseyGeneralAttributesView : ContentView
     {

@@ -2,6 +2,9 @@ using System;
 using Dorrora.DairySireSearch.Models;
 using Xunit;
 
+// The Forms platform, the host and the data folder are process-wide: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Dorrora.DairySireSearch.Tests
 {
     public class ModelRulesTests

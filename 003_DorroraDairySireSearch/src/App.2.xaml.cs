@@ -7,22 +7,17 @@ using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch
 {
-    public class App : Application
+    public partial class App : Application
     {
-        public App()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Styles and templates are merged after the shared style dictionary, so keys added here
         /// take precedence over its keys.
         /// </summary>
-        private void InitializeComponent()
+        private void InitializeResources()
         {
             var dorroraStyle = new DorroraStyle();
             var resources = new ResourceDictionary();
-            var root = new ResourceDictionary();
+            var root = this.Resources;
             root.MergedDictionaries.Add(dorroraStyle);
 
             resources.Add("InverseBooleanConverter", new InverseBooleanConverter());
@@ -511,7 +506,6 @@ namespace Dorrora.DairySireSearch
             }));
 
             root.MergedDictionaries.Add(resources);
-            this.Resources = root;
         }
     }
 }

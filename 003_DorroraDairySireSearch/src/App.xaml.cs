@@ -26,6 +26,8 @@ namespace Dorrora.DairySireSearch
         {
             SyncfusionLicenseProvider.RegisterLicense("YOUR_SYNCFUSION_LICENSE_KEY");
             TranslationHelper.CheckAndSetSelectedLanguage();
+            // App.2's converters, icon strings, styles and templates, which App.xaml's styles use.
+            InitializeResources();
             InitializeComponent();
             ApplicationContext.Initialize();
             var rootPage = new MasterDetailView();

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Skyline.Forms;
-using Dorrora.DairySireSearch.Resources.Strings;
 using Dorrora.DairySireSearch.Views.App;
 
 namespace Dorrora.DairySireSearch.Helpers

@@ -18,6 +18,9 @@ namespace Dorrora.DairySireSearch
             var dorroraStyle = new DorroraStyle();
             var resources = new ResourceDictionary();
             var root = this.Resources;
+            // The shared style's fonts, colours and sizes one level up too, where the resource
+            // indexer (Application.Current.Resources[key]) looks.
+            foreach (var styleDictionary in dorroraStyle.MergedDictionaries) root.MergedDictionaries.Add(styleDictionary);
             root.MergedDictionaries.Add(dorroraStyle);
 
             resources.Add("InverseBooleanConverter", new InverseBooleanConverter());

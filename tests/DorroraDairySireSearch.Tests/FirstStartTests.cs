@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using AppHost;
+using Dorrora.DairySireSearch.Helpers;
+using Dorrora.DairySireSearch.Services;
+using Dorrora.DairySireSearch.ViewModels;
+using Dorrora.DairySireSearch.Views;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Dorrora.DairySireSearch.Tests
+{
+    [Collection("App")]
+    public class FirstStartTests
+    {
+        [Fact]
+        public async Task LicenceIsAcceptedWithLanguageAndMarketingListThenStartPageShows()
+        {
+            Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory().FullName);
+            var backend = new MobileBackend.BackendServer();
+            backend.Start();
+            BackendAddress.Url = backend.Url;
+            try
+            {
+                var app = await Host.StartApp();
+                Assert.True(Host.Settle());
+                var licence = Assert.IsType<EULAAcceptView>(Host.VisiblePages(app).Last());
+                var viewModel = (EULAAcceptViewModel)licence.BindingContext;
+                var agree = licence.FindByName<Button>("confirmButton");
+                Assert.Contains(viewModel.MarketingLists, list => list.Id == "ml-eu");
+
+                // No marketing list chosen: the agree button takes no taps.
+                Assert.Null(viewModel.SelectedMarketingList);
+                Assert.True(agree.InputTransparent);
+
+                await Host.Run(() =>
+                {
+                    viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-eu");
+                    viewModel.SelectedLanguage = viewModel.Languages.First(language => language.Culture.Name == "de-DE");
+                });
+                Assert.False(agree.InputTransparent);
+                Host.Answers.Enqueue(TranslationHelper.Translate("Later"));
+                await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
+                Assert.True(Host.Settle());
+
+                Assert.IsType<StartView>(Host.VisiblePages(app).Last());
+                string shown = null;
+                await Host.Run(() => shown = Host.Describe(app));
+                Assert.Contains("Label: Bull search", shown);
+                Assert.Equal("ml-eu", SettingsHelper.MarketingList);
+                Assert.Equal("de-DE", SettingsHelper.SelectedLanguage);
+                Assert.True(await AppSyncService.Instance.EULAService.DoesUserHaveAccetpedEULA());
+                Assert.Empty(Host.Errors);
+            }
+            finally
+            {
+                backend.Stop();
+                BackendAddress.Url = null;
+            }
+        }
+    }
+}

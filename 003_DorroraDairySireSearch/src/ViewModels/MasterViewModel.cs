@@ -1,4 +1,5 @@
 using Dorrora.DairySireSearch.DependencyServices;
+using Dorrora.DairySireSearch.DTO;
 using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;
@@ -95,6 +96,9 @@ namespace Dorrora.DairySireSearch.ViewModels
             SyncPersonalSettingsCommand = new Command(OnSyncPersonalSettingClicked);
             OpenSettingsCommand = new Command(OnOpenSettingsClicked);
             GetNewNewsClickedCommand = new Command(OnGetNewNewsClicked);
+            BeefXDairyTappedCommand = new Command(OnBeefXDairyViewTapped);
+            LoginClickedCommand = new Command(OnLoginClicked);
+            RemoveAccountClickedCommand = new Command(OnRemoveAccountClickedCommand);
 
             CheckIfUnreadNewsItemsExist();
             languages = LanguageHelper.PopulateLanguages();
@@ -186,6 +190,23 @@ namespace Dorrora.DairySireSearch.ViewModels
                 navigationMenuItems = value;
                 OnPropertyChanged("NavigationMenuItems");
             }
+        }
+
+        /// <summary>
+        /// Replaces the menu with the given entries; only menu items are kept.
+        /// </summary>
+        public void SetNavigationMenuItems(BaseNavigationMenuItemComposite[] navigationMenuItems)
+        {
+            NavigationMenuItems = new ObservableCollection<NavigationMenuItem>(navigationMenuItems.OfType<NavigationMenuItem>());
+        }
+
+        /// <summary>
+        /// Runs the entry's own command, as a tap on its row does.
+        /// </summary>
+        public void NavigateToMenuItem(BaseNavigationMenuItemComposite menuItem, bool animated)
+        {
+            NavigationMenuItem navigationMenuItem = (object)menuItem as NavigationMenuItem;
+            navigationMenuItem?.Command.Execute(null);
         }
 
         public bool IsCurrentContentViewVisible

@@ -17,6 +17,24 @@ namespace Dorrora.DairySireSearch.Views
             InitializeComponent();
         }
 
+        /// <summary>
+        /// Whether the master menu is open in the app's master-detail page.
+        /// </summary>
+        private bool IsPresented
+        {
+            get
+            {
+                MasterDetailPage mainPage = Application.Current.MainPage as MasterDetailPage;
+                return mainPage.IsPresented;
+            }
+        }
+
+        private void ShowMenu(bool isPresented)
+        {
+            MasterDetailPage mainPage = Application.Current.MainPage as MasterDetailPage;
+            mainPage.IsPresented = isPresented;
+        }
+
         public void AssignMenuItems(BaseNavigationMenuItemComposite[] navigationMenuItems)
         {
             ViewModel.SetNavigationMenuItems(navigationMenuItems);

@@ -4,11 +4,9 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using FFImageLoading.Forms;
 using Dorrora.DairySireSearch.Models;
-using Dorrora.DairySireSearch.Models.Repository;
 using Dorrora.DairySireSearch.ViewModels;
 using Dorrora.DairySireSearch.ViewModels.App;
 using Dorrora.DairySireSearch.Views.Controls;
-using Dorrora.DairySireSearch.Interfaces;
 using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels.Controls;
 

@@ -225,6 +225,7 @@ namespace Dorrora.DairySireSearch.Helpers
             Console.WriteLine("NAAB LOCATION IS " + (280f + poppins12.MeasureString(naabCodePlusLongName).Width));
 
             int startPointYname = 130;
+            PdfSolidBrush _primaryBrush = new(new PdfColor(7, 81, 86));
             // A short name counts only when it is not null, not "", and not a single space. When
             // present it sits at y 130 and pushes the code and long-name line down to y 150.
             if (bull.ShortName != null && (bull.ShortName != " " && bull.ShortName != ""))

@@ -7,7 +7,6 @@ using Syncfusion.Pdf.Grid;
 using Syncfusion.Pdf.Graphics;
 using Syncfusion.XlsIO;
 using Xamarin.Forms;
-using Skyline.Helpers;
 using Dorrora.DairySireSearch.Converters;
 using Xamarin.Essentials;
 using Syncfusion.Pdf.Parsing;

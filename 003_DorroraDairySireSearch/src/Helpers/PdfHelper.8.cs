@@ -14,13 +14,14 @@ using Syncfusion.SfGridConverter.Xamarin;
 using Syncfusion.Pdf.Interactive;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Models.Filters;
+using DoubleConverter = Dorrora.DairySireSearch.Converters.DoubleConverter;
 
 namespace Dorrora.DairySireSearch.Helpers
 {
     
     public static partial class PdfHelper
     {
-        public static async Task<PdfDocument> BullListAsync(IEnumerable<Bull> bulls, List<FilterItem> filters, DocumentDetail document = null)
+        public static async Task<PdfDocument> BullListAsync(IEnumerable<Bull> bulls, List<FilterItem> filters, DocumentExport document = null)
         {
             // Yields once so the rest of the build runs as a continuation after the caller's first
             // await instead of synchronously before the returned task exists.

@@ -32,7 +32,7 @@ namespace Dorrora.DairySireSearch.Helpers
         /// </summary>
         /// <param name="document">Related document containing critieria search</param>
         /// <param name="bulls">Result set of animals</param>
-        public static async Task<PdfDocument> CreateAnimalSearchPdfStream(Document document, IEnumerable<Bull> bulls)
+        public static async Task<PdfDocument> CreateAnimalSearchPdfStream(DocumentExport document, IEnumerable<Bull> bulls)
         {
             // Load all the necessary images and fonts
             PdfHelper.LoadImages();

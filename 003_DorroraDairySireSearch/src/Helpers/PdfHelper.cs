@@ -7,6 +7,8 @@ using Syncfusion.Pdf.Graphics;
 using System.IO;
 using Dorrora.DairySireSearch.DependencyServices;
 using System.Threading.Tasks;
+using System.Collections.Generic;
+using System.Linq;
 using Dorrora.DairySireSearch.Models.Filters;
 using System.Collections.ObjectModel;
 using Syncfusion.Pdf.Grid;
@@ -92,6 +94,15 @@ namespace Dorrora.DairySireSearch.Helpers
         private static PdfBitmap chmaxIconImage;
         private static PdfBitmap prefIconImage;
         #endregion Images
+
+        #region Export options
+        //Bull list columns (BullListAsync), set for each document by GenerateBullListPDF
+        public static bool IncludeCustomTraits;
+        public static bool IncludeIndustryIndexes;
+
+        //Genetic summary averages (CreateAnimalSearchPdfStream), set for each document by GenerateSummaryPDF
+        public static bool IsIndustryIncluded;
+        #endregion Export options
 
 
         public static async Task<PdfDocument> GenerateProposalCoverSheet(DocumentExport document)
@@ -414,6 +425,139 @@ namespace Dorrora.DairySireSearch.Helpers
                 chart.WidthRequest = 400;
 
             }
+        }
+
+        /// <summary>
+        /// The genetic summary: one page of averages per breed group of the bulls.
+        /// </summary>
+        public static async Task<PdfDocument> GenerateSummaryPDF(IEnumerable<Bull> bulls, DocumentExport document = null, bool includeIndustryIndexes = false)
+        {
+            IsIndustryIncluded = includeIndustryIndexes;
+            return await CreateAnimalSearchPdfStream(document, bulls);
+        }
+
+        /// <summary>
+        /// The bull list: a grid of the bulls' traits per breed group, with their averages.
+        /// </summary>
+        public static async Task<PdfDocument> GenerateBullListPDF(IEnumerable<Bull> bulls, DocumentExport document = null, bool includeIndustryIndexes = false, bool includeCustomTraits = false, List<FilterItem> filters = null)
+        {
+            IncludeIndustryIndexes = includeIndustryIndexes;
+            IncludeCustomTraits = includeCustomTraits;
+            return await BullListAsync(bulls, filters, document);
+        }
+
+        /// <summary>
+        /// The price list: one row per animal with its semen type, units, price and total, then
+        /// the average (weighted by units when any animal has units) and the totals. Amounts are
+        /// written in the currency's culture.
+        /// </summary>
+        public static async Task<PdfDocument> GeneratePricingList(IEnumerable<ProposalBullDisplayModel> animals, CountryCurrencyModel currency, DocumentExport document = null)
+        {
+            await Task.Delay(1);
+
+            LoadImages();
+            CreateFonts();
+
+            var doc = new PdfDocument();
+            doc.PageSettings.Orientation = PdfPageOrientation.Portrait;
+            doc.PageSettings.Margins.All = 15;
+
+            var page = doc.Pages.Add();
+            var g = page.Graphics;
+            doc.Template.Bottom = AddFooter(doc);
+
+            g.DrawImage(logoImage, 430, 5, 125.2f, 40f);
+            g.DrawString(TranslationHelper.Translate("PriceList"), poppins24, new PdfSolidBrush(new PdfColor(0, 149, 142)), new Syncfusion.Drawing.PointF(0, 5));
+
+            // Title // Subtitle // date, leaving out the empty parts, as on the bull list
+            var titleParts = new List<string> { document?.Title, document?.Subtitle, DateTime.Today.ToString("MMMM dd, yyyy") };
+            g.DrawString(string.Join(" // ", titleParts.Where(x => !string.IsNullOrEmpty(x))), web10, new PdfSolidBrush(new PdfColor(0, 0, 0)), new Syncfusion.Drawing.PointF(0, 37));
+
+            var culture = currency?.Culture;
+            var pricedAnimals = animals.ToList();
+            bool hasUnits = pricedAnimals.Any(x => x.Units.GetValueOrDefault() > default(decimal));
+
+            var grid = new PdfGrid();
+            grid.Style.CellPadding.Top = 2.5f;
+            grid.Style.CellPadding.Bottom = 2.5f;
+            grid.RepeatHeader = true;
+
+            var columnNames = new List<string> { TranslationHelper.Translate("NAAB"), TranslationHelper.Translate("ShortName"), TranslationHelper.Translate("SemenType"), TranslationHelper.Translate("Price") };
+            if (hasUnits)
+            {
+                columnNames.Add(TranslationHelper.Translate("Units"));
+                columnNames.Add(TranslationHelper.Translate("Totals"));
+            }
+
+            grid.Columns.Add(columnNames.Count);
+            grid.Headers.Add(1);
+            PdfGridRow header = grid.Headers[0];
+            for (int i = 0; i < columnNames.Count; i++)
+            {
+                header.Cells[i].Value = columnNames[i];
+                header.Cells[i].Style.Font = poppins9;
+                header.Cells[i].Style.Borders.All = PdfPens.Transparent;
+            }
+
+            foreach (var animal in pricedAnimals)
+            {
+                PdfGridRow row = grid.Rows.Add();
+                row.Cells[0].Value = animal.NAABCode ?? "";
+                row.Cells[1].Value = animal.ShortName ?? "";
+                row.Cells[2].Value = animal.SemenType.GetDescription();
+                row.Cells[3].Value = animal.Price.GetValueOrDefault().ToString("C", culture);
+                if (hasUnits)
+                {
+                    row.Cells[4].Value = animal.Units.GetValueOrDefault().ToString("N0", culture);
+                    row.Cells[5].Value = decimal.Round(animal.Price.GetValueOrDefault() * animal.Units.GetValueOrDefault(), 2).ToString("C", culture);
+                }
+
+                for (int i = 0; i < columnNames.Count; i++)
+                {
+                    PdfGridCellStyle cellStyle = new PdfGridCellStyle();
+                    cellStyle.BackgroundBrush = grid.Rows.Count % 2 == 1 ? PdfBrushes.Transparent : TraitLightGray;
+                    cellStyle.Borders.All = PdfPens.Transparent;
+                    cellStyle.Font = web9;
+                    row.Cells[i].Style = cellStyle;
+                }
+            }
+
+            //averages and totals
+            if (pricedAnimals.Count > 0)
+            {
+                PdfGridRow averages = grid.Rows.Add();
+                averages.Cells[0].ColumnSpan = 3;
+                averages.Cells[0].Value = TranslationHelper.Translate(hasUnits ? "WeightedAverage" : "Average");
+                averages.Cells[3].Value = Math.Round(hasUnits ? pricedAnimals.WeightedAverage(x => x.Price.GetValueOrDefault(), x => x.Units.GetValueOrDefault()) : pricedAnimals.Average(x => x.Price.GetValueOrDefault()), 2).ToString("C", culture);
+                if (hasUnits)
+                {
+                    averages.Cells[4].Value = pricedAnimals.Sum(x => x.Units).GetValueOrDefault().ToString("N0", culture);
+                    averages.Cells[5].Value = decimal.Round(pricedAnimals.Sum(x => x.Price.GetValueOrDefault() * x.Units.GetValueOrDefault()), 2).ToString("C", culture);
+                }
+                for (int i = 0; i < columnNames.Count; i++)
+                {
+                    averages.Cells[i].Style.Font = webBold10;
+                    averages.Cells[i].Style.Borders.All = PdfPens.Transparent;
+                    averages.Cells[i].Style.Borders.Top = PdfPens.Black;
+                }
+            }
+
+            for (int i = 0; i < grid.Columns.Count; i++)
+            {
+                grid.Columns[i].Format.LineAlignment = PdfVerticalAlignment.Middle;
+                if (i > 2)
+                {
+                    grid.Columns[i].Format.Alignment = PdfTextAlignment.Right;
+                }
+            }
+
+            PdfGridLayoutFormat layoutFormat = new PdfGridLayoutFormat();
+            layoutFormat.Break = PdfLayoutBreakType.FitPage;
+            layoutFormat.Layout = PdfLayoutType.Paginate;
+
+            grid.Draw(page, 0, 60, g.ClientSize.Width, layoutFormat);
+
+            return doc;
         }
     }
 }

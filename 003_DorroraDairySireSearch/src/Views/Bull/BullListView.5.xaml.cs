@@ -1,6 +1,4 @@
 using Dorrora.DairySireSearch.Helpers;
-using Dorrora.DairySireSearch.Infrastructure;
-using Dorrora.DairySireSearch.Infrastructure.Constants;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.ViewModels.Bull;
 using Dorrora.Style.Forms;

@@ -13,7 +13,6 @@ using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Models.Filters;
 using Skyline.Forms;
 using Dorrora.DairySireSearch.Views.Proposals;
-using Dorrora.DairySireSearch.Repositories;
 using FFImageLoading.Forms;
 using Plugin.Messaging;
 

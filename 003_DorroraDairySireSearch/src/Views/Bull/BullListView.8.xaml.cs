@@ -1,13 +1,8 @@
 using System.Drawing;
 using FFImageLoading.Forms;
-using Dorrora.DairySireSearch.Enums;
 using Dorrora.DairySireSearch.Helpers;
-using Dorrora.DairySireSearch.Models.Bind;
-using Dorrora.DairySireSearch.Resx;
-using Dorrora.DairySireSearch.SecurePreferences;
 using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels.Bull;
-using Dorrora.DairySireSearch.Views.Menu;
 using Dorrora.Style.Forms;
 using Newtonsoft.Json;
 using Syncfusion.SfDataGrid.XForms;
@@ -23,7 +18,6 @@ namespace Dorrora.DairySireSearch.Views.Bull
     /// <summary>
     /// Bull list view
     /// </summary>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BullListView : ContentPage
     {
         #region Public Classes

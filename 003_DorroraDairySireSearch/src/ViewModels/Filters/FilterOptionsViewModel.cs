@@ -19,6 +19,7 @@ using Xamarin.Forms;
 
 namespace Dorrora.DairySireSearch.ViewModels.Filters
 {
+    using Bull = Dorrora.DairySireSearch.Models.Bull;
     /// <summary>
     /// View model for the filter options screen. It holds one Filter whose FilterItems are looked
     /// up by Name ("Company", "Breed", "Index", "MarketingList"). Most methods assume the Company,

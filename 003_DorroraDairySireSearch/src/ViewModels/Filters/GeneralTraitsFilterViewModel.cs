@@ -16,6 +16,7 @@ using Xamarin.Forms;
 
 namespace Dorrora.DairySireSearch.ViewModels.Filters
 {
+    using Bull = Dorrora.DairySireSearch.Models.Bull;
     public class GeneralTraitsFilterViewModel : BasePageViewModel
     {
         #region fields

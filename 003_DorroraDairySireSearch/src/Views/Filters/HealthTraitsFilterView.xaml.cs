@@ -9,6 +9,16 @@ namespace Dorrora.DairySireSearch.Views.Filters
 {
     public partial class HealthTraitsFilterView : ContentPage
     {
+        private ContentButton btnBack, resetButton;
+        private DorroraHamburgerMenuButton hamburgerMenu;
+        private Skyline.Forms.StackLayoutList listView, additionalListView, CDNListView;
+
+        public HealthTraitsFilterView()
+        {
+            NavigationPage.SetHasNavigationBar(this, false);
+            InitializeComponent();
+        }
+
         private void InitializeComponent()
         {
             BackgroundColor = FromResources<Color>("White");

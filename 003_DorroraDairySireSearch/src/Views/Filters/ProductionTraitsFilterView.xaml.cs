@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 using Syncfusion.ListView.XForms;
 using Dorrora.DairySireSearch.ViewModels.Filters;
 using Dorrora.DairySireSearch.Models;
-using Dorrora.DairySireSearch.Resx;
 using Dorrora.DairySireSearch.Views.Controls;
 using Syncfusion.SfRangeSlider.XForms;
 

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views.Filters
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SavedFiltersPage : ContentPage
     {
         /// <summary>

@@ -2,7 +2,6 @@ using FFImageLoading.Forms;
 using Dorrora.DairySireSearch.Converters;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;
-using Dorrora.DairySireSearch.Utils;
 using Dorrora.DairySireSearch.ViewModels.Controls;
 using Dorrora.DairySireSearch.ViewModels.Filters;
 using Dorrora.DairySireSearch.Views.Controls;

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views.Bull
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BullFavoritesPage : ContentPage
     {
         /// <summary>

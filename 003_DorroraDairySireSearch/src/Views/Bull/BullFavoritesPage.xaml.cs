@@ -205,6 +205,44 @@ namespace Dorrora.DairySireSearch.Views.Bull
             { var baseEx = ex.GetBaseException(); }
         }
 
+        private void sfGrid_SelectionChanged(object sender, GridSelectionChangedEventArgs e)
+        {
+            // The view model follows the grid's current row; in multi-select mode the rows are
+            // read from sfGrid.SelectedItems instead.
+            bullFavoritesViewModel.SelectedBull = sfGrid.SelectedItem as FavoriteBullDisplayModel;
+        }
+
+        private void sfGrid_CurrentCellDoubleTapped(object sender, GridCurrentCellDoubleTappedEventArgs e)
+        {
+            // In multi-select mode a tap only selects the row, so a double tap opens the bull.
+            var data = e.RowData as FavoriteBullDisplayModel;
+            if (isMultiSelectActive && data != null)
+            {
+                bullFavoritesViewModel.SelectBull(data.Breed, data.Country, data.RegistrationNumber);
+            }
+        }
+
+        /// <summary>
+        /// Grid style that shades every other row and the header; colours are fixed hex values, not
+        /// theme resources.
+        /// </summary>
+        public class AlternateRowsGridStyle : Syncfusion.SfDataGrid.XForms.DataGridStyle
+        {
+            public AlternateRowsGridStyle() { }
+
+            public override Color GetAlternatingRowBackgroundColor()
+            {
+                // Only alternating rows get this colour; the rest keep the grid's default
+                // background.
+                return Color.FromHex("#f9f9f9");
+            }
+
+            public override Color GetHeaderBackgroundColor()
+            {
+                return Color.FromHex("#E1E0E0");
+            }
+        }
+
         public async Task ExportGeneticSummary()
         {
             if (!isExporting)

@@ -1,6 +1,4 @@
-using Dorrora.DairySireSearch.Data.Services.Shared.Language;
 using Dorrora.DairySireSearch.Helpers;
-using Dorrora.DairySireSearch.Services.Interfaces;
 using Dorrora.DairySireSearch.ViewModels.Bull;
 using Dorrora.DairySireSearch.Views.Shared;
 using FFImageLoading.Forms;

@@ -1,6 +1,7 @@
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
+using Xamarin.Forms.Xaml;
 using Skyline.Forms;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Helpers;

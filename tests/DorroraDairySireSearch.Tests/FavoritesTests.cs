@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using AppHost;
+using Dorrora.DairySireSearch.Models;
+using Dorrora.DairySireSearch.Repository;
+using Dorrora.DairySireSearch.Services;
+using Dorrora.DairySireSearch.ViewModels.Bull;
+using Microsoft.WindowsAzure.MobileServices;
+using Microsoft.WindowsAzure.MobileServices.SQLiteStore;
+using Microsoft.WindowsAzure.MobileServices.Sync;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Dorrora.DairySireSearch.Tests
+{
+    [Collection("Host")]
+    public class FavoritesTests
+    {
+        static readonly List<Models.Bull> SampleBulls = new List<Models.Bull>
+        {
+            new Models.Bull { BullKey = "HOUSA1", Breed = "HO", Country = "USA", RegistrationNumber = "1", NAABCode = "7HO1", ShortName = "ONE", LongName = "SIRE ONE" },
+            new Models.Bull { BullKey = "HOUSA2", Breed = "HO", Country = "USA", RegistrationNumber = "2", NAABCode = "7HO2", ShortName = "TWO", LongName = "SIRE TWO" },
+            new Models.Bull { BullKey = "JEUSA5", Breed = "JE", Country = "USA", RegistrationNumber = "5", NAABCode = "7JE5", ShortName = "FIVE", LongName = "SIRE FIVE" },
+        };
+
+        static void Start()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(DataFolder.Variable)))
+                Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory().FullName);
+            Host.Init();
+            if (string.IsNullOrEmpty(BackendAddress.Url))
+                BackendAddress.Url = Host.StartBackend();
+        }
+
+        static async Task<SavedFavoriteBullList> ListNamed(BullListOfFavoriteListsViewModel vm, string name)
+        {
+            await vm.LoadData();
+            return vm.FavoriteBullLists.Single(l => l.SavedFavoriteBullListName == name);
+        }
+
+        /// <summary>The app starting again: a new mobile-services client over the same local store file, and a new repository.</summary>
+        static async Task<SavedFavoriteBullListRepository> Restart()
+        {
+            var store = new MobileServiceSQLiteStore(DependencyService.Get<Dorrora.DairySireSearch.DependencyServices.ILocalStorageService>().DatabaseFilePath("DairySireSearchOtherThanBulls.db3"));
+            store.DefineTable<UserDetail>();
+            store.DefineTable<SavedFavoriteBullList>();
+            var client = new MobileServiceClient(BackendAddress.SyncService, new HttpClientHandler());
+            await client.SyncContext.InitializeAsync(store, new AppSyncHandler(), StoreTrackingOptions.AllNotificationsAndChangeDetection);
+            AppSyncService.Client = client;
+            return new SavedFavoriteBullListRepository();
+        }
+
+        [Fact]
+        public async Task ListsMadeFilledRenamedAndDeletedAreFoundSoAfterARestart()
+        {
+            Start();
+            string best = "Best " + Guid.NewGuid().ToString("N"), spare = "Spare " + Guid.NewGuid().ToString("N");
+            var lists = new BullListOfFavoriteListsViewModel();
+            await lists.CreateFavoriteBullListList("Top " + best);
+            await lists.CreateFavoriteBullListList(spare);
+
+            // From the bull list: the page opens with the chosen bulls, and a tap on a list adds them.
+            var adding = new BullListOfFavoriteListsViewModel();
+            await adding.LoadData(SampleBulls);
+            await adding.SelectBullFavoriteList(await ListNamed(adding, "Top " + best));
+
+            var top = await ListNamed(lists, "Top " + best);
+            await lists.UpdateFavoriteBullListList(top.Id, best);
+
+            // The favorites page in edit mode: a tap on a bull's row removes it from the list.
+            var favorites = new BullFavoritesViewModel();
+            await favorites.LoadData(top.Id);
+            Assert.Equal(new[] { "HOUSA1", "HOUSA2", "JEUSA5" }, favorites.DisplayBulls.Select(b => b.BullKey));
+            await AppRepository.Instance.SavedFavoriteBullListRepository.RemoveBullFromFavoritesListById(favorites.DisplayBulls[1], top.Id);
+
+            // The list-of-lists page in remove mode: a tap on a list deletes it.
+            await AppRepository.Instance.SavedFavoriteBullListRepository.RemoveFavoriteListById((await ListNamed(lists, spare)).Id);
+
+            var restarted = await Restart();
+            var names = (await restarted.GetListOfFavoriteBullLists()).Select(l => l.SavedFavoriteBullListName).ToList();
+            Assert.Contains(best, names);
+            Assert.DoesNotContain(spare, names);
+            Assert.DoesNotContain("Top " + best, names);
+            Assert.Equal(new[] { "HOUSA1", "JEUSA5" }, (await restarted.GetFavoriteBullsForDisplayById(top.Id)).Select(b => b.BullKey));
+        }
+
+        [Fact]
+        public async Task ASecondListOfTheSameNameIsNumbered()
+        {
+            Start();
+            string name = "Heifers " + Guid.NewGuid().ToString("N");
+            var lists = new BullListOfFavoriteListsViewModel();
+            await lists.CreateFavoriteBullListList(name);
+            await lists.CreateFavoriteBullListList(name.ToUpperInvariant());
+            await lists.CreateFavoriteBullListList("Other " + name);
+            await lists.LoadData();
+            Assert.Single(lists.FavoriteBullLists.Where(l => l.SavedFavoriteBullListName.Equals(name, StringComparison.OrdinalIgnoreCase)));
+
+            // A rename (or another device's list pulled in) can still give two lists one name; the app resolves that on start.
+            await lists.UpdateFavoriteBullListList((await ListNamed(lists, "Other " + name)).Id, name);
+            await AppRepository.Instance.SavedFavoriteBullListRepository.UpdateListNameIfDuplicateListName();
+
+            await lists.LoadData();
+            Assert.Equal(new[] { name, name + " (1)" }, lists.FavoriteBullLists.Select(l => l.SavedFavoriteBullListName).Where(n => n.StartsWith(name)).OrderBy(n => n));
+        }
+    }
+}

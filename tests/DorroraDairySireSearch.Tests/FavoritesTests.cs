@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using AppHost;
+using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;
 using Dorrora.DairySireSearch.Services;
@@ -47,7 +48,13 @@ namespace Dorrora.DairySireSearch.Tests
         {
             var store = new MobileServiceSQLiteStore(DependencyService.Get<Dorrora.DairySireSearch.DependencyServices.ILocalStorageService>().DatabaseFilePath("DairySireSearchOtherThanBulls.db3"));
             store.DefineTable<UserDetail>();
+            store.DefineTable<Log>();
+            store.DefineTable<DocumentExport>();
+            store.DefineTable<DocumentExportBull>();
+            store.DefineTable<SavedFilter>();
             store.DefineTable<SavedFavoriteBullList>();
+            store.DefineTable<TableSchemaModel>();
+            store.DefineTable<MarketingList>();
             var client = new MobileServiceClient(BackendAddress.SyncService, new HttpClientHandler());
             await client.SyncContext.InitializeAsync(store, new AppSyncHandler(), StoreTrackingOptions.AllNotificationsAndChangeDetection);
             AppSyncService.Client = client;
@@ -106,6 +113,40 @@ namespace Dorrora.DairySireSearch.Tests
 
             await lists.LoadData();
             Assert.Equal(new[] { name, name + " (1)" }, lists.FavoriteBullLists.Select(l => l.SavedFavoriteBullListName).Where(n => n.StartsWith(name)).OrderBy(n => n));
+        }
+        [Fact]
+        public async Task ASignedInUsersNewListIsPushedToTheBackendUnderTheirUser()
+        {
+            Start();
+            Assert.StartsWith("http://127.0.0.1", BackendAddress.SyncService);
+            await Restart();
+            var user = new UserDetail { Id = Guid.NewGuid().ToString(), UserId = "sid:" + Guid.NewGuid() };
+            await AppRepository.Instance.UserRepository.Save(user);
+            SettingsHelper.MobileServiceUserId = user.UserId;
+            SettingsHelper.MobileServiceUserToken = "token";
+            try
+            {
+                string name = "Pushed " + Guid.NewGuid().ToString("N");
+                await new BullListOfFavoriteListsViewModel().CreateFavoriteBullListList(name);
+
+                // The view model starts the sync and does not wait for it.
+                string rows = "";
+                using (var http = new HttpClient())
+                {
+                    for (int i = 0; i < 100 && !rows.Contains(name); i++)
+                    {
+                        await Task.Delay(100);
+                        rows = await http.GetStringAsync(BackendAddress.SyncService.TrimEnd('/') + "/tables/SavedFavoriteBullList");
+                    }
+                }
+                var pushed = Newtonsoft.Json.JsonConvert.DeserializeObject<List<SavedFavoriteBullList>>(rows).Single(l => l.SavedFavoriteBullListName == name);
+                Assert.Equal(user.Id, pushed.UserId);
+            }
+            finally
+            {
+                SettingsHelper.MobileServiceUserToken = "";
+                SettingsHelper.MobileServiceUserId = "";
+            }
         }
     }
 }

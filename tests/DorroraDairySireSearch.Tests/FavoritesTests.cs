@@ -43,7 +43,10 @@ namespace Dorrora.DairySireSearch.Tests
             return vm.FavoriteBullLists.Single(l => l.SavedFavoriteBullListName == name);
         }
 
-        /// <summary>The app starting again: a new mobile-services client over the same local store file, and a new repository.</summary>
+        /// <summary>
+        /// The app starting (again) over the data folder: a new mobile-services client over its local store file, which the
+        /// app's repositories take up afresh, and a new repository.
+        /// </summary>
         static async Task<SavedFavoriteBullListRepository> Restart()
         {
             var store = new MobileServiceSQLiteStore(DependencyService.Get<Dorrora.DairySireSearch.DependencyServices.ILocalStorageService>().DatabaseFilePath("DairySireSearchOtherThanBulls.db3"));
@@ -58,6 +61,8 @@ namespace Dorrora.DairySireSearch.Tests
             var client = new MobileServiceClient(BackendAddress.SyncService, new HttpClientHandler());
             await client.SyncContext.InitializeAsync(store, new AppSyncHandler(), StoreTrackingOptions.AllNotificationsAndChangeDetection);
             AppSyncService.Client = client;
+            AppRepository.Instance.SavedFavoriteBullListRepository.Table = null;
+            AppRepository.Instance.UserRepository.Table = null;
             return new SavedFavoriteBullListRepository();
         }
 
@@ -65,6 +70,7 @@ namespace Dorrora.DairySireSearch.Tests
         public async Task ListsMadeFilledRenamedAndDeletedAreFoundSoAfterARestart()
         {
             Start();
+            await Restart();
             string best = "Best " + Guid.NewGuid().ToString("N"), spare = "Spare " + Guid.NewGuid().ToString("N");
             var lists = new BullListOfFavoriteListsViewModel();
             await lists.CreateFavoriteBullListList("Top " + best);
@@ -99,6 +105,7 @@ namespace Dorrora.DairySireSearch.Tests
         public async Task ASecondListOfTheSameNameIsNumbered()
         {
             Start();
+            await Restart();
             string name = "Heifers " + Guid.NewGuid().ToString("N");
             var lists = new BullListOfFavoriteListsViewModel();
             await lists.CreateFavoriteBullListList(name);
@@ -114,6 +121,7 @@ namespace Dorrora.DairySireSearch.Tests
             await lists.LoadData();
             Assert.Equal(new[] { name, name + " (1)" }, lists.FavoriteBullLists.Select(l => l.SavedFavoriteBullListName).Where(n => n.StartsWith(name)).OrderBy(n => n));
         }
+
         [Fact]
         public async Task ASignedInUsersNewListIsPushedToTheBackendUnderTheirUser()
         {
@@ -127,18 +135,23 @@ namespace Dorrora.DairySireSearch.Tests
             try
             {
                 string name = "Pushed " + Guid.NewGuid().ToString("N");
-                await new BullListOfFavoriteListsViewModel().CreateFavoriteBullListList(name);
-
-                // The view model starts the sync and does not wait for it.
-                string rows = "";
-                using (var http = new HttpClient())
+                var synced = new TaskCompletionSource<bool>();
+                EventHandler done = (sender, e) => synced.TrySetResult(true);
+                AppSyncService.Instance.FavoritesSyncComplete += done;
+                try
                 {
-                    for (int i = 0; i < 100 && !rows.Contains(name); i++)
-                    {
-                        await Task.Delay(100);
-                        rows = await http.GetStringAsync(BackendAddress.SyncService.TrimEnd('/') + "/tables/SavedFavoriteBullList");
-                    }
+                    await new BullListOfFavoriteListsViewModel().CreateFavoriteBullListList(name);
+                    // The view model starts the sync and does not wait for it; the service says when it is done.
+                    Assert.Same(synced.Task, await Task.WhenAny(synced.Task, Task.Delay(20000)));
                 }
+                finally
+                {
+                    AppSyncService.Instance.FavoritesSyncComplete -= done;
+                }
+
+                string rows;
+                using (var http = new HttpClient())
+                    rows = await http.GetStringAsync(BackendAddress.SyncService.TrimEnd('/') + "/tables/SavedFavoriteBullList");
                 var pushed = Newtonsoft.Json.JsonConvert.DeserializeObject<List<SavedFavoriteBullList>>(rows).Single(l => l.SavedFavoriteBullListName == name);
                 Assert.Equal(user.Id, pushed.UserId);
             }

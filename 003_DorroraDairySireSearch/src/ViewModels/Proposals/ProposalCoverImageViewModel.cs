@@ -6,8 +6,6 @@ using Dorrora.DairySireSearch.Models;
 using Skyline.Forms;
 using Xamarin.Forms;
 using System.Linq;
-using Dorrora.DairySireSearch.Methods;
-using Dorrora.Style.Constants;
 using Dorrora.Style.Forms;
 using Skyline;
 
@@ -90,6 +88,29 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
             CoverImageCollection.Add(new CoverImageModel("D", Application.Current.Resources["CoverPageFourImageString"].ToString()));
             CoverImageCollection.Add(new CoverImageModel("E", Application.Current.Resources["CoverPageFiveImageString"].ToString()));
             CoverImageCollection.Add(new CoverImageModel("F", Application.Current.Resources["CoverPageSevenImageString"].ToString()));
+        }
+
+        bool pageLoading = false;
+        public bool PageLoading
+        {
+            get
+            {
+                return pageLoading;
+            }
+            set
+            {
+                pageLoading = value;
+                OnPropertyChanged("PageLoading");
+            }
+        }
+
+        /// <summary>
+        /// The images are set up in OnPageLoadedAsync, so appearing only ends the loading state.
+        /// </summary>
+        public Task OnAppear()
+        {
+            PageLoading = false;
+            return Task.CompletedTask;
         }
 
         bool isActionMenuVisible = false;

@@ -10,6 +10,14 @@ namespace Dorrora.DairySireSearch.Views.Proposals
 {
     public partial class ProposalContactInfoView : ContentPage
     {
+        private ContentButton btnBack, kebabButton, btnPricingReset, btnConfirmPricing, CloseActionMenuButton;
+        private DorroraHamburgerMenuButton hamburgerMenu;
+        private TapGestureRecognizer ContentTapGesture;
+        private Entry entName, entOrganization, entPhone, entEmail;
+        private SfTextInputLayout txtInName, txtInOrganization, txtInPhone, txtInEmail;
+        private Grid ActionMenuGrid;
+        private ContentView ActionMenu;
+
         private void InitializeComponent()
         {
             BindingContext = new ProposalContactInfoViewModel();
@@ -105,7 +113,7 @@ namespace Dorrora.DairySireSearch.Views.Proposals
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 HorizontalTextAlignment = TextAlignment.Center,
-                Style = GetResource<Style>("H3_Label"),
+                Style = GetResource<Xamarin.Forms.Style>("H3_Label"),
                 Text = Translate("ContactInformation"),
                 TextColor = GetResource<Color>("White"),
                 VerticalOptions = LayoutOptions.CenterAndExpand
@@ -118,7 +126,7 @@ namespace Dorrora.DairySireSearch.Views.Proposals
                 Margin = new Thickness(20, 10, 0, 0),
                 HorizontalOptions = LayoutOptions.StartAndExpand,
                 HorizontalTextAlignment = TextAlignment.Center,
-                Style = GetResource<Style>("H5_Label"),
+                Style = GetResource<Xamarin.Forms.Style>("H5_Label"),
                 Text = Translate("ProposalInfoProposedBy"),
                 TextColor = GetResource<Color>("Black"),
                 VerticalOptions = LayoutOptions.CenterAndExpand

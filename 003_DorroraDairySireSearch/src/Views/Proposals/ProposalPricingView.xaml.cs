@@ -199,4 +199,24 @@ namespace Dorrora.DairySireSearch.Views.Proposals
             vm.IsActionMenuVisible = false;
         }
     }
+
+    /// <summary>
+    /// Grid style for the pricing grid: only the current-cell border and selection text colours are
+    /// overridden, so every other colour comes from the base DataGridStyle.
+    /// </summary>
+    public class PricingGridColor : DataGridStyle
+    {
+        public override Color GetCurrentCellBorderColor()
+        {
+            return Dorrora.Style.Forms.DorroraColors.Alert;
+        }
+
+        /// <summary>
+        /// Keeps selected row text black instead of the default selection foreground.
+        /// </summary>
+        public override Color GetSelectionForegroundColor()
+        {
+            return Dorrora.Style.Forms.DorroraColors.Black;
+        }
+    }
 }

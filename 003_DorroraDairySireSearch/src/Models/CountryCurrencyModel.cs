@@ -3,7 +3,7 @@ using System.Globalization;
 namespace Dorrora.DairySireSearch.Models
 {
     /// <summary>
-    /// A currency offered on the proposal, with the culture that formats it.
+    /// A currency code and name paired with the culture that formats its amounts.
     /// </summary>
     public class CountryCurrencyModel
     {

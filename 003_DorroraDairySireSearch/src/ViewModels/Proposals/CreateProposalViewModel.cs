@@ -16,7 +16,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
 {
     public class CreateProposalViewModel : BasePageViewModel
     {
-        private List<Bull> selectedBulls;
+        private List<Models.Bull> selectedBulls;
         public DocumentExport Document;
         private List<FilterItem> filters;
 
@@ -65,7 +65,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
                     // This changes the Bull objects that came in with the parameter, so anything
                     // else holding the same list also sees zero prices. It must run before
                     // CreatePDF, which copies RetailPrice into the default price list.
-                    foreach (Bull bull in selectedBulls)
+                    foreach (Models.Bull bull in selectedBulls)
                     {
                         bull.RetailPrice = 0.0;
                         bull.RetailPrice501 = 0.0;
@@ -136,7 +136,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
         public async void OnPricingClicked(object selectedItem)
         {
             Analytics.TrackEvent("Proposals_Pricing_Selected");
-            await AppNavigation.PushAsync(new ProposalPricingView(), new Tuple<DocumentExport, List<Bull>>(Document, selectedBulls));
+            await AppNavigation.PushAsync(new ProposalPricingView(), new Tuple<DocumentExport, List<Models.Bull>>(Document, selectedBulls));
         }
 
         public ICommand OnCoverImageClickedCommand { get; set; }

@@ -33,7 +33,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
         }
 
 
-        private List<Bull> wholeBulls = new List<Bull>();
+        private List<Models.Bull> wholeBulls = new List<Models.Bull>();
 
         public FastObservableCollection<ProposalBullDisplayModel> PricingAnimals { get; set; } = new FastObservableCollection<ProposalBullDisplayModel>();
         public FastObservableCollection<CountryCurrencyModel> CurrencyCultures { get; set; } = new FastObservableCollection<CountryCurrencyModel>(ApplicationContext.CurrenciesList);
@@ -308,9 +308,9 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
         {
             await base.OnPageLoadedAsync(previousPage, viewParameter);
 
-            if (viewParameter is Tuple<DocumentExport, List<Bull>>)
+            if (viewParameter is Tuple<DocumentExport, List<Models.Bull>>)
             {
-                var parameters = viewParameter as Tuple<DocumentExport, List<Bull>>;
+                var parameters = viewParameter as Tuple<DocumentExport, List<Models.Bull>>;
 
                 Document = parameters.Item1;
                 wholeBulls = parameters.Item2;
@@ -410,7 +410,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
         public void PopulatePricingAnimals()
         {
             List<ProposalBullDisplayModel> proposalBullDisplayModelList = new List<ProposalBullDisplayModel>();
-            foreach (Bull bull in wholeBulls)
+            foreach (Models.Bull bull in wholeBulls)
             {
                 var wholeBull = wholeBulls.FirstOrDefault(x => x.BullKey == bull.BullKey);
                 var proposalBull = new ProposalBullDisplayModel
@@ -452,7 +452,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
         private void PopulatePricingAnimalsWithDocumentData() 
         {
             List<ProposalBullDisplayModel> proposalBullDisplayModelList = new List<ProposalBullDisplayModel>();
-            foreach(Bull bull in wholeBulls) 
+            foreach(Models.Bull bull in wholeBulls) 
             {
                 // Every bull in wholeBulls needs a saved entry here, because bullPricing is
                 // dereferenced without a null check.

@@ -63,12 +63,13 @@ namespace Dorrora.DairySireSearch.Tests
             List<Models.Bull> listBulls = null;
             await Host.Run(async () =>
             {
-                var lists = new BullListOfFavoriteListsViewModel();
-                await lists.CreateFavoriteBullListList(listName);
-                await lists.LoadData(Bulls);
-                await lists.SelectBullFavoriteList(lists.FavoriteBullLists.Single(l => l.SavedFavoriteBullListName == listName));
+                await new BullListOfFavoriteListsViewModel().CreateFavoriteBullListList(listName);
+                var adding = new BullListOfFavoriteListsViewModel();
+                await adding.LoadData(Bulls);
+                var list = adding.FavoriteBullLists.Single(l => l.SavedFavoriteBullListName == listName);
+                await adding.SelectBullFavoriteList(list);
                 var favorites = new BullFavoritesViewModel();
-                await favorites.LoadData(lists.FavoriteBullLists.Single(l => l.SavedFavoriteBullListName == listName).Id);
+                await favorites.LoadData(list.Id);
                 listBulls = await favorites.GetListOfBullsBasedOnSelectedDisplayBulls(favorites.DisplayBulls.ToList());
             });
             Assert.Equal(2, listBulls.Count);

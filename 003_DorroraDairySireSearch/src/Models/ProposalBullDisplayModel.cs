@@ -55,5 +55,13 @@ namespace Dorrora.DairySireSearch.Models
                 OnPropertyChanged();
             }
         }
+
+        /// <summary>
+        /// Lets the pricing page refresh a row after changing its price from outside.
+        /// </summary>
+        public void RaisePropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
     }
 }

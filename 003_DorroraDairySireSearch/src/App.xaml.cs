@@ -40,7 +40,7 @@ namespace Dorrora.DairySireSearch
             rootPage.Detail = navigationPage;
             MainPage = rootPage;
             NavigationPage.SetHasNavigationBar(this, false);
-            MainPage.On<Windows>().SetToolbarPlacement(ToolbarPlacement.Bottom);
+            MainPage.On<Xamarin.Forms.PlatformConfiguration.Windows>().SetToolbarPlacement(ToolbarPlacement.Bottom);
         }
 
         protected override async void OnStart()

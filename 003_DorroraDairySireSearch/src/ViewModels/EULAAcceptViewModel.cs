@@ -13,6 +13,7 @@ using Dorrora.DairySireSearch.Repository;
 using Dorrora.DairySireSearch.Services;
 using Xamarin.Forms.PlatformConfiguration.WindowsSpecific;
 using Page = Xamarin.Forms.Page;
+using Application = Xamarin.Forms.Application;
 
 namespace Dorrora.DairySireSearch.ViewModels
 {

@@ -6,6 +6,7 @@ using Xamarin.Forms;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Services;
+using Dorrora.DairySireSearch.Repository;
 using Microsoft.AppCenter.Analytics;
 using Dorrora.DairySireSearch.DependencyServices;
 

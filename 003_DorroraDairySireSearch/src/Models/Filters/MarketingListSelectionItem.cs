@@ -9,10 +9,10 @@ namespace Dorrora.DairySireSearch.Models.Filters
     public class MarketingListSelectionItem : SelectionItem
     {
         /// <summary>
-        /// Written without a type name: MarketingList lives in the models assembly, and a saved
-        /// filter may only name types of the assembly that holds Filter.
+        /// Written without a type name, nor its members (its byte[] Version): MarketingList lives in
+        /// the models assembly, and a saved filter may only name types of the assembly that holds Filter.
         /// </summary>
-        [JsonProperty(TypeNameHandling = TypeNameHandling.None)]
+        [JsonProperty(TypeNameHandling = TypeNameHandling.None, ItemTypeNameHandling = TypeNameHandling.None)]
         public MarketingList MarketingList { get; set; }
     }
 }

@@ -7,6 +7,7 @@ using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views.Filters
 {
+    using Style = Xamarin.Forms.Style;
     public partial class HealthTraitsFilterView : ContentPage
     {
         private ContentButton btnBack, resetButton;

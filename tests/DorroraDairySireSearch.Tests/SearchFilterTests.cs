@@ -1,0 +1,155 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using AppHost;
+using Dorrora.DairySireSearch.Helpers;
+using Dorrora.DairySireSearch.Models;
+using Dorrora.DairySireSearch.Models.Filters;
+using Dorrora.DairySireSearch.Repository;
+using Dorrora.DairySireSearch.Services;
+using Dorrora.DairySireSearch.ViewModels.Bull;
+using Dorrora.DairySireSearch.ViewModels.Filters;
+using Dorrora.DairySireSearch.Views.App;
+using Dorrora.DairySireSearch.Views.Bull;
+using Dorrora.DairySireSearch.Views.Controls;
+using Dorrora.DairySireSearch.Views.Filters;
+using Newtonsoft.Json;
+using Skyline.Forms;
+using Syncfusion.SfDataGrid.XForms;
+using Syncfusion.SfRotator.XForms;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Dorrora.DairySireSearch.Tests
+{
+    // Jobs 4 to 6, on the sample bulls (Jerseys: MARIGOLD ICC 1211 A2A2, TANNER ICC 1324 A1A2): direct search by name and code from the search page, a breed and index
+    // with an ICC maximum and a beta casein choice, saved, applied again after a restart, deleted.
+    [Collection("Host")]
+    public class SearchFilterTests
+    {
+        static string T(string key) => TranslationHelper.Translate(key);
+
+        static Page Top() => AppNavigation.GetCurrentPage();
+
+        static IEnumerable<Element> All(Element root) =>
+            new[] { root }.Concat(((IElementController)root).LogicalChildren.SelectMany(All));
+
+        static TView Find<TView>(Page page, Func<TView, bool> match = null) where TView : Element =>
+            All(page).OfType<TView>().First(v => match == null || match(v));
+
+        static async Task Tap(Page page, string text)
+        {
+            await Host.Run(() => ((IButtonController)Find<Button>(page, b => b.Text == T(text))).SendClicked());
+            Assert.True(Host.Settle(300, 30000));
+        }
+
+        static async Task Start(string dataFolder)
+        {
+            Environment.SetEnvironmentVariable(DataFolder.Variable, dataFolder);
+            Host.Init();
+            BackendAddress.Url = BackendAddress.Url ?? Host.StartBackend();
+            await Host.StartApp();
+            Assert.True(Host.Settle(500, 60000));
+        }
+
+        // The sample bulls and marketing lists the backend stand-in serves, stored as a download leaves them.
+        static async Task StoreSampleData()
+        {
+            string data = Path.Combine(AppContext.BaseDirectory, "MobileBackendData");
+            await AppRepository.Instance.BullRepository.SaveBullData(JsonConvert.DeserializeObject<List<BullDetail>>(File.ReadAllText(Path.Combine(data, "bulls.json"))));
+            foreach (var list in JsonConvert.DeserializeObject<List<MarketingList>>(File.ReadAllText(Path.Combine(data, "tables", "MarketingList.json"))))
+                await AppRepository.Instance.MarketingListRepository.Save(list);
+            SettingsHelper.MarketingList = "ml-us";
+            SettingsHelper.BullsAreLoaded = true;
+        }
+
+        static List<string> Matching(FilterOptionsViewModel options) =>
+            new FilterService().FilterBullList(options.Filter, options.Bulls, false).Select(b => b.ShortName).OrderBy(n => n).ToList();
+
+        [Fact]
+        public async Task SearchFilterSaveRestartApplyDelete()
+        {
+            string folder = Directory.CreateTempSubdirectory("search").FullName;
+            await Start(folder);
+            await Host.Run(StoreSampleData);
+            await Host.Run(() => AppNavigation.PushAsync(new BullSearchView()));
+            Assert.True(Host.Settle(300, 30000));
+            var search = Top();
+
+            // By name, by code: one match opens that bull. Fewer than three characters: the alert, no search.
+            foreach (var (typed, key) in new[] { ("MARIGOLD", "JEUSA0003100100"), ("7JE00202", "JEUSA0003100101") })
+            {
+                await Host.Run(() => Find<Entry>(search).Text = typed);
+                await Tap(search, "Search");
+                Assert.IsType<BullView>(Top());
+                Assert.Equal(key, ((BullViewModel)Top().BindingContext).CurrentBull.BullKey);
+                await Host.Run(() => AppNavigation.PopAsync());
+            }
+            await Host.Run(() => Find<Entry>(search).Text = "");
+            await Tap(search, "Search");
+            Assert.Contains(Host.Alerts, a => a.StartsWith("ALERT: " + T("NotEnoughInfo") + " |"));
+            Assert.Same(search, Top());
+
+            // Jersey, JPI, then the filters.
+            var jersey = Find<SfRotator>(search).ItemsSource.Cast<Breed>().Single(b => b.Code == "JE");
+            await Host.Run(() => Find<SfRotator>(search).SelectedIndex = jersey.Index);
+            await Host.Run(() => All(search).OfType<SfRotator>().Last().SelectedIndex = jersey.Traits.Single(t => t.Code == "JPI").Index);
+            await Tap(search, "AddFilters");
+            var optionsPage = Assert.IsType<FilterOptionsView>(Top());
+            var options = (FilterOptionsViewModel)optionsPage.BindingContext;
+            Assert.Equal(new[] { "MARIGOLD", "TANNER" }, Matching(options));
+
+            // Beta casein A1A2, ticked on the multiple-choice page the general filter opens.
+            await Tap(optionsPage, "GeneralFilter");
+            var general = Top();
+            await Host.Run(() => ((IButtonController)Find<Button>(general, b => b.CommandParameter is SelectMultipleFilterItem f && f.Name == "BetaCasein")).SendClicked());
+            Assert.True(Host.Settle(300, 30000));
+            await Host.Run(() => ((SelectMultipleFilterViewModel)Top().BindingContext).Items.Single(i => i.Text == "A1A2").IsSelected = true);
+            await Tap(Top(), "Done");
+            await Tap(general, "Done");
+            Assert.Same(optionsPage, Top());
+            Assert.Equal(new[] { "TANNER" }, Matching(options));
+
+            // ICC: a maximum of 1300 leaves none; a minimum above the maximum is held at the
+            // maximum; the full maximum and a minimum of 1300 keep TANNER (1324).
+            await Tap(optionsPage, "ICCFilter");
+            var icc = ((ICCTraitsFilterJerseyViewModel)Top().BindingContext).MinMaxFilters.Single(r => r.Filter.Name == "ICC");
+            await Host.Run(() => icc.MaxSelectedItem = 1300);
+            Assert.Empty(Matching(options));
+            await Host.Run(() => icc.MinSelectedItem = 1450);
+            Assert.Equal((1300d, 1300d), (icc.MinSelectedItem, icc.MaxSelectedItem));
+            await Host.Run(() => { icc.MaxSelectedItem = icc.MinMax.MaxValue; icc.MinSelectedItem = 1300; });
+            await Tap(Top(), "Done");
+            Assert.Equal(new[] { "TANNER" }, Matching(options));
+
+            await Host.Run(() => Find<Entry>(optionsPage).Text = "A1A2 ICC 1300+");
+            await Tap(optionsPage, "SaveFilters");
+
+            // After a restart the saved filter, chosen on the saved filters page, brings back the same bulls.
+            await Start(folder);
+            await Host.Run(() => AppNavigation.PushAsync(new SavedFiltersPage(), false));
+            Assert.True(Host.Settle(300, 30000));
+            var savedPage = Top();
+            var saved = (SavedFilterViewModel)savedPage.BindingContext;
+            Assert.Equal(new[] { "A1A2 ICC 1300+" }, saved.SavedFilters.Select(f => f.SavedFilterName));
+            var grid = Find<SfDataGrid>(savedPage);
+            await Host.Run(() => grid.Tap(1, 1));
+            Assert.True(Host.Settle(300, 30000));
+            var applied = (FilterOptionsViewModel)Assert.IsType<FilterOptionsView>(Top()).BindingContext;
+            Assert.Equal(new[] { "TANNER" }, Matching(applied));
+
+            // Deleted in the saved filters page's edit mode.
+            await Host.Run(() => AppNavigation.PopAsync());
+            var edit = (ContentButton)savedPage.GetType().GetField("btnEditList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(savedPage);
+            await Host.Run(() => edit.Command.Execute(null));
+            await Host.Run(() => grid.Tap(1, 1));
+            Assert.True(Host.Settle(300, 30000));
+            Assert.True(saved.IsNothingInListTextDisplayed);
+            Assert.Empty(await AppRepository.Instance.SavedFilterRepository.GetListOfSavedFilters());
+            Assert.Empty(Host.Errors);
+        }
+    }
+}

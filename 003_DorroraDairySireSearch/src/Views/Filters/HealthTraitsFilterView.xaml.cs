@@ -389,7 +389,11 @@ namespace Dorrora.DairySireSearch.Views.Filters
         /// </summary>
         private static T FromResources<T>(string key)
         {
-            return (T)Application.Current.Resources[key];
+            var value = Application.Current.Resources[key];
+            // Image keys hold file names; XAML's converter makes the ImageSource, so does this.
+            if (typeof(T) == typeof(ImageSource) && value is string file)
+                return (T)(object)ImageSource.FromFile(file);
+            return (T)value;
         }
 
         private static string Translate(string key)

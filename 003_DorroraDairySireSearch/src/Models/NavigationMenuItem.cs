@@ -27,7 +27,7 @@ namespace Dorrora.DairySireSearch.Models
         /// exists when it is built.
         /// </summary>
         public NavigationMenuItem(string image, string text, Action commandMethod, 
-            bool isNews = false, bool isSubItem = false, bool isNextPageItem = false, bool isSignInItem = false, bool isVisible = true, bool isSignOutItem = false)
+            bool isNews = false, bool isSubItem = false, bool isNextPageItem = false, bool isSignInItem = false, bool isVisible = true, bool isSignOutItem = false, bool isBottomSectionEntry = false)
         {
             this.Image = image;
             this.Text = text;

@@ -485,7 +485,7 @@ namespace Dorrora.DairySireSearch.ViewModels
         private async void OnSyncPersonalSettingClicked()
         {
             await this.SaveSettingsIfChanged();
-            await AppSyncService.Instance.PullAsyncAll(forcePull: false, showLoadingScreen: false, syncSettingsOnly: true);
+            await AppSyncService.Instance.PullAsyncAll(forceSyncNow: false, userHasChanged: false, ignoreWifiOnlySetting: true);
             await this.LoadUserSettings();
             await LoginHelper.SetIsDistributorEmployeeSetting();
             Analytics.TrackEvent($"Settings_SyncPersonalSettings");
@@ -890,7 +890,7 @@ namespace Dorrora.DairySireSearch.ViewModels
         public ICommand ContactUsEmailClickedCommand { get; private set; }
         private async void OnPhoneTappedAsync()
         {
-            await PhoneDialerHelper.Call(phoneNumber: "18005550123");
+            await PhoneDialerHelper.Call(number: "18005550123");
             Analytics.TrackEvent("ContactUs_Phone");
         }
 

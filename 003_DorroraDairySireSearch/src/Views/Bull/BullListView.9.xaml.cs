@@ -10,6 +10,8 @@ using FFImageLoading.Forms;
 
 namespace Dorrora.DairySireSearch.Views.Bull
 {
+    using Style = Xamarin.Forms.Style;
+
     public partial class BullListView : ContentPage
     {
         public DataTemplate LoadDataTemplate()

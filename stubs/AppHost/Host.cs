@@ -79,6 +79,7 @@ namespace AppHost
                         added.IsPlatformEnabled = true;
                 };
                 app.ModalPushing += (sender, e) => Enable(e.Modal);
+                app.PropertyChanged += (sender, e) => { if (e.PropertyName == "MainPage") Enable(app.MainPage); };
                 Enable(app.MainPage);
                 app.SendStart();
                 return Task.FromResult(app);
@@ -184,15 +185,15 @@ namespace AppHost
         // A phone-sized screen; a flyout page's menu takes most of its width, its detail all of it.
         static void LayOut(List<Page> visible)
         {
+            if (visible[0].Width <= 0)
+                visible[0].Layout(new Rectangle(0, 0, ScreenWidth, ScreenHeight));
+            else
+                visible[0].ForceLayout();
             foreach (IFlyoutPageController flyout in visible.OfType<FlyoutPage>())
             {
                 flyout.FlyoutBounds = new Rectangle(0, 0, ScreenWidth * 0.8, ScreenHeight);
                 flyout.DetailBounds = new Rectangle(0, 0, ScreenWidth, ScreenHeight);
             }
-            if (visible[0].Width <= 0)
-                visible[0].Layout(new Rectangle(0, 0, ScreenWidth, ScreenHeight));
-            else
-                visible[0].ForceLayout();
         }
 
         /// <summary>The page stack (main page, navigation stacks, modal pages) with each page's title and visible texts.</summary>

@@ -38,7 +38,7 @@ namespace Dorrora.DairySireSearch.Tests
 
         static async Task Post(HttpClient http, string table, ModelBase row) =>
             (await http.PostAsync(BackendAddress.SyncService.TrimEnd('/') + "/tables/" + table,
-                new StringContent(JsonConvert.SerializeObject(row), Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
+                new StringContent(JsonConvert.SerializeObject(row, new JsonSerializerSettings { ContractResolver = new Newtonsoft.Json.Serialization.CamelCasePropertyNamesContractResolver() }), Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
 
         [Fact]
         public async Task SignInPullsTheUsersFavoritesAndSignOutClearsTheToken()

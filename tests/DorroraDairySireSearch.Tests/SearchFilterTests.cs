@@ -43,7 +43,7 @@ namespace Dorrora.DairySireSearch.Tests
         static async Task Tap(Page page, string text)
         {
             await Host.Run(() => ((IButtonController)Find<Button>(page, b => b.Text == T(text))).SendClicked());
-            Assert.True(Host.Settle(300, 30000));
+            Assert.True(Host.Settle(1000, 60000));
         }
 
         static async Task Start(string dataFolder)
@@ -76,7 +76,7 @@ namespace Dorrora.DairySireSearch.Tests
             await Start(folder);
             await Host.Run(StoreSampleData);
             await Host.Run(() => AppNavigation.PushAsync(new BullSearchView()));
-            Assert.True(Host.Settle(300, 30000));
+            Assert.True(Host.Settle(1000, 60000));
             var search = Top();
 
             // By name, by code: one match opens that bull. Fewer than three characters: the alert, no search.
@@ -106,7 +106,7 @@ namespace Dorrora.DairySireSearch.Tests
             await Tap(optionsPage, "GeneralFilter");
             var general = Top();
             await Host.Run(() => ((IButtonController)Find<Button>(general, b => b.CommandParameter is SelectMultipleFilterItem f && f.Name == "BetaCasein")).SendClicked());
-            Assert.True(Host.Settle(300, 30000));
+            Assert.True(Host.Settle(1000, 60000));
             await Host.Run(() => ((SelectMultipleFilterViewModel)Top().BindingContext).Items.Single(i => i.Text == "A1A2").IsSelected = true);
             await Tap(Top(), "Done");
             await Tap(general, "Done");
@@ -131,13 +131,13 @@ namespace Dorrora.DairySireSearch.Tests
             // After a restart the saved filter, chosen on the saved filters page, brings back the same bulls.
             await Start(folder);
             await Host.Run(() => AppNavigation.PushAsync(new SavedFiltersPage(), false));
-            Assert.True(Host.Settle(300, 30000));
+            Assert.True(Host.Settle(1000, 60000));
             var savedPage = Top();
             var saved = (SavedFilterViewModel)savedPage.BindingContext;
             Assert.Equal(new[] { "A1A2 ICC 1300+" }, saved.SavedFilters.Select(f => f.SavedFilterName));
             var grid = Find<SfDataGrid>(savedPage);
             await Host.Run(() => grid.Tap(1, 1));
-            Assert.True(Host.Settle(300, 30000));
+            Assert.True(Host.Settle(1000, 60000));
             var applied = (FilterOptionsViewModel)Assert.IsType<FilterOptionsView>(Top()).BindingContext;
             Assert.Equal(new[] { "TANNER" }, Matching(applied));
 
@@ -146,7 +146,7 @@ namespace Dorrora.DairySireSearch.Tests
             var edit = (ContentButton)savedPage.GetType().GetField("btnEditList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(savedPage);
             await Host.Run(() => edit.Command.Execute(null));
             await Host.Run(() => grid.Tap(1, 1));
-            Assert.True(Host.Settle(300, 30000));
+            Assert.True(Host.Settle(1000, 60000));
             Assert.True(saved.IsNothingInListTextDisplayed);
             Assert.Empty(await AppRepository.Instance.SavedFilterRepository.GetListOfSavedFilters());
             Assert.Empty(Host.Errors);

@@ -48,13 +48,14 @@ namespace Dorrora.DairySireSearch
             resources.Add("UnregisteredToJPILabelConverter", new UnregisteredToJPILabelConverter());
             resources.Add("DontShowInReleaseConverter", new DontShowInReleaseConverter());
 
-            resources.Add("BottomBarPadding", new OnPlatformWithWindows<Thickness>
+            // Platform values are resolved here: the pages read resources by casting them to the value type.
+            resources.Add("BottomBarPadding", (Thickness)new OnPlatformWithWindows<Thickness>
             {
                 Android = new Thickness(10, 5, 10, 5),
                 Windows = new Thickness(10, 5, 10, 5),
                 iOS = new Thickness(10, 10, 10, 15)
             });
-            resources.Add("MinMaxTextBoxWidth", new OnPlatformWithWindows<double>
+            resources.Add("MinMaxTextBoxWidth", (double)new OnPlatformWithWindows<double>
             {
                 Android = 85,
                 Windows = 135,
@@ -160,61 +161,61 @@ namespace Dorrora.DairySireSearch
             resources.Add("VIPGeneticsPhotoImageString", "vip_genetics_graphic.png");
             resources.Add("VIPGeneticsLogoImageString", "vip_genetics_logo.png");
 
-            resources.Add("RangeSliderTextboxBackgroundColor", new OnPlatformWithWindows<Color>
+            resources.Add("RangeSliderTextboxBackgroundColor", (Color)new OnPlatformWithWindows<Color>
             {
                 Android = Color.FromRgb(246, 246, 246),
                 Windows = Color.White,
                 iOS = Color.White
             });
-            resources.Add("RangeSliderTextboxHasShadow", new OnPlatformWithWindows<bool>
+            resources.Add("RangeSliderTextboxHasShadow", (bool)new OnPlatformWithWindows<bool>
             {
                 Android = true,
                 Windows = false,
                 iOS = false
             });
-            resources.Add("IsArrowsVisibleOnStartView", new OnPlatformWithWindows<bool>
+            resources.Add("IsArrowsVisibleOnStartView", (bool)new OnPlatformWithWindows<bool>
             {
                 Android = false,
                 Windows = true,
                 iOS = false
             });
-            resources.Add("TopBarPadding", new OnPlatformWithWindows<Thickness>
+            resources.Add("TopBarPadding", (Thickness)new OnPlatformWithWindows<Thickness>
             {
                 Android = new Thickness(10, 5, 10, 5),
                 Windows = new Thickness(10, 5, 10, 5),
                 iOS = new Thickness(10, 30, 10, 5)
             });
-            resources.Add("GlobalNavBarHeight", new OnPlatformWithWindows<double>
+            resources.Add("GlobalNavBarHeight", (double)new OnPlatformWithWindows<double>
             {
                 Android = 45,
                 Windows = 45,
                 iOS = 45
             });
-            resources.Add("NavBarMinHeight", new OnPlatformWithWindows<double>
+            resources.Add("NavBarMinHeight", (double)new OnPlatformWithWindows<double>
             {
                 Android = 45,
                 Windows = 45,
                 iOS = 60
             });
-            resources.Add("IconHeight", new OnPlatformWithWindows<double>
+            resources.Add("IconHeight", (double)new OnPlatformWithWindows<double>
             {
                 Android = 35,
                 Windows = 35,
                 iOS = 35
             });
-            resources.Add("LogoHeight", new OnPlatformWithWindows<double>
+            resources.Add("LogoHeight", (double)new OnPlatformWithWindows<double>
             {
                 Android = 26,
                 Windows = 26,
                 iOS = 26
             });
-            resources.Add("BackIconHeight", new OnPlatformWithWindows<double>
+            resources.Add("BackIconHeight", (double)new OnPlatformWithWindows<double>
             {
                 Android = 25,
                 Windows = 25,
                 iOS = 25
             });
-            resources.Add("StartViewNumberOfTapsOnBreedByPlatform", new OnPlatformWithWindows<int>
+            resources.Add("StartViewNumberOfTapsOnBreedByPlatform", (int)new OnPlatformWithWindows<int>
             {
                 Android = 1,
                 Windows = 1,

@@ -110,7 +110,9 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.Same(proposal, Top());
 
             proposal.IsPriceListToBeExported = true;
-            await Do(() => proposal.CreatePDFCommand.Execute(null));
+            // Saving the PDF pauses twice for half a second on timers, which the host does not count as work.
+            await Host.Run(() => proposal.CreatePDFCommand.Execute(null));
+            Assert.True(Host.Settle(1500, 60000));
             string pdf = DataFolder.Combine(TranslationHelper.Translate("Proposal") + ".pdf");
             Assert.True(File.Exists(pdf));
             string text;

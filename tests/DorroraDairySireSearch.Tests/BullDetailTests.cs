@@ -57,7 +57,7 @@ namespace Dorrora.DairySireSearch.Tests
                 app.MainPage = navigation;
                 return app;
             });
-            await Host.Run(async () => await AppRepository.DairySireSearchDatabase.InsertAllAsync(new[] { Holstein(), Sire(), Jersey() }));
+            await Host.Run(async () => await AppRepository.DairySireSearchDatabase.InsertAllAsync(new[] { Holstein(), Sire(), Jersey() }, "OR REPLACE"));
             BullViewModel Top() => (BullViewModel)AppNavigation.GetCurrentPage().BindingContext;
             async Task<object> Tab(BullViewModel vm, string tab)
             {

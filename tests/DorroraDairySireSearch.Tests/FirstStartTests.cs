@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    [Collection("App")]
+    [Collection("Host")]
     public class FirstStartTests
     {
         [Fact]

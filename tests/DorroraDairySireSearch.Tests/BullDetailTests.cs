@@ -48,7 +48,7 @@ namespace Dorrora.DairySireSearch.Tests
         {
             Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory("bullview").FullName);
             Host.Init();
-            BackendAddress.Url = Host.StartBackend();
+            BackendAddress.Url = TestBackend.Url;
             var navigation = new NavigationPage(new ContentPage { Title = "Start" });
             await Host.Start(() =>
             {

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 using AppHost;
 using Dorrora.DairySireSearch.Helpers;
@@ -13,41 +15,104 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
+    // Job 3: the bull download on first start, the refresh check, a changed bull picked up, and a
+    // broken download resumed.
     [Collection("Host")]
     public class BullDownloadTests
     {
-        [Fact]
-        public async Task BullsDownloadedAfterTheLicenceAreStoredAndNeedNoRefresh()
+        const string SterlingKey = "HOUSA0003100000";
+
+        static string T(string key) => TranslationHelper.Translate(key);
+
+        // A new install over the shared backend stand-in: no bulls on the device yet (the database
+        // connection lasts the whole test process) and no answers left over from other tests.
+        static async Task NewInstall()
         {
             Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory().FullName);
-            var backend = new MobileBackend.BackendServer();
-            backend.Start();
-            BackendAddress.Url = backend.Url;
-            try
-            {
-                var app = await Host.StartApp();
-                Assert.True(Host.Settle());
-                var licence = Assert.IsType<EULAAcceptView>(Host.VisiblePages(app).Last());
-                var viewModel = (EULAAcceptViewModel)licence.BindingContext;
-                await Host.Run(() =>
-                {
-                    viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-eu");
-                    viewModel.SelectedLanguage = viewModel.Languages.First(language => language.Culture.Name == "de-DE");
-                });
+            BackendAddress.Url = TestBackend.Url;
+            Host.Init();
+            Host.Answers.Clear();
+            await Host.Run(() => AppRepository.Instance.BullRepository.DeleteAllBulls());
+        }
 
-                // The first-run prompt answered Yes: the bulls are downloaded from the backend.
-                Host.Answers.Enqueue(TranslationHelper.Translate("Yes"));
-                await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
+        // A first start: the licence accepted with a marketing list and a language, the bull download prompt answered.
+        static async Task<Application> AcceptLicence(string answer)
+        {
+            var app = await Host.StartApp();
+            Assert.True(Host.Settle());
+            var licence = Assert.IsType<EULAAcceptView>(Host.VisiblePages(app).Last());
+            var viewModel = (EULAAcceptViewModel)licence.BindingContext;
+            await Host.Run(() =>
+            {
+                viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-eu");
+                viewModel.SelectedLanguage = viewModel.Languages.First(language => language.Culture.Name == "de-DE");
+            });
+            Host.Answers.Enqueue(T(answer));
+            await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
+            Assert.True(Host.Settle(3000));
+            return app;
+        }
+
+        static async Task<string> RequestsDuring(Func<Task> work)
+        {
+            int from = TestBackend.Requests.ToString().Length;
+            await work();
+            return TestBackend.Requests.ToString().Substring(from);
+        }
+
+        [Fact]
+        public async Task BullsDownloadedAfterTheLicenceNeedNoRefreshOnTheNextStartUntilABullChanges()
+        {
+            // The first-run prompt answered Yes: the bulls are downloaded from the backend.
+            await NewInstall();
+            var app = await AcceptLicence("Yes");
+            Assert.Equal("STERLING", (await AppRepository.Instance.BullRepository.GetBullByBullKey(SterlingKey))?.ShortName);
+
+            // A second start finds nothing new: no prompt, straight to the start page.
+            int alerts = Host.Alerts.Count;
+            app = await Host.StartApp();
+            Assert.True(Host.Settle());
+            Assert.IsType<StartView>(Host.VisiblePages(app).Last());
+            Assert.Equal(alerts, Host.Alerts.Count);
+
+            // A bull changed on the backend is fetched by the menu's refresh, through the change feed.
+            using (var http = new HttpClient())
+                (await http.PostAsync(TestBackend.Url + "/api/bulldetail",
+                    new StringContent("{\"Idx\":1,\"a7\":\"DEMO HOLSTEIN STERLING-ET REFRESHED\"}", Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
+            var menu = (MasterViewModel)((MasterDetailPage)app.MainPage).Master.BindingContext;
+            string requests = await RequestsDuring(async () =>
+            {
+                await Host.Run(() => menu.RefreshBullDataCommand.Execute(null));
                 Assert.True(Host.Settle(3000));
+            });
+            Assert.Contains("/api/bulldetail/GetChangedBullDetails", requests);
+            Assert.Equal("DEMO HOLSTEIN STERLING-ET REFRESHED", (await AppRepository.Instance.BullRepository.GetBullByBullKey(SterlingKey)).LongName);
+            Assert.False(await BullDataService.Instance.IsBullDataRefreshRequired());
+        }
 
-                Assert.Equal("STERLING", (await AppRepository.Instance.BullRepository.GetBullByBullKey("HOUSA0003100000"))?.ShortName);
-                Assert.False(await BullDataService.Instance.IsBullDataRefreshRequired());
-            }
-            finally
+        [Fact]
+        public async Task ADownloadBrokenAfterItsPageWasSavedResumesFromThatPageWhenTheMenuGetsTheBulls()
+        {
+            await NewInstall();
+            var app = await AcceptLicence("Later");
+            // The page fetched and saved, then the app stopped before storing the bulls.
+            await Host.Run(async () =>
             {
-                backend.Stop();
-                BackendAddress.Url = null;
-            }
+                using (var http = new HttpClient())
+                    await BullDataService.Instance.GetBullDetailsAsync(http, 0, 5000, 14, await BullDataService.Instance.GetBullDataLatestAsync(), false);
+            });
+            Assert.Null(await AppRepository.Instance.BullRepository.GetBullByBullKey(SterlingKey));
+
+            // The menu's refresh offers the download; Yes stores the bulls from the saved page without fetching it again.
+            var menu = (MasterViewModel)((MasterDetailPage)app.MainPage).Master.BindingContext;
+            Host.Answers.Enqueue(T("Yes"));
+            string requests = await RequestsDuring(async () =>
+            {
+                await Host.Run(() => menu.RefreshBullDataCommand.Execute(null));
+                Assert.True(Host.Settle(3000));
+            });
+            Assert.DoesNotContain("getbulldetails", requests);
+            Assert.Equal("STERLING", (await AppRepository.Instance.BullRepository.GetBullByBullKey(SterlingKey))?.ShortName);
         }
     }
 }

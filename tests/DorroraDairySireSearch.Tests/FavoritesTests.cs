@@ -33,8 +33,7 @@ namespace Dorrora.DairySireSearch.Tests
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(DataFolder.Variable)))
                 Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory().FullName);
             Host.Init();
-            if (string.IsNullOrEmpty(BackendAddress.Url))
-                BackendAddress.Url = Host.StartBackend();
+            BackendAddress.Url = TestBackend.Url;
         }
 
         static async Task<SavedFavoriteBullList> ListNamed(BullListOfFavoriteListsViewModel vm, string name)

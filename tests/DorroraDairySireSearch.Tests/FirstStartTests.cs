@@ -19,46 +19,36 @@ namespace Dorrora.DairySireSearch.Tests
         public async Task LicenceIsAcceptedWithLanguageAndMarketingListThenStartPageShows()
         {
             Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory().FullName);
-            var backend = new MobileBackend.BackendServer();
-            backend.Start();
-            BackendAddress.Url = backend.Url;
-            try
+            BackendAddress.Url = TestBackend.Url;
+            var app = await Host.StartApp();
+            Assert.True(Host.Settle());
+            var licence = Assert.IsType<EULAAcceptView>(Host.VisiblePages(app).Last());
+            var viewModel = (EULAAcceptViewModel)licence.BindingContext;
+            var agree = licence.FindByName<Button>("confirmButton");
+            Assert.Contains(viewModel.MarketingLists, list => list.Id == "ml-eu");
+
+            // No marketing list chosen: the agree button takes no taps.
+            Assert.Null(viewModel.SelectedMarketingList);
+            Assert.True(agree.InputTransparent);
+
+            await Host.Run(() =>
             {
-                var app = await Host.StartApp();
-                Assert.True(Host.Settle());
-                var licence = Assert.IsType<EULAAcceptView>(Host.VisiblePages(app).Last());
-                var viewModel = (EULAAcceptViewModel)licence.BindingContext;
-                var agree = licence.FindByName<Button>("confirmButton");
-                Assert.Contains(viewModel.MarketingLists, list => list.Id == "ml-eu");
+                viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-eu");
+                viewModel.SelectedLanguage = viewModel.Languages.First(language => language.Culture.Name == "de-DE");
+            });
+            Assert.False(agree.InputTransparent);
+            Host.Answers.Enqueue(TranslationHelper.Translate("Later"));
+            await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
+            Assert.True(Host.Settle());
 
-                // No marketing list chosen: the agree button takes no taps.
-                Assert.Null(viewModel.SelectedMarketingList);
-                Assert.True(agree.InputTransparent);
-
-                await Host.Run(() =>
-                {
-                    viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-eu");
-                    viewModel.SelectedLanguage = viewModel.Languages.First(language => language.Culture.Name == "de-DE");
-                });
-                Assert.False(agree.InputTransparent);
-                Host.Answers.Enqueue(TranslationHelper.Translate("Later"));
-                await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
-                Assert.True(Host.Settle());
-
-                Assert.IsType<StartView>(Host.VisiblePages(app).Last());
-                string shown = null;
-                await Host.Run(() => shown = Host.Describe(app));
-                Assert.Contains("Label: Bull search", shown);
-                Assert.Equal("ml-eu", SettingsHelper.MarketingList);
-                Assert.Equal("de-DE", SettingsHelper.SelectedLanguage);
-                Assert.True(await AppSyncService.Instance.EULAService.DoesUserHaveAccetpedEULA());
-                Assert.Empty(Host.Errors);
-            }
-            finally
-            {
-                backend.Stop();
-                BackendAddress.Url = null;
-            }
+            Assert.IsType<StartView>(Host.VisiblePages(app).Last());
+            string shown = null;
+            await Host.Run(() => shown = Host.Describe(app));
+            Assert.Contains("Label: Bull search", shown);
+            Assert.Equal("ml-eu", SettingsHelper.MarketingList);
+            Assert.Equal("de-DE", SettingsHelper.SelectedLanguage);
+            Assert.True(await AppSyncService.Instance.EULAService.DoesUserHaveAccetpedEULA());
+            Assert.Empty(Host.Errors);
         }
     }
 }

@@ -18,19 +18,12 @@ namespace Dorrora.DairySireSearch.Tests
     [Collection("Host")]
     public class LoginTests
     {
-        static readonly StringWriter Requests = new StringWriter();
-
         static async Task Start()
         {
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(DataFolder.Variable)))
                 Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory().FullName);
             Host.Init();
-            if (string.IsNullOrEmpty(BackendAddress.Url))
-            {
-                var backend = new MobileBackend.BackendServer { Log = Requests };
-                backend.Start();
-                BackendAddress.Url = backend.Url;
-            }
+            BackendAddress.Url = TestBackend.Url;
             if (Host.App == null)
                 await Host.StartApp();
             Host.Settle();
@@ -68,11 +61,11 @@ namespace Dorrora.DairySireSearch.Tests
         public async Task ContinueAsGuestAsksTheBackendForNoUserData()
         {
             await Start();
-            string before = Requests.ToString();
+            string before = TestBackend.Requests.ToString();
             await Host.Run(() => new LoginViewModel().ContinueAsGuestCommand.Execute(null));
             Assert.True(Host.Settle());
             Assert.Equal("", SettingsHelper.MobileServiceUserToken);
-            string after = Requests.ToString().Substring(before.Length);
+            string after = TestBackend.Requests.ToString().Substring(before.Length);
             Assert.DoesNotContain("/tables/UserDetail", after);
             Assert.DoesNotContain("/tables/SavedFavoriteBullList", after);
         }

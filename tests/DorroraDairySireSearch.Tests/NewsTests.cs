@@ -27,7 +27,7 @@ namespace Dorrora.DairySireSearch.Tests
         {
             Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory("news").FullName);
             Host.Init();
-            BackendAddress.Url = Host.StartBackend();
+            BackendAddress.Url = TestBackend.Url;
             var app = await Host.StartApp();
             Assert.True(Host.Settle());
             // The licence shows on a first start; the bull download is left for later.

@@ -42,7 +42,7 @@ namespace Dorrora.DairySireSearch.Tests
         {
             Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory("proposal").FullName);
             Host.Init();
-            BackendAddress.Url = Host.StartBackend();
+            BackendAddress.Url = TestBackend.Url;
             var navigation = new NavigationPage(new ContentPage { Title = "Start" });
             await Host.Start(() =>
             {

@@ -50,7 +50,7 @@ namespace Dorrora.DairySireSearch.Tests
         {
             Environment.SetEnvironmentVariable(DataFolder.Variable, dataFolder);
             Host.Init();
-            BackendAddress.Url = BackendAddress.Url ?? Host.StartBackend();
+            BackendAddress.Url = TestBackend.Url;
             await Host.StartApp();
             Assert.True(Host.Settle(500, 60000));
         }

@@ -24,35 +24,6 @@ namespace Dorrora.DairySireSearch.Tests
 
         static string T(string key) => TranslationHelper.Translate(key);
 
-        // A new install over the shared backend stand-in: no bulls on the device yet (the database
-        // connection lasts the whole test process) and no answers left over from other tests.
-        static async Task NewInstall()
-        {
-            Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory().FullName);
-            BackendAddress.Url = TestBackend.Url;
-            Host.Init();
-            Host.Answers.Clear();
-            await Host.Run(() => AppRepository.Instance.BullRepository.DeleteAllBulls());
-        }
-
-        // A first start: the licence accepted with a marketing list and a language, the bull download prompt answered.
-        static async Task<Application> AcceptLicence(string answer)
-        {
-            var app = await Host.StartApp();
-            Assert.True(Host.Settle());
-            var licence = Assert.IsType<EULAAcceptView>(Host.VisiblePages(app).Last());
-            var viewModel = (EULAAcceptViewModel)licence.BindingContext;
-            await Host.Run(() =>
-            {
-                viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-eu");
-                viewModel.SelectedLanguage = viewModel.Languages.First(language => language.Culture.Name == "de-DE");
-            });
-            Host.Answers.Enqueue(T(answer));
-            await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
-            Assert.True(Host.Settle(3000));
-            return app;
-        }
-
         static async Task<string> RequestsDuring(Func<Task> work)
         {
             int from = TestBackend.Requests.ToString().Length;
@@ -64,8 +35,8 @@ namespace Dorrora.DairySireSearch.Tests
         public async Task BullsDownloadedAfterTheLicenceNeedNoRefreshOnTheNextStartUntilABullChanges()
         {
             // The first-run prompt answered Yes: the bulls are downloaded from the backend.
-            await NewInstall();
-            var app = await AcceptLicence("Yes");
+            await TestApp.NewInstall();
+            var app = await TestApp.AcceptLicence("Yes");
             Assert.Equal("STERLING", (await AppRepository.Instance.BullRepository.GetBullByBullKey(SterlingKey))?.ShortName);
 
             // A second start finds nothing new: no prompt, straight to the start page.
@@ -79,7 +50,7 @@ namespace Dorrora.DairySireSearch.Tests
             using (var http = new HttpClient())
                 (await http.PostAsync(TestBackend.Url + "/api/bulldetail",
                     new StringContent("{\"Idx\":1,\"a7\":\"DEMO HOLSTEIN STERLING-ET REFRESHED\"}", Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
-            var menu = (MasterViewModel)((MasterDetailPage)app.MainPage).Master.BindingContext;
+            var menu = TestApp.Menu(app);
             string requests = await RequestsDuring(async () =>
             {
                 await Host.Run(() => menu.RefreshBullDataCommand.Execute(null));
@@ -93,8 +64,8 @@ namespace Dorrora.DairySireSearch.Tests
         [Fact]
         public async Task ADownloadBrokenAfterItsPageWasSavedResumesFromThatPageWhenTheMenuGetsTheBulls()
         {
-            await NewInstall();
-            var app = await AcceptLicence("Later");
+            await TestApp.NewInstall();
+            var app = await TestApp.AcceptLicence("Later");
             // The page fetched and saved, then the app stopped before storing the bulls.
             await Host.Run(async () =>
             {
@@ -104,7 +75,7 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.Null(await AppRepository.Instance.BullRepository.GetBullByBullKey(SterlingKey));
 
             // The menu's refresh offers the download; Yes stores the bulls from the saved page without fetching it again.
-            var menu = (MasterViewModel)((MasterDetailPage)app.MainPage).Master.BindingContext;
+            var menu = TestApp.Menu(app);
             Host.Answers.Enqueue(T("Yes"));
             string requests = await RequestsDuring(async () =>
             {

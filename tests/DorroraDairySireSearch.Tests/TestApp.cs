@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using AppHost;
+using Dorrora.DairySireSearch.Helpers;
+using Dorrora.DairySireSearch.Repository;
+using Dorrora.DairySireSearch.Services;
+using Dorrora.DairySireSearch.ViewModels;
+using Dorrora.DairySireSearch.Views;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Dorrora.DairySireSearch.Tests
+{
+    /// <summary>The app started as a user starts it, over the shared backend stand-in.</summary>
+    static class TestApp
+    {
+        // A new install: an empty data folder, no bulls on the device (the database connection lasts
+        // the whole test process) and no answers left over from other tests.
+        public static async Task NewInstall()
+        {
+            Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory().FullName);
+            BackendAddress.Url = TestBackend.Url;
+            Host.Init();
+            Host.Answers.Clear();
+            await Host.Run(() => AppRepository.Instance.BullRepository.DeleteAllBulls());
+        }
+
+        // A first start: the licence accepted with a marketing list and a language, the bull download prompt answered.
+        public static async Task<Application> AcceptLicence(string downloadAnswer)
+        {
+            var app = await Host.StartApp();
+            Assert.True(Host.Settle());
+            var licence = Assert.IsType<EULAAcceptView>(Host.VisiblePages(app).Last());
+            var viewModel = (EULAAcceptViewModel)licence.BindingContext;
+            await Host.Run(() =>
+            {
+                viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-eu");
+                viewModel.SelectedLanguage = viewModel.Languages.First(language => language.Culture.Name == "de-DE");
+            });
+            Host.Answers.Enqueue(TranslationHelper.Translate(downloadAnswer));
+            await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
+            Assert.True(Host.Settle(3000));
+            return app;
+        }
+
+        public static MasterViewModel Menu(Application app) => (MasterViewModel)((MasterDetailPage)app.MainPage).Master.BindingContext;
+    }
+}

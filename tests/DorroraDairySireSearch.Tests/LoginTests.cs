@@ -10,6 +10,11 @@ using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;
 using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels;
+using Dorrora.DairySireSearch.ViewModels.Filters;
+using Dorrora.DairySireSearch.Views;
+using Newtonsoft.Json.Linq;
+using Skyline.Forms;
+using System.Windows.Input;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -18,15 +23,20 @@ namespace Dorrora.DairySireSearch.Tests
     [Collection("Host")]
     public class LoginTests
     {
-        static async Task Start()
+        // The sign-in page as a user reaches it: past the licence, from the master menu.
+        static async Task<(MasterViewModel, LoginViewModel)> LoginPage()
         {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(DataFolder.Variable)))
-                Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory().FullName);
-            Host.Init();
-            BackendAddress.Url = TestBackend.Url;
-            if (Host.App == null)
-                await Host.StartApp();
-            Host.Settle();
+            await TestApp.NewInstall();
+            var menu = TestApp.Menu(await TestApp.AcceptLicence("Later"));
+            await Host.Run(() => menu.LoginClickedCommand.Execute(null));
+            Assert.True(Host.Settle());
+            return (menu, (LoginViewModel)Assert.IsType<LoginView>(AppNavigation.GetCurrentPage()).BindingContext);
+        }
+
+        static async Task Tap(ICommand command)
+        {
+            await Host.Run(() => command.Execute(null));
+            Assert.True(Host.Settle());
         }
 
         static async Task Post(HttpClient http, string table, ModelBase row) =>
@@ -34,36 +44,46 @@ namespace Dorrora.DairySireSearch.Tests
                 new StringContent(JsonConvert.SerializeObject(row, new JsonSerializerSettings { ContractResolver = new Newtonsoft.Json.Serialization.CamelCasePropertyNamesContractResolver() }), Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
 
         [Fact]
-        public async Task SignInPullsTheUsersFavoritesAndSignOutClearsTheToken()
+        public async Task SignInPullsTheUsersFavoritesPushesTheirFilterAndSignOutOrRemoveAccountClearsTheToken()
         {
-            await Start();
+            var (menu, login) = await LoginPage();
             // The user as the backend already knows them (the mobile-services stand-in signs Google in as this id).
             var user = new UserDetail { Id = Guid.NewGuid().ToString(), UserId = "sid:google-" + Environment.UserName };
-            string name = "Remote " + Guid.NewGuid().ToString("N");
-            using (var http = new HttpClient())
-            {
-                await Post(http, "UserDetail", user);
-                await Post(http, "SavedFavoriteBullList", new SavedFavoriteBullList { Id = Guid.NewGuid().ToString(), UserId = user.Id, SavedFavoriteBullListName = name });
-            }
+            string name = "Remote " + Guid.NewGuid().ToString("N"), filter = "Filter " + Guid.NewGuid().ToString("N");
+            using var http = new HttpClient();
+            await Post(http, "UserDetail", user);
+            await Post(http, "SavedFavoriteBullList", new SavedFavoriteBullList { Id = Guid.NewGuid().ToString(), UserId = user.Id, SavedFavoriteBullListName = name });
+            async Task<string> Rows(string table) => await http.GetStringAsync(BackendAddress.SyncService.TrimEnd('/') + "/tables/" + table + "?__includeDeleted=true");
 
-            await Host.Run(() => new LoginViewModel().OnSigninGoogleClickedCommand.Execute(null));
-            Assert.True(Host.Settle());
+            await Tap(login.OnSigninGoogleClickedCommand);
             Assert.Equal(user.UserId, SettingsHelper.MobileServiceUserId);
             Assert.Contains(name, (await AppRepository.Instance.SavedFavoriteBullListRepository.GetListOfFavoriteBullLists()).Select(l => l.SavedFavoriteBullListName));
 
-            await Host.Run(() => LoginHelper.Logout());
+            // A filter saved while signed in reaches the backend under the user.
+            await Host.Run(() => new FilterOptionsViewModel().OnSaveFilter(filter));
             Assert.True(Host.Settle());
+            var pushed = JArray.Parse(await Rows("SavedFilter")).Single(r => (string)r["savedFilterName"] == filter);
+            Assert.Equal(user.Id, (string)pushed["userId"]);
+
+            await Tap(menu.SignOutClickedCommand);
             Assert.Equal("", SettingsHelper.MobileServiceUserToken);
             Assert.DoesNotContain(name, (await AppRepository.Instance.SavedFavoriteBullListRepository.GetListOfFavoriteBullLists()).Select(l => l.SavedFavoriteBullListName));
+
+            // Signed in again, the account removed: the user's row is deleted on the backend and the token is gone.
+            await Tap(menu.LoginClickedCommand);
+            await Tap(((LoginViewModel)AppNavigation.GetCurrentPage().BindingContext).OnSigninGoogleClickedCommand);
+            Assert.NotEqual("", SettingsHelper.MobileServiceUserToken);
+            await Tap(menu.RemoveAccountClickedCommand);
+            Assert.True((bool)JArray.Parse(await Rows("UserDetail")).Single(r => (string)r["id"] == user.Id)["deleted"]);
+            Assert.Equal("", SettingsHelper.MobileServiceUserToken);
         }
 
         [Fact]
         public async Task ContinueAsGuestAsksTheBackendForNoUserData()
         {
-            await Start();
+            var (_, login) = await LoginPage();
             string before = TestBackend.Requests.ToString();
-            await Host.Run(() => new LoginViewModel().ContinueAsGuestCommand.Execute(null));
-            Assert.True(Host.Settle());
+            await Tap(login.ContinueAsGuestCommand);
             Assert.Equal("", SettingsHelper.MobileServiceUserToken);
             string after = TestBackend.Requests.ToString().Substring(before.Length);
             Assert.DoesNotContain("/tables/UserDetail", after);

@@ -8,16 +8,20 @@ using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;
 using Dorrora.DairySireSearch.Services;
+using Dorrora.DairySireSearch.ViewModels;
 using Dorrora.DairySireSearch.ViewModels.Bull;
+using Dorrora.DairySireSearch.Views;
+using Dorrora.DairySireSearch.Views.App;
 using Dorrora.DairySireSearch.Views.Bull;
+using Dorrora.DairySireSearch.Views.Controls;
 using Skyline.Forms;
 using Xamarin.Forms;
 using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Job 8: a bull opened through BullView shows every tab for its breed; a pedigree tap opens
-    // the ancestor when it is in the data, and otherwise shows the not-found alert.
+    // Job 8: a bull opened from the start page shows every tab of BullView for its breed; a pedigree
+    // tap opens the ancestor when it is in the data, and otherwise shows the not-found alert.
     [Collection("Host")]
     public class BullDetailTests
     {
@@ -43,22 +47,43 @@ namespace Dorrora.DairySireSearch.Tests
 
         static string Value(IEnumerable<BullDetailTraitDisplayModel> rows, string key) => rows.Single(r => r.Trait == T(key)).Value;
 
+        // As a user: the start page's bull search, the name typed in the direct search box, Search.
+        static async Task<BullViewModel> OpenFromStartPage(Application app, string name)
+        {
+            await Host.Run(() => AppNavigation.PopToRootAsync());
+            var bullSearch = Assert.IsType<StartView>(Host.VisiblePages(app).Last()).FindByName<ContentButton>("BullSearchButton");
+            await Host.Run(() => bullSearch.Command.Execute(bullSearch.CommandParameter));
+            Assert.True(Host.Settle(300, 30000));
+            var form = (StackLayout)((ScrollView)Assert.IsType<BullSearchView>(Top()).Content).Content;
+            await Host.Run(() => form.Children.OfType<Entry>().Single().Text = name);
+            await Host.Run(() => ((IButtonController)form.Children.OfType<Button>().Single(b => b.Text == T("Search"))).SendClicked());
+            Assert.True(Host.Settle(300, 30000));
+            return (BullViewModel)Assert.IsType<BullView>(Top()).BindingContext;
+        }
+
+        static Page Top() => AppNavigation.GetCurrentPage();
+
         [Fact]
         public async Task BullViewShowsEveryTabForTwoBreedsAndPedigreeTapsOpenTheSireOrAlert()
         {
+            // A first start: the licence accepted, the bull download put off, then the bulls stored as a download leaves them.
             Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory("bullview").FullName);
             Host.Init();
             BackendAddress.Url = TestBackend.Url;
-            var navigation = new NavigationPage(new ContentPage { Title = "Start" });
-            await Host.Start(() =>
+            Host.Answers.Clear();
+            var app = await Host.StartApp();
+            Assert.True(Host.Settle());
+            var licence = (EULAAcceptViewModel)Assert.IsType<EULAAcceptView>(Host.VisiblePages(app).Last()).BindingContext;
+            await Host.Run(() =>
             {
-                var app = new App();
-                AppNavigation.Initialize(navigation, null);
-                app.MainPage = navigation;
-                return app;
+                licence.SelectedMarketingList = licence.MarketingLists.First(list => list.Id == "ml-us");
+                licence.SelectedLanguage = licence.Languages.First(language => language.Culture.Name == "en-US");
             });
+            Host.Answers.Enqueue(T("Later"));
+            await Host.Run(() => licence.OnAgreeClickedCommand.Execute(null));
+            Assert.True(Host.Settle());
             await Host.Run(async () => await AppRepository.DairySireSearchDatabase.InsertAllAsync(new[] { Holstein(), Sire(), Jersey() }, "OR REPLACE"));
-            BullViewModel Top() => (BullViewModel)AppNavigation.GetCurrentPage().BindingContext;
+            SettingsHelper.BullsAreLoaded = true;
             async Task<object> Tab(BullViewModel vm, string tab)
             {
                 await Host.Run(() => vm.ShowTab(tab));
@@ -66,9 +91,7 @@ namespace Dorrora.DairySireSearch.Tests
                 return vm.SelectedTabView.BindingContext;
             }
 
-            await Host.Run(() => AppNavigation.PushAsync(new BullView(), Holstein()));
-            Assert.True(Host.Settle(300, 30000));
-            var holstein = Top();
+            var holstein = await OpenFromStartPage(app, "ALPHA");
             var highlights = (HolsteinHighlightTraitsViewModel)holstein.SelectedTabView.BindingContext;
             Assert.Equal(2900, highlights.TPI);
             Assert.Equal("+1234", Value(highlights.Traits, "Milk"));
@@ -93,15 +116,13 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.False(pedigree.IsMGSIconVisible);
             await Host.Run(() => pedigree.SireTapCommand.Execute(null));
             Assert.True(Host.Settle(300, 30000));
-            Assert.Equal("HOUSA2", Top().CurrentBull.BullKey);
+            Assert.Equal("HOUSA2", ((BullViewModel)Top().BindingContext).CurrentBull.BullKey);
             await Host.Run(() => pedigree.MGSTapCommand.Execute(null));
             Assert.True(Host.Settle(300, 30000));
             Assert.Contains(Host.Alerts, a => a.StartsWith("ALERT: " + T("BullNotFound") + " |"));
-            Assert.Equal("HOUSA2", Top().CurrentBull.BullKey);
+            Assert.Equal("HOUSA2", ((BullViewModel)Top().BindingContext).CurrentBull.BullKey);
 
-            await Host.Run(() => AppNavigation.PushAsync(new BullView(), Jersey()));
-            Assert.True(Host.Settle(300, 30000));
-            var jersey = Top();
+            var jersey = await OpenFromStartPage(app, "JAY");
             Assert.Equal("+800", Value(((JerseyHighlightTraitsViewModel)jersey.SelectedTabView.BindingContext).Traits, "Milk"));
             Assert.Equal("96%", ((JerseyGeneralAttributesViewModel)await Tab(jersey, "General")).BBR);
             Assert.Equal("+50", Value(((JerseyICCViewModel)await Tab(jersey, "ICC")).ICCTraits, "CheeseMaximizer"));

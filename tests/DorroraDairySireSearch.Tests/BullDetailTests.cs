@@ -67,21 +67,8 @@ namespace Dorrora.DairySireSearch.Tests
         public async Task BullViewShowsEveryTabForTwoBreedsAndPedigreeTapsOpenTheSireOrAlert()
         {
             // A first start: the licence accepted, the bull download put off, then the bulls stored as a download leaves them.
-            Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory("bullview").FullName);
-            Host.Init();
-            BackendAddress.Url = TestBackend.Url;
-            Host.Answers.Clear();
-            var app = await Host.StartApp();
-            Assert.True(Host.Settle());
-            var licence = (EULAAcceptViewModel)Assert.IsType<EULAAcceptView>(Host.VisiblePages(app).Last()).BindingContext;
-            await Host.Run(() =>
-            {
-                licence.SelectedMarketingList = licence.MarketingLists.First(list => list.Id == "ml-us");
-                licence.SelectedLanguage = licence.Languages.First(language => language.Culture.Name == "en-US");
-            });
-            Host.Answers.Enqueue(T("Later"));
-            await Host.Run(() => licence.OnAgreeClickedCommand.Execute(null));
-            Assert.True(Host.Settle());
+            await TestApp.NewInstall();
+            var app = await TestApp.AcceptLicence("Later", "ml-us", "en-US");
             await Host.Run(async () => await AppRepository.DairySireSearchDatabase.InsertAllAsync(new[] { Holstein(), Sire(), Jersey() }, "OR REPLACE"));
             SettingsHelper.BullsAreLoaded = true;
             async Task<object> Tab(BullViewModel vm, string tab)

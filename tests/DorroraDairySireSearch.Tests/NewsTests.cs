@@ -25,24 +25,9 @@ namespace Dorrora.DairySireSearch.Tests
     {
         static async Task<Application> StartPastLicence()
         {
-            Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory("news").FullName);
-            Host.Init();
-            BackendAddress.Url = TestBackend.Url;
-            var app = await Host.StartApp();
-            Assert.True(Host.Settle());
             // The licence shows on a first start; the bull download is left for later.
-            if (Host.VisiblePages(app).Last() is EULAAcceptView licence)
-            {
-                var viewModel = (EULAAcceptViewModel)licence.BindingContext;
-                await Host.Run(() =>
-                {
-                    viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-eu");
-                    viewModel.SelectedLanguage = viewModel.Languages.First(language => language.Culture.Name == "en-US");
-                });
-                Host.Answers.Enqueue(TranslationHelper.Translate("Later"));
-                await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
-                Assert.True(Host.Settle(1000, 120000));
-            }
+            await TestApp.NewInstall();
+            var app = await TestApp.AcceptLicence("Later", "ml-eu", "en-US");
             // Back in the app, the start-up check fetches the news from the backend.
             await Host.Run(() => app.SendResume());
             Assert.True(Host.Settle(1000, 60000));

@@ -28,7 +28,7 @@ namespace Dorrora.DairySireSearch.Tests
         }
 
         // A first start: the licence accepted with a marketing list and a language, the bull download prompt answered.
-        public static async Task<Application> AcceptLicence(string downloadAnswer)
+        public static async Task<Application> AcceptLicence(string downloadAnswer, string marketingList = "ml-eu", string language = "de-DE")
         {
             var app = await Host.StartApp();
             Assert.True(Host.Settle());
@@ -36,8 +36,8 @@ namespace Dorrora.DairySireSearch.Tests
             var viewModel = (EULAAcceptViewModel)licence.BindingContext;
             await Host.Run(() =>
             {
-                viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-eu");
-                viewModel.SelectedLanguage = viewModel.Languages.First(language => language.Culture.Name == "de-DE");
+                viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == marketingList);
+                viewModel.SelectedLanguage = viewModel.Languages.First(l => l.Culture.Name == language);
             });
             Host.Answers.Enqueue(TranslationHelper.Translate(downloadAnswer));
             await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));

@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using AppHost;
+using ClosedXML.Excel;
+using Dorrora.DairySireSearch.Helpers;
+using Dorrora.DairySireSearch.Models;
+using Dorrora.DairySireSearch.Repository;
+using Dorrora.DairySireSearch.Services;
+using Dorrora.DairySireSearch.ViewModels.Bull;
+using Dorrora.DairySireSearch.Views.App;
+using Dorrora.DairySireSearch.Views.Bull;
+using Newtonsoft.Json;
+using Skyline.Forms;
+using Syncfusion.Data;
+using Syncfusion.SfDataGrid.XForms;
+using Syncfusion.SfRotator.XForms;
+using UglyToad.PdfPig;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Dorrora.DairySireSearch.Tests
+{
+    // Job 7 on the sample bulls: the Jersey JPI tile's list (MARIGOLD, TANNER) sorted by the index
+    // and by price, exported with nothing picked (every bull of the tab); a name search's list with
+    // two bulls picked in multi-select, exported to Excel (both exports) and to the PDF bull list.
+    [Collection("Host")]
+    public class BullListViewTests
+    {
+        static string T(string key) => TranslationHelper.Translate(key);
+
+        static Page Top() => AppNavigation.GetCurrentPage();
+
+        static IEnumerable<Element> All(Element root) =>
+            new[] { root }.Concat(((IElementController)root).LogicalChildren.SelectMany(All));
+
+        static TView Find<TView>(Page page, Func<TView, bool> match = null) where TView : Element =>
+            All(page).OfType<TView>().First(v => match == null || match(v));
+
+        static async Task Do(Action work)
+        {
+            await Host.Run(work);
+            Assert.True(Host.Settle(500, 60000));
+        }
+
+        static Task Click(Page page, string text) => Do(() => ((IButtonController)Find<Button>(page, b => b.Text == T(text))).SendClicked());
+
+        static List<string> Names(SfDataGrid grid) => grid.View.Records.Select(r => ((BullListDisplayModel)r.Data).ShortName).ToList();
+
+        static string Cells(string file)
+        {
+            using (var book = new XLWorkbook(file))
+                return string.Join(" ", book.Worksheet(1).CellsUsed().Select(c => c.GetString()));
+        }
+
+        static string PdfText(string file)
+        {
+            using (var pdf = PdfDocument.Open(file))
+                return string.Join(" ", pdf.GetPages().Select(p => p.Text));
+        }
+
+        // The search page, over the sample bulls as a download stores them.
+        static async Task<Page> OpenSearch(string folder)
+        {
+            Environment.SetEnvironmentVariable(DataFolder.Variable, folder);
+            Host.Init();
+            BackendAddress.Url = TestBackend.Url;
+            await Host.StartApp();
+            Assert.True(Host.Settle(500, 60000));
+            await Host.Run(async () =>
+            {
+                string data = Path.Combine(AppContext.BaseDirectory, "MobileBackendData");
+                await AppRepository.Instance.BullRepository.SaveBullData(JsonConvert.DeserializeObject<List<BullDetail>>(File.ReadAllText(Path.Combine(data, "bulls.json"))));
+                foreach (var list in JsonConvert.DeserializeObject<List<MarketingList>>(File.ReadAllText(Path.Combine(data, "tables", "MarketingList.json"))))
+                    await AppRepository.Instance.MarketingListRepository.Save(list);
+                SettingsHelper.MarketingList = "ml-us";
+                SettingsHelper.BullsAreLoaded = true;
+            });
+            await Do(() => AppNavigation.PushAsync(new BullSearchView()));
+            return Top();
+        }
+
+        [Fact]
+        public async Task BreedListSortsByIndexAndPriceAndExportsEveryBullWhenNoneIsPicked()
+        {
+            string folder = Directory.CreateTempSubdirectory("bulllist").FullName;
+            var search = await OpenSearch(folder);
+            var jersey = Find<SfRotator>(search).ItemsSource.Cast<Breed>().Single(b => b.Code == "JE");
+            await Do(() => Find<SfRotator>(search).SelectedIndex = jersey.Index);
+            await Do(() => All(search).OfType<SfRotator>().Last().SelectedIndex = jersey.Traits.Single(t => t.Code == "JPI").Index);
+            await Click(search, "Go");
+            var page = Assert.IsType<BullListView>(Top());
+            var vm = (BullListViewModel)page.BindingContext;
+            var grid = Find<SfDataGrid>(page);
+            Assert.Equal(new[] { "ShortName", "IndexValue" }, grid.Columns.Select(c => c.MappingName));
+
+            // JPI (the index column) high to low: MARIGOLD 238, TANNER 191; the index filter takes the sort.
+            await Do(() => grid.SortColumnDescriptions.Add(new SortColumnDescription { ColumnName = "IndexValue", SortDirection = ListSortDirection.Descending }));
+            Assert.Equal(new[] { "MARIGOLD", "TANNER" }, Names(grid));
+            var index = vm.GetFilterItems().Single(f => f.Name == "Index");
+            Assert.True(index.SortField);
+            Assert.False(index.SortAscending);
+
+            // Price low to high, through the page's price comparer: TANNER $24, MARIGOLD $51.
+            await Do(() =>
+            {
+                grid.SortColumnDescriptions.Clear();
+                grid.SortColumnDescriptions.Add(new SortColumnDescription { ColumnName = "FormattedRetailPrice", SortDirection = ListSortDirection.Ascending });
+            });
+            Assert.Equal(new[] { "TANNER", "MARIGOLD" }, Names(grid));
+
+            // Nothing picked: the Excel export writes the grid as it stands (both bulls, in its
+            // order) and the PDF bull list takes every bull of the tab; no alert.
+            int alerts = Host.Alerts.Count;
+            await Click(page, "ExportSelectedExcel");
+            string cells = Cells(Path.Combine(folder, "BullExportData_FilteredTraits.xlsx"));
+            Assert.True(cells.IndexOf("TANNER") >= 0 && cells.IndexOf("TANNER") < cells.IndexOf("MARIGOLD"), cells);
+            await Click(page, "BullList");
+            string text = PdfText(Path.Combine(folder, T("BullList") + ".pdf"));
+            Assert.Contains("MARIGOLD", text);
+            Assert.Contains("TANNER", text);
+            Assert.Equal(alerts, Host.Alerts.Count);
+            Assert.Empty(Host.Errors);
+        }
+
+        [Fact]
+        public async Task TwoBullsPickedInMultiSelectAreExactlyTheBullsOfTheExcelAndPdfExports()
+        {
+            string folder = Directory.CreateTempSubdirectory("bulllist").FullName;
+            var search = await OpenSearch(folder);
+
+            // A name search matching every sample bull (their long names start DEMO) ends in the list too.
+            await Do(() => Find<Entry>(search).Text = "DEMO");
+            await Click(search, "Search");
+            var page = Assert.IsType<BullListView>(Top());
+            var grid = Find<SfDataGrid>(page);
+            var shown = Names(grid);
+            var picked = new[] { "RIDGELINE", "TANNER" };
+            Assert.Subset(new HashSet<string>(shown), new HashSet<string>(picked));
+
+            // A long press starts multi-select; taps then pick rows instead of opening the bull.
+            async Task Pick()
+            {
+                await Do(() => grid.LongPress(1, 0));
+                await Do(() => { foreach (var name in picked) grid.Tap(Names(grid).IndexOf(name) + 1, 0); });
+                Assert.Equal(picked, grid.SelectedItems.Cast<BullListDisplayModel>().Select(b => b.ShortName));
+            }
+            void HoldsExactlyThePicked(string content)
+            {
+                foreach (var name in shown)
+                    Assert.True(content.Contains(name) == picked.Contains(name), name + " in: " + content);
+            }
+
+            await Pick();
+            await Click(page, "ExportSelectedExcel");
+            HoldsExactlyThePicked(Cells(Path.Combine(folder, "BullExportData_FilteredTraits.xlsx")));
+            Assert.Equal(shown, Names(grid));
+            Assert.Empty(grid.SelectedItems);
+
+            await Pick();
+            await Click(page, "ExportAllExcel");
+            HoldsExactlyThePicked(Cells(Path.Combine(folder, "BullExportData_AllTraits.xlsx")));
+
+            await Pick();
+            await Click(page, "BullList");
+            HoldsExactlyThePicked(PdfText(Path.Combine(folder, T("BullList") + ".pdf")));
+            Assert.IsType<BullListView>(Top());
+            Assert.Empty(Host.Errors);
+        }
+    }
+}

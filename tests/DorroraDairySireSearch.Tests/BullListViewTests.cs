@@ -61,32 +61,20 @@ namespace Dorrora.DairySireSearch.Tests
                 return string.Join(" ", pdf.GetPages().Select(p => p.Text));
         }
 
-        // The search page, over the sample bulls as a download stores them.
-        static async Task<Page> OpenSearch(string folder)
+        // Past the licence, the menu's bull search over the sample bulls as a download stores them.
+        static async Task<Page> OpenSearch()
         {
-            Environment.SetEnvironmentVariable(DataFolder.Variable, folder);
-            Host.Init();
-            BackendAddress.Url = TestBackend.Url;
-            await Host.StartApp();
-            Assert.True(Host.Settle(500, 60000));
-            await Host.Run(async () =>
-            {
-                string data = Path.Combine(AppContext.BaseDirectory, "MobileBackendData");
-                await AppRepository.Instance.BullRepository.SaveBullData(JsonConvert.DeserializeObject<List<BullDetail>>(File.ReadAllText(Path.Combine(data, "bulls.json"))));
-                foreach (var list in JsonConvert.DeserializeObject<List<MarketingList>>(File.ReadAllText(Path.Combine(data, "tables", "MarketingList.json"))))
-                    await AppRepository.Instance.MarketingListRepository.Save(list);
-                SettingsHelper.MarketingList = "ml-us";
-                SettingsHelper.BullsAreLoaded = true;
-            });
-            await Do(() => AppNavigation.PushAsync(new BullSearchView()));
+            var app = await TestApp.AcceptLicence("Later", "ml-us", "en-US");
+            await Host.Run(TestApp.StoreSampleBulls);
+            await Do(() => TestApp.Menu(app).BullSearchTappedCommand.Execute(null));
             return Top();
         }
 
         [Fact]
         public async Task BreedListSortsByIndexAndPriceAndExportsEveryBullWhenNoneIsPicked()
         {
-            string folder = Directory.CreateTempSubdirectory("bulllist").FullName;
-            var search = await OpenSearch(folder);
+            string folder = await TestApp.NewInstall();
+            var search = await OpenSearch();
             var jersey = Find<SfRotator>(search).ItemsSource.Cast<Breed>().Single(b => b.Code == "JE");
             await Do(() => Find<SfRotator>(search).SelectedIndex = jersey.Index);
             await Do(() => All(search).OfType<SfRotator>().Last().SelectedIndex = jersey.Traits.Single(t => t.Code == "JPI").Index);
@@ -128,8 +116,8 @@ namespace Dorrora.DairySireSearch.Tests
         [Fact]
         public async Task TwoBullsPickedInMultiSelectAreExactlyTheBullsOfTheExcelAndPdfExports()
         {
-            string folder = Directory.CreateTempSubdirectory("bulllist").FullName;
-            var search = await OpenSearch(folder);
+            string folder = await TestApp.NewInstall();
+            var search = await OpenSearch();
 
             // A name search matching every sample bull (their long names start DEMO) ends in the list too.
             await Do(() => Find<Entry>(search).Text = "DEMO");

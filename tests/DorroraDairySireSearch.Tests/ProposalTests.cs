@@ -40,17 +40,8 @@ namespace Dorrora.DairySireSearch.Tests
         [Fact]
         public async Task ProposalOfAFavoriteListHoldsTheBullsAndTheirPricesAndContactInfoNeedsItsFields()
         {
-            Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory("proposal").FullName);
-            Host.Init();
-            BackendAddress.Url = TestBackend.Url;
-            var navigation = new NavigationPage(new ContentPage { Title = "Start" });
-            await Host.Start(() =>
-            {
-                var app = new App();
-                AppNavigation.Initialize(navigation, null);
-                app.MainPage = navigation;
-                return app;
-            });
+            await TestApp.NewInstall();
+            await TestApp.AcceptLicence("Later", "ml-us", "en-US");
             SettingsHelper.MobileServiceUserId = "sid:proposal";
             await Host.Run(async () =>
             {

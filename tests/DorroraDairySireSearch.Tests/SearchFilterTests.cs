@@ -55,27 +55,16 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.True(Host.Settle(500, 60000));
         }
 
-        // The sample bulls and marketing lists the backend stand-in serves, stored as a download leaves them.
-        static async Task StoreSampleData()
-        {
-            string data = Path.Combine(AppContext.BaseDirectory, "MobileBackendData");
-            await AppRepository.Instance.BullRepository.SaveBullData(JsonConvert.DeserializeObject<List<BullDetail>>(File.ReadAllText(Path.Combine(data, "bulls.json"))));
-            foreach (var list in JsonConvert.DeserializeObject<List<MarketingList>>(File.ReadAllText(Path.Combine(data, "tables", "MarketingList.json"))))
-                await AppRepository.Instance.MarketingListRepository.Save(list);
-            SettingsHelper.MarketingList = "ml-us";
-            SettingsHelper.BullsAreLoaded = true;
-        }
-
         static List<string> Matching(FilterOptionsViewModel options) =>
             new FilterService().FilterBullList(options.Filter, options.Bulls, false).Select(b => b.ShortName).OrderBy(n => n).ToList();
 
         [Fact]
         public async Task SearchFilterSaveRestartApplyDelete()
         {
-            string folder = Directory.CreateTempSubdirectory("search").FullName;
-            await Start(folder);
-            await Host.Run(StoreSampleData);
-            await Host.Run(() => AppNavigation.PushAsync(new BullSearchView()));
+            string folder = await TestApp.NewInstall();
+            var app = await TestApp.AcceptLicence("Later", "ml-us", "en-US");
+            await Host.Run(TestApp.StoreSampleBulls);
+            await Host.Run(() => TestApp.Menu(app).BullSearchTappedCommand.Execute(null));
             Assert.True(Host.Settle(1000, 60000));
             var search = Top();
 
@@ -130,7 +119,7 @@ namespace Dorrora.DairySireSearch.Tests
 
             // After a restart the saved filter, chosen on the saved filters page, brings back the same bulls.
             await Start(folder);
-            await Host.Run(() => AppNavigation.PushAsync(new SavedFiltersPage(), false));
+            await Host.Run(() => TestApp.Menu(Host.App).SavedFiltersTappedCommand.Execute(null));
             Assert.True(Host.Settle(1000, 60000));
             var savedPage = Top();
             var saved = (SavedFilterViewModel)savedPage.BindingContext;

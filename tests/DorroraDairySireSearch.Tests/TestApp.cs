@@ -1,13 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using AppHost;
 using Dorrora.DairySireSearch.Helpers;
+using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;
 using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels;
 using Dorrora.DairySireSearch.Views;
+using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xunit;
 
@@ -18,13 +21,15 @@ namespace Dorrora.DairySireSearch.Tests
     {
         // A new install: an empty data folder, no bulls on the device (the database connection lasts
         // the whole test process) and no answers left over from other tests.
-        public static async Task NewInstall()
+        public static async Task<string> NewInstall()
         {
-            Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory().FullName);
+            string folder = Directory.CreateTempSubdirectory().FullName;
+            Environment.SetEnvironmentVariable("DSS_DATA_DIR", folder);
             BackendAddress.Url = TestBackend.Url;
             Host.Init();
             Host.Answers.Clear();
             await Host.Run(() => AppRepository.Instance.BullRepository.DeleteAllBulls());
+            return folder;
         }
 
         // A first start: the licence accepted with a marketing list and a language, the bull download prompt answered.
@@ -43,6 +48,14 @@ namespace Dorrora.DairySireSearch.Tests
             await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
             Assert.True(Host.Settle(3000));
             return app;
+        }
+
+        // The backend stand-in's sample bulls, stored as a download leaves them.
+        public static async Task StoreSampleBulls()
+        {
+            string bulls = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "MobileBackendData", "bulls.json"));
+            await AppRepository.Instance.BullRepository.SaveBullData(JsonConvert.DeserializeObject<List<BullDetail>>(bulls));
+            SettingsHelper.BullsAreLoaded = true;
         }
 
         public static MasterViewModel Menu(Application app) => (MasterViewModel)((MasterDetailPage)app.MainPage).Master.BindingContext;

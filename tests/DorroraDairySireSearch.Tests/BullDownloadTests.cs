@@ -15,8 +15,8 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Job 3: the bull download on first start, the refresh check, a changed bull picked up, and a
-    // broken download resumed.
+    // Job 3: the bull download on first start, the refresh check, a changed bull picked up, the full
+    // re-download, and a broken download resumed.
     [Collection("Host")]
     public class BullDownloadTests
     {
@@ -59,6 +59,16 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.Contains("/api/bulldetail/GetChangedBullDetails", requests);
             Assert.Equal("DEMO HOLSTEIN STERLING-ET REFRESHED", (await AppRepository.Instance.BullRepository.GetBullByBullKey(SterlingKey)).LongName);
             Assert.False(await BullDataService.Instance.IsBullDataRefreshRequired());
+
+            // The full re-download, confirmed: the bulls are deleted and fetched again page by page.
+            Host.Answers.Enqueue(T("Ok"));
+            requests = await RequestsDuring(async () =>
+            {
+                await Host.Run(() => menu.ReDownloadAllBullDataCommand.Execute(null));
+                Assert.True(Host.Settle(3000));
+            });
+            Assert.Contains("/api/bulldetail/getbulldetails?skip=0", requests);
+            Assert.Equal("DEMO HOLSTEIN STERLING-ET REFRESHED", (await AppRepository.Instance.BullRepository.GetBullByBullKey(SterlingKey)).LongName);
         }
 
         [Fact]

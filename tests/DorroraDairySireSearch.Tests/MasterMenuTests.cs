@@ -1,8 +1,12 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using AppHost;
+using Dorrora.DairySireSearch.Helpers;
+using Dorrora.DairySireSearch.Services;
+using Dorrora.DairySireSearch.ViewModels;
 using Dorrora.DairySireSearch.Views;
 using Dorrora.DairySireSearch.Views.App;
 using Dorrora.DairySireSearch.Views.Bull;
@@ -13,8 +17,9 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Job 13: the master menu opens each of its pages, shows its settings, contact and legal panels,
-    // and hands calls, e-mail and the legal links to the device.
+    // Jobs 2 and 13: the master menu opens each of its pages, shows its settings, contact and legal panels,
+    // and hands calls, e-mail and the legal links to the device;
+    // the language page changes the language.
     [Collection("Host")]
     public class MasterMenuTests
     {
@@ -52,6 +57,11 @@ namespace Dorrora.DairySireSearch.Tests
             await Tap(menu.SettingsClickedCommand);
             Assert.True(menu.IsCurrentContentViewVisible && menu.IsSettingsContentViewVisible);
             Assert.IsType<SettingsContentView>(menu.SettingsContentView);
+            // Wi-Fi only, signed out: the backend counts as unreachable unless a call ignores the setting.
+            await Host.Run(() => menu.IsWifiOnlyToggled = true);
+            Assert.False(await ConnectivityService.Instance.IsConnectedAndReachable());
+            Assert.True(await ConnectivityService.Instance.IsConnectedAndReachable(true));
+            await Host.Run(() => menu.IsWifiOnlyToggled = false);
             await Tap(menu.ContactUsClickedCommand);
             Assert.True(menu.IsContactUsContentViewVisible && !menu.IsSettingsContentViewVisible);
             Assert.IsType<ContactUsContentView>(menu.ContactUsContentView);
@@ -79,6 +89,17 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.Contains("[Device] e-mail to info@breeders-coop.example, subject: DORRORA Dairy Bull Search", printed.ToString());
             Assert.Contains("[Device] open " + ApplicationContext.EndUserLicenseAgreementURI, printed.ToString());
             Assert.Contains("[Device] open " + ApplicationContext.PrivacyPolicyURI, printed.ToString());
+
+            // Another language, chosen on the language page: stored, and the main screens rebuilt on the start page.
+            await Tap(menu.SelectLanguageClickedCommand);
+            var language = (LanguageViewModel)Assert.IsType<LanguageView>(AppNavigation.GetCurrentPage()).BindingContext;
+            var shell = app.MainPage;
+            await Host.Run(() => language.SelectedLanguage = language.Languages.First(l => l.Culture.Name == "fr-FR"));
+            Host.Answers.Enqueue(TranslationHelper.Translate("Later"));
+            await Tap(language.SelectLanguageCommand);
+            Assert.Equal("fr-FR", SettingsHelper.SelectedLanguage);
+            Assert.NotSame(shell, app.MainPage);
+            Assert.IsType<StartView>(Host.VisiblePages(app).Last());
             Assert.Equal(errors, Host.Errors.Count);
         }
     }

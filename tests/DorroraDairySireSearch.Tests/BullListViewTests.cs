@@ -39,13 +39,14 @@ namespace Dorrora.DairySireSearch.Tests
         static TView Find<TView>(Page page, Func<TView, bool> match = null) where TView : Element =>
             All(page).OfType<TView>().First(v => match == null || match(v));
 
-        static async Task Do(Action work)
+        // Saving a PDF pauses twice for half a second on timers, which the host does not count as work.
+        static async Task Do(Action work, int quietMs = 500)
         {
             await Host.Run(work);
-            Assert.True(Host.Settle(500, 60000));
+            Assert.True(Host.Settle(quietMs, 60000));
         }
 
-        static Task Click(Page page, string text) => Do(() => ((IButtonController)Find<Button>(page, b => b.Text == T(text))).SendClicked());
+        static Task Click(Page page, string text) => Do(() => ((IButtonController)Find<Button>(page, b => b.Text == T(text))).SendClicked(), text == "BullList" ? 1500 : 500);
 
         static List<string> Names(SfDataGrid grid) => grid.View.Records.Select(r => ((BullListDisplayModel)r.Data).ShortName).ToList();
 

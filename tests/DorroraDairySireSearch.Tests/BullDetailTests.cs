@@ -54,9 +54,9 @@ namespace Dorrora.DairySireSearch.Tests
             var bullSearch = Assert.IsType<StartView>(Host.VisiblePages(app).Last()).FindByName<ContentButton>("BullSearchButton");
             await Host.Run(() => bullSearch.Command.Execute(bullSearch.CommandParameter));
             Assert.True(Host.Settle(300, 30000));
-            var form = (StackLayout)((ScrollView)Assert.IsType<BullSearchView>(Top()).Content).Content;
-            await Host.Run(() => form.Children.OfType<Entry>().Single().Text = name);
-            await Host.Run(() => ((IButtonController)form.Children.OfType<Button>().Single(b => b.Text == T("Search"))).SendClicked());
+            var search = Assert.IsType<BullSearchView>(Top());
+            await Host.Run(() => TestApp.Find<Entry>(search).Text = name);
+            await Host.Run(() => ((IButtonController)TestApp.Find<Button>(search, b => b.Text == T("Search"))).SendClicked());
             Assert.True(Host.Settle(300, 30000));
             return (BullViewModel)Assert.IsType<BullView>(Top()).BindingContext;
         }

@@ -24,13 +24,6 @@ namespace Dorrora.DairySireSearch.Tests
 
         static string T(string key) => TranslationHelper.Translate(key);
 
-        static async Task<string> RequestsDuring(Func<Task> work)
-        {
-            int from = TestBackend.Requests.ToString().Length;
-            await work();
-            return TestBackend.Requests.ToString().Substring(from);
-        }
-
         [Fact]
         public async Task BullsDownloadedAfterTheLicenceNeedNoRefreshOnTheNextStartUntilABullChanges()
         {
@@ -51,7 +44,7 @@ namespace Dorrora.DairySireSearch.Tests
                 (await http.PostAsync(TestBackend.Url + "/api/bulldetail",
                     new StringContent("{\"Idx\":1,\"a7\":\"DEMO HOLSTEIN STERLING-ET REFRESHED\"}", Encoding.UTF8, "application/json"))).EnsureSuccessStatusCode();
             var menu = TestApp.Menu(app);
-            string requests = await RequestsDuring(async () =>
+            string requests = await TestBackend.RequestsDuring(async () =>
             {
                 await Host.Run(() => menu.RefreshBullDataCommand.Execute(null));
                 Assert.True(Host.Settle(3000));
@@ -62,7 +55,7 @@ namespace Dorrora.DairySireSearch.Tests
 
             // The full re-download, confirmed: the bulls are deleted and fetched again page by page.
             Host.Answers.Enqueue(T("Ok"));
-            requests = await RequestsDuring(async () =>
+            requests = await TestBackend.RequestsDuring(async () =>
             {
                 await Host.Run(() => menu.ReDownloadAllBullDataCommand.Execute(null));
                 Assert.True(Host.Settle(3000));
@@ -87,7 +80,7 @@ namespace Dorrora.DairySireSearch.Tests
             // The menu's refresh offers the download; Yes stores the bulls from the saved page without fetching it again.
             var menu = TestApp.Menu(app);
             Host.Answers.Enqueue(T("Yes"));
-            string requests = await RequestsDuring(async () =>
+            string requests = await TestBackend.RequestsDuring(async () =>
             {
                 await Host.Run(() => menu.RefreshBullDataCommand.Execute(null));
                 Assert.True(Host.Settle(3000));

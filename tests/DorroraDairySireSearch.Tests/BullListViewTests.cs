@@ -33,12 +33,6 @@ namespace Dorrora.DairySireSearch.Tests
 
         static Page Top() => AppNavigation.GetCurrentPage();
 
-        static IEnumerable<Element> All(Element root) =>
-            new[] { root }.Concat(((IElementController)root).LogicalChildren.SelectMany(All));
-
-        static TView Find<TView>(Page page, Func<TView, bool> match = null) where TView : Element =>
-            All(page).OfType<TView>().First(v => match == null || match(v));
-
         // Saving a PDF pauses twice for half a second on timers, which the host does not count as work.
         static async Task Do(Action work, int quietMs = 500)
         {
@@ -46,7 +40,7 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.True(Host.Settle(quietMs, 60000));
         }
 
-        static Task Click(Page page, string text) => Do(() => ((IButtonController)Find<Button>(page, b => b.Text == T(text))).SendClicked(), text == "BullList" ? 1500 : 500);
+        static Task Click(Page page, string text) => Do(() => ((IButtonController)TestApp.Find<Button>(page, b => b.Text == T(text))).SendClicked(), text == "BullList" ? 1500 : 500);
 
         static List<string> Names(SfDataGrid grid) => grid.View.Records.Select(r => ((BullListDisplayModel)r.Data).ShortName).ToList();
 
@@ -76,13 +70,13 @@ namespace Dorrora.DairySireSearch.Tests
         {
             string folder = await TestApp.NewInstall();
             var search = await OpenSearch();
-            var jersey = Find<SfRotator>(search).ItemsSource.Cast<Breed>().Single(b => b.Code == "JE");
-            await Do(() => Find<SfRotator>(search).SelectedIndex = jersey.Index);
-            await Do(() => All(search).OfType<SfRotator>().Last().SelectedIndex = jersey.Traits.Single(t => t.Code == "JPI").Index);
+            var jersey = TestApp.Find<SfRotator>(search).ItemsSource.Cast<Breed>().Single(b => b.Code == "JE");
+            await Do(() => TestApp.Find<SfRotator>(search).SelectedIndex = jersey.Index);
+            await Do(() => TestApp.All(search).OfType<SfRotator>().Last().SelectedIndex = jersey.Traits.Single(t => t.Code == "JPI").Index);
             await Click(search, "Go");
             var page = Assert.IsType<BullListView>(Top());
             var vm = (BullListViewModel)page.BindingContext;
-            var grid = Find<SfDataGrid>(page);
+            var grid = TestApp.Find<SfDataGrid>(page);
             Assert.Equal(new[] { "ShortName", "IndexValue" }, grid.Columns.Select(c => c.MappingName));
 
             // JPI (the index column) high to low: MARIGOLD 238, TANNER 191; the index filter takes the sort.
@@ -121,10 +115,10 @@ namespace Dorrora.DairySireSearch.Tests
             var search = await OpenSearch();
 
             // A name search matching every sample bull (their long names start DEMO) ends in the list too.
-            await Do(() => Find<Entry>(search).Text = "DEMO");
+            await Do(() => TestApp.Find<Entry>(search).Text = "DEMO");
             await Click(search, "Search");
             var page = Assert.IsType<BullListView>(Top());
-            var grid = Find<SfDataGrid>(page);
+            var grid = TestApp.Find<SfDataGrid>(page);
             var shown = Names(grid);
             var picked = new[] { "RIDGELINE", "TANNER" };
             Assert.Subset(new HashSet<string>(shown), new HashSet<string>(picked));

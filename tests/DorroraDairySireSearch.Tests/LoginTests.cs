@@ -82,10 +82,8 @@ namespace Dorrora.DairySireSearch.Tests
         public async Task ContinueAsGuestAsksTheBackendForNoUserData()
         {
             var (_, login) = await LoginPage();
-            string before = TestBackend.Requests.ToString();
-            await Tap(login.ContinueAsGuestCommand);
+            string after = await TestBackend.RequestsDuring(() => Tap(login.ContinueAsGuestCommand));
             Assert.Equal("", SettingsHelper.MobileServiceUserToken);
-            string after = TestBackend.Requests.ToString().Substring(before.Length);
             Assert.DoesNotContain("/tables/UserDetail", after);
             Assert.DoesNotContain("/tables/SavedFavoriteBullList", after);
         }

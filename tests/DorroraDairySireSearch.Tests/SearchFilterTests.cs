@@ -34,15 +34,9 @@ namespace Dorrora.DairySireSearch.Tests
 
         static Page Top() => AppNavigation.GetCurrentPage();
 
-        static IEnumerable<Element> All(Element root) =>
-            new[] { root }.Concat(((IElementController)root).LogicalChildren.SelectMany(All));
-
-        static TView Find<TView>(Page page, Func<TView, bool> match = null) where TView : Element =>
-            All(page).OfType<TView>().First(v => match == null || match(v));
-
         static async Task Tap(Page page, string text)
         {
-            await Host.Run(() => ((IButtonController)Find<Button>(page, b => b.Text == T(text))).SendClicked());
+            await Host.Run(() => ((IButtonController)TestApp.Find<Button>(page, b => b.Text == T(text))).SendClicked());
             Assert.True(Host.Settle(1000, 60000));
         }
 
@@ -71,21 +65,21 @@ namespace Dorrora.DairySireSearch.Tests
             // By name, by code: one match opens that bull. Fewer than three characters: the alert, no search.
             foreach (var (typed, key) in new[] { ("MARIGOLD", "JEUSA0003100100"), ("7JE00202", "JEUSA0003100101") })
             {
-                await Host.Run(() => Find<Entry>(search).Text = typed);
+                await Host.Run(() => TestApp.Find<Entry>(search).Text = typed);
                 await Tap(search, "Search");
                 Assert.IsType<BullView>(Top());
                 Assert.Equal(key, ((BullViewModel)Top().BindingContext).CurrentBull.BullKey);
                 await Host.Run(() => AppNavigation.PopAsync());
             }
-            await Host.Run(() => Find<Entry>(search).Text = "");
+            await Host.Run(() => TestApp.Find<Entry>(search).Text = "");
             await Tap(search, "Search");
             Assert.Contains(Host.Alerts, a => a.StartsWith("ALERT: " + T("NotEnoughInfo") + " |"));
             Assert.Same(search, Top());
 
             // Jersey, JPI, then the filters.
-            var jersey = Find<SfRotator>(search).ItemsSource.Cast<Breed>().Single(b => b.Code == "JE");
-            await Host.Run(() => Find<SfRotator>(search).SelectedIndex = jersey.Index);
-            await Host.Run(() => All(search).OfType<SfRotator>().Last().SelectedIndex = jersey.Traits.Single(t => t.Code == "JPI").Index);
+            var jersey = TestApp.Find<SfRotator>(search).ItemsSource.Cast<Breed>().Single(b => b.Code == "JE");
+            await Host.Run(() => TestApp.Find<SfRotator>(search).SelectedIndex = jersey.Index);
+            await Host.Run(() => TestApp.All(search).OfType<SfRotator>().Last().SelectedIndex = jersey.Traits.Single(t => t.Code == "JPI").Index);
             await Tap(search, "AddFilters");
             var optionsPage = Assert.IsType<FilterOptionsView>(Top());
             var options = (FilterOptionsViewModel)optionsPage.BindingContext;
@@ -94,7 +88,7 @@ namespace Dorrora.DairySireSearch.Tests
             // Beta casein A1A2, ticked on the multiple-choice page the general filter opens.
             await Tap(optionsPage, "GeneralFilter");
             var general = Top();
-            await Host.Run(() => ((IButtonController)Find<Button>(general, b => b.CommandParameter is SelectMultipleFilterItem f && f.Name == "BetaCasein")).SendClicked());
+            await Host.Run(() => ((IButtonController)TestApp.Find<Button>(general, b => b.CommandParameter is SelectMultipleFilterItem f && f.Name == "BetaCasein")).SendClicked());
             Assert.True(Host.Settle(1000, 60000));
             await Host.Run(() => ((SelectMultipleFilterViewModel)Top().BindingContext).Items.Single(i => i.Text == "A1A2").IsSelected = true);
             await Tap(Top(), "Done");
@@ -114,7 +108,7 @@ namespace Dorrora.DairySireSearch.Tests
             await Tap(Top(), "Done");
             Assert.Equal(new[] { "TANNER" }, Matching(options));
 
-            await Host.Run(() => Find<Entry>(optionsPage).Text = "A1A2 ICC 1300+");
+            await Host.Run(() => TestApp.Find<Entry>(optionsPage).Text = "A1A2 ICC 1300+");
             await Tap(optionsPage, "SaveFilters");
 
             // After a restart the saved filter, chosen on the saved filters page, brings back the same bulls.
@@ -124,7 +118,7 @@ namespace Dorrora.DairySireSearch.Tests
             var savedPage = Top();
             var saved = (SavedFilterViewModel)savedPage.BindingContext;
             Assert.Equal(new[] { "A1A2 ICC 1300+" }, saved.SavedFilters.Select(f => f.SavedFilterName));
-            var grid = Find<SfDataGrid>(savedPage);
+            var grid = TestApp.Find<SfDataGrid>(savedPage);
             await Host.Run(() => grid.Tap(1, 1));
             Assert.True(Host.Settle(1000, 60000));
             var applied = (FilterOptionsViewModel)Assert.IsType<FilterOptionsView>(Top()).BindingContext;

@@ -58,6 +58,13 @@ namespace Dorrora.DairySireSearch.Tests
             SettingsHelper.BullsAreLoaded = true;
         }
 
+        /// <summary>An element and every element under it.</summary>
+        public static IEnumerable<Element> All(Element root) =>
+            new[] { root }.Concat(((IElementController)root).LogicalChildren.SelectMany(All));
+
+        public static TView Find<TView>(Page page, Func<TView, bool> match = null) where TView : Element =>
+            All(page).OfType<TView>().First(v => match == null || match(v));
+
         public static MasterViewModel Menu(Application app) => (MasterViewModel)((MasterDetailPage)app.MainPage).Master.BindingContext;
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace Dorrora.DairySireSearch.Tests
 {
@@ -21,5 +22,13 @@ namespace Dorrora.DairySireSearch.Tests
         }, LazyThreadSafetyMode.ExecutionAndPublication);
 
         public static string Url => url.Value;
+
+        /// <summary>The requests the backend stand-in answered while the work ran.</summary>
+        public static async Task<string> RequestsDuring(Func<Task> work)
+        {
+            int from = Requests.ToString().Length;
+            await work();
+            return Requests.ToString().Substring(from);
+        }
     }
 }

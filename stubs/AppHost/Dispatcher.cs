@@ -46,7 +46,24 @@ namespace AppHost
             _queue.Add(action);
         }
 
-        public Task Run(Action action) => Run(() => { action(); return Task.FromResult(true); });
+        /// <summary>Runs the action itself on the main thread, so what it sets there (the culture) stays, as on a phone.</summary>
+        public Task Run(Action action)
+        {
+            var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Enqueue(() =>
+            {
+                try
+                {
+                    action();
+                    done.SetResult(true);
+                }
+                catch (Exception e)
+                {
+                    done.SetException(e);
+                }
+            });
+            return done.Task;
+        }
 
         public Task Run(Func<Task> work) => Run(async () => { await work(); return true; });
 

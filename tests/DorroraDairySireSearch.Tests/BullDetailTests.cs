@@ -66,11 +66,10 @@ namespace Dorrora.DairySireSearch.Tests
         [Fact]
         public async Task BullViewShowsEveryTabForTwoBreedsAndPedigreeTapsOpenTheSireOrAlert()
         {
-            // A first start: the licence accepted, the bull download put off, then the bulls stored as a download leaves them.
+            // A first start: the licence accepted, the bulls downloaded, then these bulls stored beside them as a download leaves them.
             await TestApp.NewInstall();
-            var app = await TestApp.AcceptLicence("Later", "ml-us", "en-US");
+            var app = await TestApp.AcceptLicence("Yes", "ml-us", "en-US");
             await Host.Run(async () => await AppRepository.DairySireSearchDatabase.InsertAllAsync(new[] { Holstein(), Sire(), Jersey() }, "OR REPLACE"));
-            SettingsHelper.BullsAreLoaded = true;
             async Task<object> Tab(BullViewModel vm, string tab)
             {
                 await Host.Run(() => vm.ShowTab(tab));

@@ -62,6 +62,14 @@ namespace Dorrora.DairySireSearch.Tests
             });
             Assert.Contains("/api/bulldetail/getbulldetails?skip=0", requests);
             Assert.Equal("DEMO HOLSTEIN STERLING-ET REFRESHED", (await AppRepository.Instance.BullRepository.GetBullByBullKey(SterlingKey)).LongName);
+
+            // Wi-Fi only with nobody signed in: the re-download answers that there is no connection and keeps the bulls.
+            await Host.Run(() => menu.IsWifiOnlyToggled = true);
+            await Host.Run(() => menu.ReDownloadAllBullDataCommand.Execute(null));
+            Assert.True(Host.Settle(3000));
+            await Host.Run(() => menu.IsWifiOnlyToggled = false);
+            Assert.StartsWith("ALERT: " + T("NoConnectionAlertTitle") + " |", Host.Alerts.Last());
+            Assert.NotNull(await AppRepository.Instance.BullRepository.GetBullByBullKey(SterlingKey));
         }
 
         [Fact]

@@ -56,11 +56,10 @@ namespace Dorrora.DairySireSearch.Tests
                 return string.Join(" ", pdf.GetPages().Select(p => p.Text));
         }
 
-        // Past the licence, the menu's bull search over the sample bulls as a download stores them.
+        // Past the licence and the bull download, the menu's bull search over the sample bulls.
         static async Task<Page> OpenSearch()
         {
-            var app = await TestApp.AcceptLicence("Later", "ml-us", "en-US");
-            await Host.Run(TestApp.StoreSampleBulls);
+            var app = await TestApp.AcceptLicence("Yes", "ml-us", "en-US");
             await Do(() => TestApp.Menu(app).BullSearchTappedCommand.Execute(null));
             return Top();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -31,11 +32,17 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.Null(viewModel.SelectedMarketingList);
             Assert.True(agree.InputTransparent);
 
-            await Host.Run(() =>
-            {
-                viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-eu");
-                viewModel.SelectedLanguage = viewModel.Languages.First(language => language.Culture.Name == "de-DE");
-            });
+            // A region whose language the app does not list: the language picker clears and agree waits for a language.
+            await Host.Run(() => viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-vip"));
+            Assert.Null(viewModel.SelectedLanguage);
+            Assert.True(agree.InputTransparent);
+
+            // A region whose language is listed: the picker takes it, the app's culture follows, agree takes taps.
+            await Host.Run(() => viewModel.SelectedMarketingList = viewModel.MarketingLists.First(list => list.Id == "ml-eu"));
+            Assert.Equal("de-DE", viewModel.SelectedLanguage.Culture.Name);
+            CultureInfo culture = null;
+            await Host.Run(() => culture = CultureInfo.CurrentUICulture);
+            Assert.Equal("de-DE", culture.Name);
             Assert.False(agree.InputTransparent);
             Host.Answers.Enqueue(TranslationHelper.Translate("Later"));
             await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));

@@ -56,8 +56,7 @@ namespace Dorrora.DairySireSearch.Tests
         public async Task SearchFilterSaveRestartApplyDelete()
         {
             string folder = await TestApp.NewInstall();
-            var app = await TestApp.AcceptLicence("Later", "ml-us", "en-US");
-            await Host.Run(TestApp.StoreSampleBulls);
+            var app = await TestApp.AcceptLicence("Yes", "ml-us", "en-US");
             await Host.Run(() => TestApp.Menu(app).BullSearchTappedCommand.Execute(null));
             Assert.True(Host.Settle(1000, 60000));
             var search = Top();

@@ -5,12 +5,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using AppHost;
 using Dorrora.DairySireSearch.Helpers;
-using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;
 using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels;
 using Dorrora.DairySireSearch.Views;
-using Newtonsoft.Json;
 using Xamarin.Forms;
 using Xunit;
 
@@ -48,14 +46,6 @@ namespace Dorrora.DairySireSearch.Tests
             await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
             Assert.True(Host.Settle(3000));
             return app;
-        }
-
-        // The backend stand-in's sample bulls, stored as a download leaves them.
-        public static async Task StoreSampleBulls()
-        {
-            string bulls = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "MobileBackendData", "bulls.json"));
-            await AppRepository.Instance.BullRepository.SaveBullData(JsonConvert.DeserializeObject<List<BullDetail>>(bulls));
-            SettingsHelper.BullsAreLoaded = true;
         }
 
         /// <summary>An element and every element under it.</summary>

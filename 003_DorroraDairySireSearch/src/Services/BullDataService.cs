@@ -141,6 +141,7 @@ namespace Dorrora.DairySireSearch.Services
                 // Page files and resume settings are cleared only after the save succeeds; if
                 // saving throws, the next run can resume from the files already on disk.
                 await AppRepository.Instance.BullRepository.SaveBullData(bullDetails);
+                SettingsHelper.BullsAreLoaded = true;
                 
                 SettingsHelper.ResetDownloadStatus();
                 await DeleteDownloadedBullData();

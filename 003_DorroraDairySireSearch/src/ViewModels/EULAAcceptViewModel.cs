@@ -230,11 +230,12 @@ namespace Dorrora.DairySireSearch.ViewModels
             set
             {
                 selectedLanguage = value;
+                OnPropertyChanged();
+                OnPropertyChanged(nameof(CanContinue));
                 // A null value, for example when a region's default language is not in the list,
-                // clears the selection without touching the current culture or notifications.
+                // clears the selection without touching the current culture.
                 if (selectedLanguage != null)
                 {
-                    OnPropertyChanged();
                     TranslationHelper.SetCurrentCulture(SelectedLanguage.Culture);
                     SettingsHelper.SelectedLanguage = SelectedLanguage.Culture.ToString();
 
@@ -247,8 +248,6 @@ namespace Dorrora.DairySireSearch.ViewModels
                     OnPropertyChanged(nameof(IAgreeString));
                     OnPropertyChanged(nameof(SelectLanguageString));
                     OnPropertyChanged(nameof(SelectRegionString));
-
-                    OnPropertyChanged(nameof(CanContinue));
                 }
             }
         }

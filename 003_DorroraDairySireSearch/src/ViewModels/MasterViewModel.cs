@@ -536,7 +536,7 @@ namespace Dorrora.DairySireSearch.ViewModels
         private async void OnRefreshBullDataClicked()
         {
             Analytics.TrackEvent($"Settings_RefreshBullDataOnly");
-            bool isConnected = await ConnectivityService.Instance.IsConnectedAndReachable(true);
+            bool isConnected = await ConnectivityService.Instance.IsConnectedAndReachable();
 
             if (isConnected)
             {
@@ -588,7 +588,7 @@ namespace Dorrora.DairySireSearch.ViewModels
 
         private async void OnReDownloadAllBullDataClicked()
         {
-            bool isConnected = await ConnectivityService.Instance.IsConnectedAndReachable(true);
+            bool isConnected = await ConnectivityService.Instance.IsConnectedAndReachable();
 
             if (isConnected)
             {

@@ -8,6 +8,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using Dorrora.DairySireSearch;
+using MobileBackend;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -69,7 +71,8 @@ namespace AppHost
             Init();
             return Dispatcher.Run(() =>
             {
-                AppParts.HandInAuthenticator();
+                // Done by the phone before it loads the app: the app reads ApplicationContext.Authenticator.
+                ApplicationContext.SetAuthenticator(new Authenticate());
                 var app = create();
                 App = app;
                 _shown = new List<Page>();
@@ -87,22 +90,14 @@ namespace AppHost
         }
 
         /// <summary>Starts the app itself (Dorrora.DairySireSearch.App).</summary>
-        public static Task<Application> StartApp()
-        {
-            Type appType = AppParts.Find(AppParts.AppTypeName)
-                ?? throw new InvalidOperationException($"{AppParts.AppTypeName} is not in this build of the app yet (its file is still left out of 003's project).");
-            return Start(() => (Application)Activator.CreateInstance(appType));
-        }
+        public static Task<Application> StartApp() => Start(() => new App());
 
-        /// <summary>Starts the backend stand-in (MobileBackend.BackendServer) when it is built beside this program; its address.</summary>
+        /// <summary>Starts the backend stand-in (MobileBackend.BackendServer); its address.</summary>
         public static string StartBackend()
         {
-            Type server = Type.GetType("MobileBackend.BackendServer, MobileBackend");
-            if (server == null)
-                return null;
-            object backend = Activator.CreateInstance(server, new object[] { null });
-            server.GetMethod("Start").Invoke(backend, new object[] { 0 });
-            return (string)server.GetProperty("Url").GetValue(backend);
+            var backend = new BackendServer();
+            backend.Start();
+            return backend.Url;
         }
 
         /// <summary>Runs work on the main thread, as the user's taps and the platform's calls do.</summary>

@@ -27,23 +27,11 @@ namespace AppHost
             }
             if (string.IsNullOrEmpty(backend))
                 backend = Host.StartBackend();
-            if (string.IsNullOrEmpty(backend))
-                Host.Print($"No backend given (--backend URL or {BackendVariable}) and no stand-in built: the app uses its own backend addresses.");
-            else
-                Environment.SetEnvironmentVariable(BackendVariable, backend);
+            Environment.SetEnvironmentVariable(BackendVariable, backend);
             Host.Print($"Backend: {backend}");
             Host.Print($"Data folder: {DataFolder.Path}");
 
-            Xamarin.Forms.Application app;
-            try
-            {
-                app = await Host.StartApp();
-            }
-            catch (InvalidOperationException e)
-            {
-                Console.Error.WriteLine(e.Message);
-                return 2;
-            }
+            var app = await Host.StartApp();
             Settle("start-up");
             if (appLink != null)
             {

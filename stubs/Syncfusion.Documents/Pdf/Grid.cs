@@ -17,11 +17,6 @@ namespace Syncfusion.Pdf.Grid
         Center
     }
 
-    public enum PdfGridBuiltinStyle
-    {
-        TableGrid
-    }
-
     public class PdfPaddings
     {
         internal PdfPaddings() : this(0.5f, 0.5f, 0.5f, 0.5f) { }
@@ -324,12 +319,6 @@ namespace Syncfusion.Pdf.Grid
                     }
                 }
             }
-        }
-
-        /// <summary>TableGrid: thin black lines round every cell that sets no border of its own.</summary>
-        public void ApplyBuiltinStyle(PdfGridBuiltinStyle gridStyle)
-        {
-            defaultBorder = new PdfPen(PdfBrushes.Black, 0.5f);
         }
 
         public PdfGridLayoutResult Draw(PdfPage page, PointF location)

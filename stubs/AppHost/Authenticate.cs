@@ -14,6 +14,9 @@ namespace AppHost
     /// </summary>
     public sealed class Authenticate : IAuthenticate
     {
+        /// <summary>The e-mail that signs in; unset, it is the machine user's name at example.com.</summary>
+        public const string EmailVariable = "DSS_LOGIN_EMAIL";
+
         public async Task<bool> AuthenticateAsync(int authenticateMethod)
         {
             string provider = ((LoginProvider)authenticateMethod).ToString();
@@ -21,7 +24,8 @@ namespace AppHost
             var user = await AppSyncService.Client.LoginAsync(provider);
             SettingsHelper.MobileServiceUserId = user.UserId;
             SettingsHelper.MobileServiceUserToken = user.MobileServiceAuthenticationToken;
-            SettingsHelper.LoginEmail = $"{Environment.UserName}.{provider}@example.com".ToLowerInvariant();
+            string email = Environment.GetEnvironmentVariable(EmailVariable);
+            SettingsHelper.LoginEmail = string.IsNullOrEmpty(email) ? $"{Environment.UserName}.{provider}@example.com".ToLowerInvariant() : email;
             return !string.IsNullOrEmpty(user.MobileServiceAuthenticationToken);
         }
 

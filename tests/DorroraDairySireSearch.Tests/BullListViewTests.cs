@@ -40,7 +40,7 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.True(Host.Settle(quietMs, 60000));
         }
 
-        static Task Click(Page page, string text) => Do(() => ((IButtonController)TestApp.Find<Button>(page, b => b.Text == T(text))).SendClicked(), text == "BullList" ? 1500 : 500);
+        static Task Click(Page page, string text) => Do(() => ((IButtonController)TestApp.Find<Button>(page, b => b.Text == T(text))).SendClicked(), text == "BullList" || text == "GeneticSummary" ? 1500 : 500);
 
         static List<string> Names(SfDataGrid grid) => grid.View.Records.Select(r => ((BullListDisplayModel)r.Data).ShortName).ToList();
 
@@ -147,7 +147,14 @@ namespace Dorrora.DairySireSearch.Tests
 
             await Pick();
             await Click(page, "BullList");
-            HoldsExactlyThePicked(PdfText(Path.Combine(folder, T("BullList") + ".pdf")));
+            string list = PdfText(Path.Combine(folder, T("BullList") + ".pdf"));
+            HoldsExactlyThePicked(list);
+            // A Holstein and a Jersey: one table for each breed, each with its Averages row, and a genetic summary page for each.
+            Assert.Equal(2, list.Split(T("Averages")).Length - 1);
+            await Pick();
+            await Click(page, "GeneticSummary");
+            using (var summary = PdfDocument.Open(Path.Combine(folder, T("GeneticSummary") + ".pdf")))
+                Assert.Equal(2, summary.NumberOfPages);
             Assert.IsType<BullListView>(Top());
             Assert.Empty(Host.Errors);
         }

@@ -55,8 +55,18 @@ namespace Dorrora.DairySireSearch.Tests
             await Post(http, "SavedFavoriteBullList", new SavedFavoriteBullList { Id = Guid.NewGuid().ToString(), UserId = user.Id, SavedFavoriteBullListName = name });
             async Task<string> Rows(string table) => await http.GetStringAsync(BackendAddress.SyncService.TrimEnd('/') + "/tables/" + table + "?__includeDeleted=true");
 
-            await Tap(login.OnSigninGoogleClickedCommand);
+            // Signed in as the sample distributor: the backend knows the e-mail, so proposals are open to them.
+            Environment.SetEnvironmentVariable(Authenticate.EmailVariable, "rep@distributor.example");
+            try
+            {
+                await Tap(login.OnSigninGoogleClickedCommand);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(Authenticate.EmailVariable, null);
+            }
             Assert.Equal(user.UserId, SettingsHelper.MobileServiceUserId);
+            Assert.True(SettingsHelper.IsEitherADorroraEmployeeOrDistributor());
             Assert.Contains(name, (await AppRepository.Instance.SavedFavoriteBullListRepository.GetListOfFavoriteBullLists()).Select(l => l.SavedFavoriteBullListName));
 
             // A filter saved while signed in reaches the backend under the user.
@@ -73,6 +83,7 @@ namespace Dorrora.DairySireSearch.Tests
             await Tap(menu.LoginClickedCommand);
             await Tap(((LoginViewModel)AppNavigation.GetCurrentPage().BindingContext).OnSigninGoogleClickedCommand);
             Assert.NotEqual("", SettingsHelper.MobileServiceUserToken);
+            Assert.False(SettingsHelper.IsEitherADorroraEmployeeOrDistributor());
             await Tap(menu.RemoveAccountClickedCommand);
             Assert.True((bool)JArray.Parse(await Rows("UserDetail")).Single(r => (string)r["id"] == user.Id)["deleted"]);
             Assert.Equal("", SettingsHelper.MobileServiceUserToken);

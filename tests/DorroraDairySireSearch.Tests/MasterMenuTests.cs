@@ -87,6 +87,10 @@ namespace Dorrora.DairySireSearch.Tests
             }
             Assert.Contains("[Device] dial 18005550123", printed.ToString());
             Assert.Contains("[Device] e-mail to info@breeders-coop.example, subject: DORRORA Dairy Bull Search", printed.ToString());
+            // Contact Us shows the number and address it dials and mails.
+            var contact = TestApp.All(menu.ContactUsContentView).OfType<Xamarin.Forms.Label>().Select(l => l.Text).ToList();
+            Assert.Contains("800.555.0123", contact);
+            Assert.Contains("info@breeders-coop.example", contact);
             Assert.Contains("[Device] open " + ApplicationContext.EndUserLicenseAgreementURI, printed.ToString());
             Assert.Contains("[Device] open " + ApplicationContext.PrivacyPolicyURI, printed.ToString());
 

@@ -8,10 +8,13 @@ using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;
 using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels;
+using Dorrora.DairySireSearch.ViewModels.Bull;
+using Dorrora.DairySireSearch.ViewModels.Notifications;
 using Dorrora.DairySireSearch.Views;
 using Dorrora.DairySireSearch.Views.Bull;
 using Dorrora.DairySireSearch.Views.Controls;
 using Dorrora.DairySireSearch.Views.Notifications;
+using Syncfusion.ListView.XForms;
 using Xamarin.Forms;
 using Xunit;
 
@@ -61,6 +64,15 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.Contains("Label: Featured sire: STERLING", list);
             Assert.Contains("Label: Neue Zuchtwerte", list);
 
+            // A tap on a row opens that item and marks its row read.
+            var rows = TestApp.Find<SfListView>(Host.VisiblePages(app).Last());
+            var tapped = rows.ItemsSource.Cast<NewsItem>().Single(n => n.Id == "news-1");
+            Assert.False(tapped.HasBeenViewed);
+            await Host.Run(() => rows.SelectedItem = tapped);
+            Assert.True(Host.Settle(500, 30000));
+            Assert.Same(tapped, ((NotificationDetailViewModel)Assert.IsType<NotificationDetailView>(Host.VisiblePages(app).Last()).BindingContext).Notification);
+            Assert.True(tapped.HasBeenViewed);
+
             await Link(app, "https://sire-search.example/Pages/NewsItem?id=news-2");
             var detail = Assert.IsType<NotificationDetailView>(Host.VisiblePages(app).Last());
             string shown = await Shown(app);
@@ -82,6 +94,9 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.Contains("[Device] share \"Featured sire: STERLING\": A high ICC Holstein sire. https://sire-search.example/Pages/NewsItem?id=news-2", printed.ToString());
 
             await Host.Run(async () => await AppRepository.DairySireSearchDatabase.InsertOrReplaceAsync(new Bull { BullKey = "HOUSA0003100000", Breed = "HO", Country = "USA", RegistrationNumber = "0003100000", ShortName = "STERLING" }));
+            await Host.Run(() => TestApp.Find<Button>(detail, b => b.Text == "Navigate To Bull").Command.Execute(null));
+            Assert.True(Host.Settle(500, 30000));
+            Assert.Equal("STERLING", ((BullViewModel)Assert.IsType<BullView>(Host.VisiblePages(app).Last()).BindingContext).CurrentBull.ShortName);
             await Link(app, "https://sire-search.example/Pages/Highlights?id=HOUSA0003100000");
             Assert.IsType<BullView>(Host.VisiblePages(app).Last());
 

@@ -62,7 +62,7 @@ namespace Dorrora.DairySireSearch.Tests
             var search = Top();
 
             // By name, by code: one match opens that bull. Fewer than three characters: the alert, no search.
-            foreach (var (typed, key) in new[] { ("MARIGOLD", "JEUSA0003100100"), ("7JE00202", "JEUSA0003100101") })
+            foreach (var (typed, key) in new[] { ("MARIGOLD", "JEUSA0003100100"), ("007JE00202", "JEUSA0003100101") })
             {
                 await Host.Run(() => TestApp.Find<Entry>(search).Text = typed);
                 await Tap(search, "Search");

@@ -131,11 +131,11 @@ namespace Dorrora.DairySireSearch.Views.Bull
 
             var fullListOfLists = vm.FavoriteBullLists;
             var listOfListsToDeleteBullFrom = new List<SavedFavoriteBullList>();
-            // Every list that is not ticked loses the current bull, so Done makes the ticked set
-            // the complete new membership rather than only adding to it.
+            // For one bull (its lists start ticked) every list that is not ticked loses it, so Done
+            // makes the ticked set its complete new membership; for several bulls Done only adds.
             foreach(var list in fullListOfLists)
             {
-                if(!selectedFavoritesList.Contains(list))
+                if(vm.BullAndIsBullAlreadyAFavorite != null && !selectedFavoritesList.Contains(list))
                 {
                     listOfListsToDeleteBullFrom.Add(list);
                 }

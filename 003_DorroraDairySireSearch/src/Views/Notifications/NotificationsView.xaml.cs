@@ -58,6 +58,9 @@ namespace Dorrora.DairySireSearch.Views.Notifications
 
         private void ListNotifications_SelectionChanged(object sender, ItemSelectionChangedEventArgs e)
         {
+            // The tapped row is the view model's CurrentNotification (bound): open it before the selection clears.
+            (BindingContext as NotificationsViewModel).OpenNotificationDetails();
+
             // Unselect all rows
             listNotifications.SelectedItems.Clear();
         }

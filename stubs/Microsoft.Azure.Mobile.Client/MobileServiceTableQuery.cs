@@ -42,7 +42,8 @@ namespace Microsoft.WindowsAzure.MobileServices
         }
 
         /// <summary>
-        /// As in SQL, a row whose compared column is null does not match (instead of throwing).
+        /// As in SQL, a row whose compared column is null, or a comparison with a null value, does
+        /// not match (instead of throwing).
         /// </summary>
         public IMobileServiceTableQuery<T> Where(Expression<Func<T, bool>> predicate)
         {
@@ -53,7 +54,7 @@ namespace Microsoft.WindowsAzure.MobileServices
                 {
                     return test(row);
                 }
-                catch (NullReferenceException)
+                catch (Exception e) when (e is NullReferenceException || e is ArgumentNullException)
                 {
                     return false;
                 }

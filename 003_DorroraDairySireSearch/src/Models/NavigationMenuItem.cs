@@ -1,3 +1,4 @@
+using Dorrora.DairySireSearch.DTO;
 using Dorrora.DairySireSearch.Repository;
 using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Services;
@@ -11,7 +12,7 @@ namespace Dorrora.DairySireSearch.Models
     /// <summary>
     /// One side-menu entry; its visibility and icons depend on sign-in state and unread news.
     /// </summary>
-    public class NavigationMenuItem : ObservableModel
+    public class NavigationMenuItem : BaseNavigationMenuItemComposite
     {
         bool hasUnreadNewsItems = false;
         public NavigationMenuItem()

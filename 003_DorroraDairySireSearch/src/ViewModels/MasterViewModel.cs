@@ -205,7 +205,7 @@ namespace Dorrora.DairySireSearch.ViewModels
         /// </summary>
         public void NavigateToMenuItem(BaseNavigationMenuItemComposite menuItem, bool animated)
         {
-            NavigationMenuItem navigationMenuItem = (object)menuItem as NavigationMenuItem;
+            NavigationMenuItem navigationMenuItem = menuItem as NavigationMenuItem;
             navigationMenuItem?.Command.Execute(null);
         }
 

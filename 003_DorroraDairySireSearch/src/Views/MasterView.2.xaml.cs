@@ -24,14 +24,14 @@ namespace Dorrora.DairySireSearch.Views
 
             var label = new Label
             {
-                FontFamily = (string)GetStaticResource("Light"),
-                FontSize = (double)GetStaticResource("H6"),
+                FontFamily = (string)FindStaticResource("Light"),
+                FontSize = (double)FindStaticResource("H6"),
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 HorizontalTextAlignment = TextAlignment.Start,
                 LineBreakMode = LineBreakMode.TailTruncation,
                 MinimumHeightRequest = 50.0,
                 MinimumWidthRequest = 50.0,
-                TextColor = (Color)GetStaticResource("MediumGray"),
+                TextColor = (Color)FindStaticResource("MediumGray"),
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 VerticalTextAlignment = TextAlignment.Center
             };
@@ -69,7 +69,7 @@ namespace Dorrora.DairySireSearch.Views
             // The button is the cell's root view, not a grid child, so this row number does not
             // position it.
             Grid.SetRow(navigationMenuItemButton, 2);
-            navigationMenuItemButton.SetValue(Layout.PaddingProperty, new Thickness(10.0, 5.0));
+            navigationMenuItemButton.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(10.0, 5.0));
             navigationMenuItemButton.SetBinding(ContentButton.CommandProperty, "Command", BindingMode.OneWay);
             navigationMenuItemButton.SetBinding(VisualElement.IsVisibleProperty, "IsVisible");
             navigationMenuItemButton.SetValue(ContentView.ContentProperty, grid);

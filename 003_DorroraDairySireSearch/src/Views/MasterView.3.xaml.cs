@@ -3,8 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
-	[XamlFilePath("Views\\MasterView.xaml")]
 	public partial class MasterView : ContentPage {
 		/// <summary>
 		/// Page resources win over application resources; when a key is in neither, the application
@@ -34,14 +32,14 @@ namespace Dorrora.DairySireSearch.Views {
 			// The casts require the "Light", "H6" and "MediumGray" resources to hold a string, a
 			// double and a Color, otherwise creating the cell throws.
 			var label = new Label {
-				FontFamily = (string)FindResource("Light"),
-				FontSize = (double)FindResource("H6"),
+				FontFamily = (string)FindStaticResource("Light"),
+				FontSize = (double)FindStaticResource("H6"),
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				HorizontalTextAlignment = TextAlignment.Start,
 				LineBreakMode = LineBreakMode.WordWrap,
 				MinimumHeightRequest = 50,
 				MinimumWidthRequest = 50,
-				TextColor = (Color)FindResource("MediumGray"),
+				TextColor = (Color)FindStaticResource("MediumGray"),
 				VerticalOptions = LayoutOptions.CenterAndExpand,
 				VerticalTextAlignment = TextAlignment.Center
 			};

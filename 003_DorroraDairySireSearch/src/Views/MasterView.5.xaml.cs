@@ -1,6 +1,5 @@
 namespace Dorrora.DairySireSearch.Views
 {
-    using Versioning;    
     using Controls;
     using Views.Shared;
     using Xamarin.Forms;
@@ -45,8 +44,7 @@ namespace Dorrora.DairySireSearch.Views
             Grid.SetRow(signInButton, 3);
             signInButton.SetBinding(ContentButton.CommandProperty, new Binding("Command", BindingMode.TwoWay));
             // The inverse converter hides the button once IsSignedIn is true. FindStaticResource
-            // returns null when the key is absent, and the cast then leaves the binding without a
-            // converter, so the button would show while signed in.
+            // (MasterView.cs) throws when the key is absent.
             signInButton.SetBinding(VisualElement.IsVisibleProperty,
                 new Binding("IsSignedIn", converter: (IValueConverter)FindStaticResource("inverseBooleanConverter")));
 
@@ -79,8 +77,7 @@ namespace Dorrora.DairySireSearch.Views
             signInIcon.SetBinding(Image.SourceProperty, new Binding("Image"));
             signInGrid.Children.Add(signInIcon);
 
-            // Casts to string, double and Color. A missing "H6" or "MediumGray" key returns null,
-            // and unboxing null to a value type throws at template build time.
+            // Casts to string, double and Color; a missing key throws at template build time.
             var signInLabel = new Label
             {
                 FontFamily = (string)FindStaticResource("Light"),
@@ -153,26 +150,6 @@ namespace Dorrora.DairySireSearch.Views
 
             cell.View = layout;
             return cell;
-        }
-
-        /// <summary>
-        /// Looks up the page's resources first, then the application's, and returns null when
-        /// neither has the key.
-        /// </summary>
-        private object FindStaticResource(string key)
-        {
-            object value;
-            if (Resources != null && Resources.TryGetValue(key, out value))
-            {
-                return value;
-            }
-
-            if (Application.Current?.Resources != null && Application.Current.Resources.TryGetValue(key, out value))
-            {
-                return value;
-            }
-
-            return null;
         }
     }
 }

@@ -13,48 +13,78 @@ using Dorrora.DairySireSearch.Views.Bull;
 using Dorrora.DairySireSearch.Views.Filters;
 using Dorrora.DairySireSearch.Views.Notifications;
 using Skyline.Forms;
+using Xamarin.Forms;
 using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Jobs 2 and 13: the master menu opens each of its pages, shows its settings, contact and legal panels,
+    // Jobs 2 and 13: the master menu's rows (and the news row's arrows) open each of its pages, shows its settings, contact and legal panels,
     // and hands calls, e-mail and the legal links to the device;
     // the language page changes the language.
     [Collection("Host")]
     public class MasterMenuTests
     {
+        static string T(string key) => TranslationHelper.Translate(key);
+
         [Fact]
         public async Task EachMenuEntryOpensItsPageOrPanelOrDeviceAction()
         {
             await TestApp.NewInstall();
-            var app = await TestApp.AcceptLicence("Later");
+            // A region with VIP genetics, so the menu has that row too.
+            var app = await TestApp.AcceptLicence("Later", "ml-vip");
             var menu = TestApp.Menu(app);
+            var master = ((MasterDetailPage)app.MainPage).Master;
             int errors = Host.Errors.Count;
             async Task Tap(ICommand command)
             {
                 await Host.Run(() => command.Execute(null));
                 Assert.True(Host.Settle(300, 30000));
             }
-
-            foreach (var (command, page) in new (ICommand, Type)[]
+            // A menu row, found by its text, is tapped where a finger lands: its first tappable view.
+            View Row(string text)
             {
-                (menu.BullSearchTappedCommand, typeof(BullSearchView)),
-                (menu.VIPGeneticsTappedCommand, typeof(VIPGeneticsView)),
-                (menu.FavoritesTappedCommand, typeof(BullListOfFavoriteListsView)),
-                (menu.SavedFiltersTappedCommand, typeof(SavedFiltersPage)),
-                (menu.BeefXDairyTappedCommand, typeof(BeefXDairyView)),
-                (menu.NewsClickedCommand, typeof(NotificationsView)),
-                (menu.AboutClickedCommand, typeof(AboutView)),
-                (menu.LoginClickedCommand, typeof(LoginView)),
-                (menu.SelectLanguageClickedCommand, typeof(LanguageView)),
-                (menu.HomeClickedCommand, typeof(StartView)),
-            })
+                Element row = TestApp.Find<Label>(master, label => label.Text == text);
+                while (!(row is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()))
+                    row = row.Parent;
+                return (View)row;
+            }
+            async Task TapRow(string text)
             {
-                await Tap(command);
-                Assert.IsType(page, AppNavigation.GetCurrentPage());
+                var row = Row(text);
+                await Host.Run(() => row.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(row));
+                Assert.True(Host.Settle(300, 30000));
             }
 
-            await Tap(menu.SettingsClickedCommand);
+            foreach (var (row, page) in new (string, Type)[]
+            {
+                (T("BullSearch"), typeof(BullSearchView)),
+                (T("VIPGenetics"), typeof(VIPGeneticsView)),
+                (T("Favorites"), typeof(BullListOfFavoriteListsView)),
+                (T("SavedFilters"), typeof(SavedFiltersPage)),
+                (T("BeefXDairyProgram"), typeof(BeefXDairyView)),
+                (T("News"), typeof(NotificationsView)),
+                (T("AboutThisApp"), typeof(AboutView)),
+                (menu.SignInString, typeof(LoginView)),
+                (T("Home"), typeof(StartView)),
+            })
+            {
+                await TapRow(row);
+                Assert.IsType(page, AppNavigation.GetCurrentPage());
+            }
+            // The news row's next-page arrows open the news too.
+            var arrows = TestApp.All(Row(T("News"))).OfType<ImageButton>().Where(arrow => arrow.IsVisible).ToList();
+            Assert.NotEmpty(arrows);
+            foreach (var arrow in arrows)
+            {
+                await TapRow(T("Home"));
+                await Host.Run(() => ((IButtonController)arrow).SendClicked());
+                Assert.True(Host.Settle(300, 30000));
+                Assert.IsType<NotificationsView>(AppNavigation.GetCurrentPage());
+            }
+            await Tap(menu.SelectLanguageClickedCommand);
+            Assert.IsType<LanguageView>(AppNavigation.GetCurrentPage());
+
+            await TapRow(T("Settings"));
             Assert.True(menu.IsCurrentContentViewVisible && menu.IsSettingsContentViewVisible);
             Assert.IsType<SettingsContentView>(menu.SettingsContentView);
             // Wi-Fi only, signed out: the backend counts as unreachable unless a call ignores the setting.
@@ -62,10 +92,10 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.False(await ConnectivityService.Instance.IsConnectedAndReachable());
             Assert.True(await ConnectivityService.Instance.IsConnectedAndReachable(true));
             await Host.Run(() => menu.IsWifiOnlyToggled = false);
-            await Tap(menu.ContactUsClickedCommand);
+            await TapRow(T("ContactUs"));
             Assert.True(menu.IsContactUsContentViewVisible && !menu.IsSettingsContentViewVisible);
             Assert.IsType<ContactUsContentView>(menu.ContactUsContentView);
-            await Tap(menu.LegalClickedCommand);
+            await TapRow(T("Legal"));
             Assert.True(menu.IsLegalContentViewVisible && !menu.IsContactUsContentViewVisible);
             Assert.IsType<LegalContentView>(menu.LegalContentView);
             await Tap(menu.OnBackClickedCommand);

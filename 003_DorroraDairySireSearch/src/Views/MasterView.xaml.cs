@@ -6,6 +6,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Syncfusion.ListView.XForms;
 using Dorrora.DairySireSearch.Helpers;
+using Dorrora.DairySireSearch.Converters;
 
 namespace Dorrora.DairySireSearch.Views
 {
@@ -15,6 +16,15 @@ namespace Dorrora.DairySireSearch.Views
         public MasterView()
         {
             InitializeComponent();
+
+            // The rows of this app's menu entries are the cells the page builds in code; news rows
+            // keep the XAML template. Rows made before these templates were set are made again.
+            var templateSelector = (NavigationMenuItemTemplateSelector)Resources["dataTemplateSelector"];
+            templateSelector.ItemTemplate = new DataTemplate(CreateNavigationMenuItemCell);
+            templateSelector.SubItemTemplate = new DataTemplate(CreateNavigationMenuSubItemCell);
+            templateSelector.NextPageTemplate = new DataTemplate(CreateMenuItemCell);
+            templateSelector.SignInTemplate = new DataTemplate(LoadMenuItemTemplate);
+            navigationListView.RefreshListViewItem(-1, -1, true);
         }
 
         /// <summary>

@@ -51,7 +51,8 @@ namespace Dorrora.DairySireSearch.Tests
         static async Task<BullViewModel> OpenFromStartPage(Application app, string name)
         {
             await Host.Run(() => AppNavigation.PopToRootAsync());
-            var bullSearch = Assert.IsType<StartView>(Host.VisiblePages(app).Last()).FindByName<ContentButton>("BullSearchButton");
+            var start = Assert.IsType<StartView>(Host.VisiblePages(app).Last());
+            var bullSearch = TestApp.Find<ContentButton>(start, b => TestApp.All(b).OfType<Label>().Any(l => l.Text == T("BullSearch")));
             await Host.Run(() => bullSearch.Command.Execute(bullSearch.CommandParameter));
             Assert.True(Host.Settle(300, 30000));
             var search = Assert.IsType<BullSearchView>(Top());

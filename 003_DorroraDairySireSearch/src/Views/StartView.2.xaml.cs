@@ -6,12 +6,16 @@ using Dorrora.DairySireSearch.Views.Shared;
 
 namespace Dorrora.DairySireSearch.Views
 {
+    using Style = Xamarin.Forms.Style;
+
     public partial class StartView : ContentPage
     {
-        public StartView()
-        {
-            InitializeComponent();
-        }
+        private ContentPage PageView;
+        private StartViewModel vm;
+        private DorroraHamburgerMenuButton hamburgerMenu;
+        private Image BullCutOut, GreenCutout;
+        private Grid NavigationSection;
+        private ContentButton BullSearchButton, VIPGeneticsButton, BeefXDairyButton, NewsButton;
 
         private void InitializeComponent()
         {
@@ -268,7 +272,11 @@ namespace Dorrora.DairySireSearch.Views
         /// </summary>
         private static T GetResource<T>(string key)
         {
-            return (T)Application.Current.Resources[key];
+            var value = Application.Current.Resources[key];
+            // Image keys hold file names; XAML's converter makes the ImageSource, so does this.
+            if (typeof(T) == typeof(ImageSource) && value is string file)
+                return (T)(object)ImageSource.FromFile(file);
+            return (T)value;
         }
 
         private static string Translate(string key)

@@ -1,3 +1,4 @@
+using System.Linq;
 using Dorrora.Style.Forms;
 using Dorrora.DairySireSearch.Converters;
 using Skyline.Forms;
@@ -21,6 +22,13 @@ namespace Dorrora.DairySireSearch
             // The shared style's fonts, colours and sizes one level up too, where the resource
             // indexer (Application.Current.Resources[key]) looks.
             foreach (var styleDictionary in dorroraStyle.MergedDictionaries) root.MergedDictionaries.Add(styleDictionary);
+            // Its platform fonts and sizes hold the running platform's value here, as the pages'
+            // C# resource reads cast them to string and double.
+            foreach (var entry in dorroraStyle.MergedDictionaries.SelectMany(styleDictionary => styleDictionary))
+            {
+                if (entry.Value is OnPlatform<string> font) resources.Add(entry.Key, (string)font);
+                else if (entry.Value is OnPlatform<double> size) resources.Add(entry.Key, (double)size);
+            }
             root.MergedDictionaries.Add(dorroraStyle);
 
             resources.Add("InverseBooleanConverter", new InverseBooleanConverter());

@@ -1,4 +1,3 @@
-using Dorrora.DairySireSearch.Models.Database;
 using Dorrora.DairySireSearch.Resources;
 using Dorrora.DairySireSearch.ViewModels;
 using Syncfusion.XForms.Buttons;

@@ -11,6 +11,8 @@ namespace Dorrora.DairySireSearch.Views.App
     {
         private sealed partial class fv
         {
+            private object[] parentValues;
+
             internal object LoadDataTemplate()
             {
                 // InputTransparent makes the checkbox ignore touches, so IsChecked remains true.

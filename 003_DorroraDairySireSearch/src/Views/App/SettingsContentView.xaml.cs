@@ -23,5 +23,11 @@ namespace Dorrora.DairySireSearch.Views.App
                 btnSyncPersonalSettings.IsVisible = false;
             }
         }
+
+        // The loaders of the two item templates that InitializeComponent adds: the row cells of
+        // pieces 3 (unselected) and 4 (selected).
+        private object LoadUnselectedItemTemplate() => CreateSettingsItemCell();
+
+        private object LoadSelectedItemTemplate() => new fv().LoadDataTemplate();
     }
 }

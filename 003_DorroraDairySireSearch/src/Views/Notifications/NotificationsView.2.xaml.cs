@@ -7,7 +7,8 @@ using Xamarin.Forms.Xaml;
 
 namespace Dorrora.DairySireSearch.Views.Notifications
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
+    using Style = Xamarin.Forms.Style;
+
 	///@cond EXCLUDE
 	public partial class NotificationsView : ContentPage
     {
@@ -20,16 +21,6 @@ namespace Dorrora.DairySireSearch.Views.Notifications
         private ContentButton backButton;
         private DorroraHamburgerMenuButton hamburgerMenu;
         private Syncfusion.ListView.XForms.SfListView listNotifications;
-
-        /// <summary>
-        /// InitializeComponent sets a view model too, so the one assigned here replaces that one
-        /// and is the context the bindings actually use.
-        /// </summary>
-        public NotificationsView()
-        {
-            InitializeComponent();
-            BindingContext = new NotificationsViewModel();
-        }
 
         private void InitializeComponent()
         {
@@ -101,7 +92,7 @@ namespace Dorrora.DairySireSearch.Views.Notifications
             var backImage = new FFImageLoading.Forms.CachedImage();
             backImage.Aspect = Aspect.AspectFit;
             backImage.HeightRequest = (double)appResources["BackIconHeight"];
-            backImage.Source = (ImageSource)appResources["ArrowLeftString"];
+            backImage.Source = (ImageSource)(string)appResources["ArrowLeftString"];
             backButton.Content = backImage;
             buttonsGrid.Children.Add(backButton);
 
@@ -132,7 +123,7 @@ namespace Dorrora.DairySireSearch.Views.Notifications
             listNotifications = new Syncfusion.ListView.XForms.SfListView();
             listNotifications.StyleId = "listNotifications";
             Grid.SetRow(listNotifications, 2);
-            listNotifications.SetValue(Layout.PaddingProperty, new Thickness(5, 0, 5, 5));
+            listNotifications.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(5, 0, 5, 5));
             listNotifications.AutoFitMode = Syncfusion.ListView.XForms.AutoFitMode.DynamicHeight;
             listNotifications.HorizontalOptions = LayoutOptions.FillAndExpand;
             listNotifications.ItemSpacing = new Thickness(25);
@@ -144,6 +135,55 @@ namespace Dorrora.DairySireSearch.Views.Notifications
 
             absoluteLayout.Children.Add(Grid);
             Content = absoluteLayout;
+        }
+
+        private object LoadNotificationsListViewTemplate() => CreateNotificationItem(true, true);
+
+        private object LoadNotificationsListViewNoCallToActionTemplate() => CreateNotificationItem(true, false);
+
+        private object LoadNotificationsListViewNoImageTemplate() => CreateNotificationItem(false, true);
+
+        private object LoadNotificationsListViewNoImageNoCallToActionTemplate() => CreateNotificationItem(false, false);
+
+        /// <summary>
+        /// One news item: its picture (when it has one), title and texts, its call to action (when
+        /// it has one) and the share button.
+        /// </summary>
+        private static View CreateNotificationItem(bool withImage, bool withCallToAction)
+        {
+            var appResources = Application.Current.Resources;
+            var item = new StackLayout();
+            if (withImage)
+            {
+                var image = new Image { Aspect = Aspect.AspectFill };
+                image.SetBinding(Image.SourceProperty, new Binding("Image", converter: (IValueConverter)appResources["ByteArrayToImageSourceConverter"]));
+                item.Children.Add(image);
+            }
+            var title = new Label { Style = (Style)appResources["H4_Label"] };
+            title.SetBinding(Label.TextProperty, "Title");
+            item.Children.Add(title);
+            foreach (var text in new[] { "Description", "LongDescription" })
+            {
+                var label = new Label();
+                label.SetBinding(Label.TextProperty, text);
+                item.Children.Add(label);
+            }
+            if (withCallToAction)
+            {
+                var callToAction = new Button();
+                callToAction.SetBinding(Button.CommandProperty, "NotificationCallToActionCommand");
+                callToAction.SetBinding(VisualElement.IsVisibleProperty, "IsCallToActionVisible");
+                callToAction.SetBinding(Button.TextProperty, "CallToActionButtonText");
+                item.Children.Add(callToAction);
+            }
+            var share = new ContentButton
+            {
+                HorizontalOptions = LayoutOptions.End,
+                Content = new FFImageLoading.Forms.CachedImage { HeightRequest = (double)appResources["IconHeight"], Source = (string)appResources["ShareBlackString"] }
+            };
+            share.SetBinding(ContentButton.CommandProperty, "OnShareClickedCommand");
+            item.Children.Add(share);
+            return item;
         }
     }
 		///@endcond

@@ -35,6 +35,9 @@ namespace Dorrora.DairySireSearch.Views.Bull
             NavigationPage.SetHasBackButton(this, false);
 
             InitializeComponent();
+            // The remove column's cells and the bull column's header (BullFavoritesPage.xaml.g.cs).
+            removeTemplate.CellTemplate = new DataTemplate(CreateRemoveItemCell);
+            sfGrid.Columns[1].HeaderTemplate = new DataTemplate(CreateHeaderCell);
 
             sfGrid.GridStyle = new AlternateRowsGridStyle();
             sfGrid.SelectionController = new CustomSelectionController(sfGrid, DorroraColors.Highlight);

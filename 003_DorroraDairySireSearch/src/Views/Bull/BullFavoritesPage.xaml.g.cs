@@ -30,7 +30,7 @@ namespace Dorrora.DairySireSearch.Views.Bull {
             imgRemove.Margin = new Thickness(5D, 20D, 5D, 0D);
             imgRemove.HeightRequest = 35D;
             imgRemove.HorizontalOptions = LayoutOptions.Center;
-            imgRemove.Source = (ImageSource)FindResource("GarbageIconString");
+            imgRemove.Source = (ImageSource)(string)FindResource("GarbageIconString");
             imgRemove.VerticalOptions = LayoutOptions.Center;
             imgRemove.WidthRequest = 35D;
             stackLayout.Children.Add(imgRemove);

@@ -57,7 +57,7 @@ namespace Dorrora.DairySireSearch.Views.Bull
                     WidthRequest = 35d,
                     HorizontalOptions = LayoutOptions.Center,
                     VerticalOptions = LayoutOptions.Center,
-                    Source = (ImageSource)FindStaticResource("GarbageIconString")
+                    Source = (ImageSource)(string)FindStaticResource("GarbageIconString")
                 };
 
                 var layout = new StackLayout { Padding = new Thickness(17d) };
@@ -80,7 +80,7 @@ namespace Dorrora.DairySireSearch.Views.Bull
                     WidthRequest = 35d,
                     HorizontalOptions = LayoutOptions.Center,
                     VerticalOptions = LayoutOptions.Center,
-                    Source = (ImageSource)FindStaticResource("EditIconString")
+                    Source = (ImageSource)(string)FindStaticResource("EditIconString")
                 };
 
                 var layout = new StackLayout { Padding = new Thickness(17d) };

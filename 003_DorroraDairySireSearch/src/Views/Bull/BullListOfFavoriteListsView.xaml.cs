@@ -31,6 +31,9 @@ namespace Dorrora.DairySireSearch.Views.Bull
             NavigationPage.SetHasBackButton(this, false);
             
             InitializeComponent();
+            removeTemplate.CellTemplate = CreateRemoveCellTemplate();
+            editTemplate.CellTemplate = CreateEditCellTemplate();
+            isSelectedCheckBox.CellTemplate = CreateSelectCellTemplate();
             
             //Overrides the SfGrid's default styling.
             sfGrid.GridStyle = new AlternateRowsGridStyle();

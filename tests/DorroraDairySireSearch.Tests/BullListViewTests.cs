@@ -82,6 +82,15 @@ namespace Dorrora.DairySireSearch.Tests
             // JPI (the index column) high to low: MARIGOLD 238, TANNER 191; the index filter takes the sort.
             await Do(() => grid.SortColumnDescriptions.Add(new SortColumnDescription { ColumnName = "IndexValue", SortDirection = ListSortDirection.Descending }));
             Assert.Equal(new[] { "MARIGOLD", "TANNER" }, Names(grid));
+            // The bull column's cell (the page's LoadDataTemplate): name, NAAB code, breed-country-registration.
+            string[] cell = null;
+            await Host.Run(() =>
+            {
+                var view = ((ViewCell)((GridTemplateColumn)grid.Columns[0]).CellTemplate.CreateContent()).View;
+                view.BindingContext = grid.View.Records[0].Data;
+                cell = TestApp.All(view).OfType<Label>().Select(l => l.Text).ToArray();
+            });
+            Assert.Equal(new[] { "MARIGOLD", "7JE00201", "JEUSA0003100100" }, cell);
             var index = vm.GetFilterItems().Single(f => f.Name == "Index");
             Assert.True(index.SortField);
             Assert.False(index.SortAscending);

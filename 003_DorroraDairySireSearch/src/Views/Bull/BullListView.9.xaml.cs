@@ -104,7 +104,7 @@ namespace Dorrora.DairySireSearch.Views.Bull
                 HeartImage.SetBinding(CachedImage.IsVisibleProperty, new Binding("IsVIP", converter: (Application.Current.Resources["NullableBoolToVisibilityConverter"] as IValueConverter)));
                 // The icon source is the same resource object for every row, and only its
                 // visibility varies per bull.
-                HeartImage.Source = (Application.Current.Resources["VIPIconString"] as ImageSource);
+                HeartImage.Source = (Application.Current.Resources["VIPIconString"] as string);
                 HeartImage.VerticalOptions = LayoutOptions.Center;
                 HeartImage.WidthRequest = 25;
                 grid.Children.Add(HeartImage, 1, 0);

@@ -30,6 +30,8 @@ namespace Dorrora.DairySireSearch.Views.Bull
             NavigationPage.SetHasNavigationBar(this, false);
             NavigationPage.SetHasBackButton(this, false);
             this.InitializeComponent();
+            ((GridTemplateColumn)sfGridConventional.Columns[0]).CellTemplate = LoadDataTemplate();
+            ((GridTemplateColumn)sfGridSexed.Columns[0]).CellTemplate = LoadDataTemplate();
 
             sfGridConventional.GridStyle = new AlternateRowsGridStyle();
             sfGridSexed.GridStyle = new AlternateRowsGridStyle();

@@ -89,7 +89,7 @@ namespace Dorrora.DairySireSearch.Tests
                 view.BindingContext = grid.View.Records[0].Data;
                 cell = TestApp.All(view).OfType<Label>().Select(l => l.Text).ToArray();
             });
-            Assert.Equal(new[] { "MARIGOLD", "7JE00201", "JEUSA0003100100" }, cell);
+            Assert.Equal(new[] { "MARIGOLD", "007JE00201", "JEUSA0003100100" }, cell);
             var index = vm.GetFilterItems().Single(f => f.Name == "Index");
             Assert.True(index.SortField);
             Assert.False(index.SortAscending);

@@ -24,14 +24,14 @@ namespace Dorrora.DairySireSearch.Views
 
             var label = new Label
             {
-                FontFamily = (string)FindStaticResource("Light"),
-                FontSize = (double)FindStaticResource("H6"),
+                FontFamily = (string)GetStaticResource("Light"),
+                FontSize = (double)GetStaticResource("H6"),
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 HorizontalTextAlignment = TextAlignment.Start,
                 LineBreakMode = LineBreakMode.TailTruncation,
                 MinimumHeightRequest = 50.0,
                 MinimumWidthRequest = 50.0,
-                TextColor = (Color)FindStaticResource("MediumGray"),
+                TextColor = (Color)GetStaticResource("MediumGray"),
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 VerticalTextAlignment = TextAlignment.Center
             };

@@ -32,14 +32,14 @@ namespace Dorrora.DairySireSearch.Views {
 			// The casts require the "Light", "H6" and "MediumGray" resources to hold a string, a
 			// double and a Color, otherwise creating the cell throws.
 			var label = new Label {
-				FontFamily = (string)FindStaticResource("Light"),
-				FontSize = (double)FindStaticResource("H6"),
+				FontFamily = (string)FindResource("Light"),
+				FontSize = (double)FindResource("H6"),
 				HorizontalOptions = LayoutOptions.FillAndExpand,
 				HorizontalTextAlignment = TextAlignment.Start,
 				LineBreakMode = LineBreakMode.WordWrap,
 				MinimumHeightRequest = 50,
 				MinimumWidthRequest = 50,
-				TextColor = (Color)FindStaticResource("MediumGray"),
+				TextColor = (Color)FindResource("MediumGray"),
 				VerticalOptions = LayoutOptions.CenterAndExpand,
 				VerticalTextAlignment = TextAlignment.Center
 			};

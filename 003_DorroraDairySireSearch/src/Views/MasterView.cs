@@ -89,8 +89,7 @@ namespace Dorrora.DairySireSearch.Views
         /// <summary>
         /// Looks in this view's own resources first, then falls back to the application's; a key
         /// missing from both throws from the application dictionary indexer rather than returning
-        /// null. A font or size given per platform ("Light", "H6") is this platform's value, as
-        /// XAML gives it.
+        /// null.
         /// </summary>
         private object FindStaticResource(string key)
         {
@@ -98,16 +97,7 @@ namespace Dorrora.DairySireSearch.Views
             {
                 return value;
             }
-            object resource = Application.Current.Resources[key];
-            if (resource is OnPlatform<string> platformText)
-            {
-                return (string)platformText;
-            }
-            if (resource is OnPlatform<double> platformSize)
-            {
-                return (double)platformSize;
-            }
-            return resource;
+            return Application.Current.Resources[key];
         }
     }
 }

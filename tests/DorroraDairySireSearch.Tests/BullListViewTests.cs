@@ -12,11 +12,13 @@ using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels.Bull;
 using Dorrora.DairySireSearch.Views.App;
 using Dorrora.DairySireSearch.Views.Bull;
+using Dorrora.DairySireSearch.Views.Controls;
 using Newtonsoft.Json;
 using Skyline.Forms;
 using Syncfusion.Data;
 using Syncfusion.SfDataGrid.XForms;
 using Syncfusion.SfRotator.XForms;
+using Syncfusion.XForms.Buttons;
 using UglyToad.PdfPig;
 using Xamarin.Forms;
 using Xunit;
@@ -25,7 +27,8 @@ namespace Dorrora.DairySireSearch.Tests
 {
     // Job 7 on the sample bulls: the Jersey JPI tile's list (MARIGOLD, TANNER) sorted by the index
     // and by price, exported with nothing picked (every bull of the tab); a name search's list with
-    // two bulls picked in multi-select, exported to Excel (both exports) and to the PDF bull list.
+    // two bulls picked in multi-select, exported to Excel (both exports) and to the PDF bull list,
+    // or added to one favorite list (job 9).
     [Collection("Host")]
     public class BullListViewTests
     {
@@ -165,6 +168,43 @@ namespace Dorrora.DairySireSearch.Tests
             using (var summary = PdfDocument.Open(Path.Combine(folder, T("GeneticSummary") + ".pdf")))
                 Assert.Equal(2, summary.NumberOfPages);
             Assert.IsType<BullListView>(Top());
+            Assert.Empty(Host.Errors);
+        }
+        [Fact]
+        public async Task BullsPickedInTheListAndAddedToOneFavoriteListLeaveTheOtherListsAsTheyWere()
+        {
+            await TestApp.NewInstall();
+            var search = await OpenSearch();
+            var favorites = AppRepository.Instance.SavedFavoriteBullListRepository;
+            string a = "A " + Guid.NewGuid().ToString("N"), b = "B " + Guid.NewGuid().ToString("N");
+            await Host.Run(async () =>
+            {
+                await favorites.CreateNewList(a);
+                await favorites.CreateNewList(b);
+            });
+            var lists = await favorites.GetListOfFavoriteBullLists();
+            string idA = lists.Single(l => l.SavedFavoriteBullListName == a).Id, idB = lists.Single(l => l.SavedFavoriteBullListName == b).Id;
+            await favorites.AddBullsToFavoritesListById(new List<Models.Bull> { await AppRepository.Instance.BullRepository.GetBullByBullKey("HOUSA0003100000") }, idA);
+
+            // STERLING (already in list A) and TANNER picked in the list, added to list B only: ticked, Done.
+            await Do(() => TestApp.Find<Entry>(search).Text = "DEMO");
+            await Click(search, "Search");
+            var grid = TestApp.Find<SfDataGrid>(Top());
+            await Do(() => grid.LongPress(1, 0));
+            await Do(() => { foreach (var name in new[] { "STERLING", "TANNER" }) grid.Tap(Names(grid).IndexOf(name) + 1, 0); });
+            await Click(Top(), "FavoritesAdd");
+            var picker = Assert.IsType<BullListOfFavoriteListsView>(Top());
+            var listGrid = TestApp.Find<SfDataGrid>(picker);
+            await Do(() =>
+            {
+                var cell = ((ViewCell)((GridTemplateColumn)listGrid.Columns.Single(c => c.MappingName == "IsSelected")).CellTemplate.CreateContent()).View;
+                cell.BindingContext = listGrid.View.Records.Select(r => r.Data).Cast<SavedFavoriteBullList>().Single(l => l.Id == idB);
+                TestApp.All(cell).OfType<SfCheckBox>().Single().IsChecked = true;
+            });
+            await Do(() => picker.FindByName<ContentButton>("btnDone").Command.Execute(null), 1000);
+
+            Assert.Equal(new[] { "HOUSA0003100000" }, (await favorites.GetFavoriteBullsForDisplayById(idA)).Select(x => x.BullKey));
+            Assert.Equal(new[] { "HOUSA0003100000", "JEUSA0003100101" }, (await favorites.GetFavoriteBullsForDisplayById(idB)).Select(x => x.BullKey).OrderBy(k => k));
             Assert.Empty(Host.Errors);
         }
     }

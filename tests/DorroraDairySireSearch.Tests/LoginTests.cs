@@ -12,10 +12,14 @@ using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels;
 using Dorrora.DairySireSearch.ViewModels.Filters;
 using Dorrora.DairySireSearch.Views;
+using Dorrora.DairySireSearch.Views.Bull;
+using Dorrora.DairySireSearch.Views.Controls;
 using Newtonsoft.Json.Linq;
 using Skyline.Forms;
+using Syncfusion.SfDataGrid.XForms;
 using System.Windows.Input;
 using Newtonsoft.Json;
+using Xamarin.Forms;
 using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
@@ -68,6 +72,17 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.Equal(user.UserId, SettingsHelper.MobileServiceUserId);
             Assert.True(SettingsHelper.IsEitherADorroraEmployeeOrDistributor());
             Assert.Contains(name, (await AppRepository.Instance.SavedFavoriteBullListRepository.GetListOfFavoriteBullLists()).Select(l => l.SavedFavoriteBullListName));
+
+            // Their favorite list, opened from the menu's favorites, offers "Create proposal" in its action menu.
+            await Tap(menu.FavoritesTappedCommand);
+            var lists = TestApp.Find<SfDataGrid>(AppNavigation.GetCurrentPage());
+            await Host.Run(() => lists.Tap(lists.View.Records.Select(r => (SavedFavoriteBullList)r.Data).ToList().FindIndex(l => l.SavedFavoriteBullListName == name) + 1, 0));
+            Assert.True(Host.Settle());
+            var favorites = Assert.IsType<BullFavoritesPage>(AppNavigation.GetCurrentPage());
+            var actions = favorites.FindByName<ContentButton>("kebabButton");
+            await Host.Run(() => { foreach (var tap in actions.GestureRecognizers.OfType<TapGestureRecognizer>()) tap.SendTapped(actions); });
+            Assert.True(Host.Settle());
+            Assert.True(favorites.FindByName<ContentButton>("btnCreateProposal").IsVisible);
 
             // A filter saved while signed in reaches the backend under the user.
             await Host.Run(() => new FilterOptionsViewModel().OnSaveFilter(filter));

@@ -433,7 +433,7 @@ namespace Dorrora.DairySireSearch
             resources.Add("MinMaxFilterDataTemplateHeight", 90);
             resources.Add("MinMaxFilterDataTemplate", new DataTemplate(() =>
             {
-                return new Grid
+                var grid = new Grid
                 {
                     Margin = new Thickness(0, 20),
                     RowSpacing = 0,
@@ -477,6 +477,30 @@ namespace Dorrora.DairySireSearch
                         },
                     }
                 };
+                // The row's context is a MinMaxFilterViewModel: the trait's name and remove button
+                // above, its minimum and maximum boxes below.
+                var name = new Label();
+                name.SetBinding(Label.TextProperty, "Filter.DisplayName");
+                Grid.SetColumnSpan(name, 4);
+                grid.Children.Add(name);
+                var remove = new ImageButton { Source = (string)resources["RemoveIconString"] };
+                remove.SetBinding(VisualElement.IsVisibleProperty, "IsRemoveVisible");
+                remove.SetBinding(ImageButton.CommandProperty, "OnResetSelectMinMaxFilterClickedCommand");
+                Grid.SetColumn(remove, 4);
+                grid.Children.Add(remove);
+                foreach (var (valuePath, column) in new[] { ("MinSelectedItem", 0), ("MaxSelectedItem", 4) })
+                {
+                    var value = new Dorrora.DairySireSearch.CustomRenderers.DorroraNumericTextBox();
+                    value.SetBinding(Syncfusion.SfNumericTextBox.XForms.SfNumericTextBox.ValueProperty, valuePath, BindingMode.TwoWay);
+                    grid.Children.Add(new Frame
+                    {
+                        Padding = 0,
+                        BackgroundColor = (Color)resources["RangeSliderTextboxBackgroundColor"],
+                        HasShadow = (bool)resources["RangeSliderTextboxHasShadow"],
+                        Content = value
+                    }, column, 1);
+                }
+                return grid;
             }));
 
             resources.Add("StartViewBreedTemplate", new DataTemplate(() =>

@@ -19,6 +19,7 @@ using Dorrora.DairySireSearch.Views.Filters;
 using Newtonsoft.Json;
 using Skyline.Forms;
 using Syncfusion.SfDataGrid.XForms;
+using Syncfusion.SfNumericTextBox.XForms;
 using Syncfusion.SfRotator.XForms;
 using Xamarin.Forms;
 using Xunit;
@@ -49,8 +50,48 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.True(Host.Settle(500, 60000));
         }
 
+        // A range row on a filter page: the trait's name and its minimum and maximum boxes.
+        static (string Name, SfNumericTextBox Min, SfNumericTextBox Max) Range(Page page, string trait)
+        {
+            var row = TestApp.All(page).OfType<Grid>().First(g => g.BindingContext is MinMaxFilterViewModel r && r.Filter.Name == trait);
+            var boxes = TestApp.All(row).OfType<SfNumericTextBox>().ToList();
+            return (TestApp.All(row).OfType<Label>().First().Text, boxes[0], boxes[1]);
+        }
+
         static List<string> Matching(FilterOptionsViewModel options) =>
             new FilterService().FilterBullList(options.Filter, options.Bulls, false).Select(b => b.ShortName).OrderBy(n => n).ToList();
+
+        // Job 5: on the Holstein TPI list's production page, a minimum typed into the Milk row leaves the bulls at or above it.
+        [Fact]
+        public async Task MilkMinimumAppliedLeavesTheBullsAtOrAboveIt()
+        {
+            await TestApp.NewInstall();
+            var app = await TestApp.AcceptLicence("Yes", "ml-us", "en-US");
+            await Host.Run(() => TestApp.Menu(app).BullSearchTappedCommand.Execute(null));
+            Assert.True(Host.Settle(1000, 60000));
+            var search = Top();
+            var holstein = TestApp.Find<SfRotator>(search).ItemsSource.Cast<Breed>().Single(b => b.Code == "HO");
+            await Host.Run(() => TestApp.Find<SfRotator>(search).SelectedIndex = holstein.Index);
+            await Host.Run(() => TestApp.All(search).OfType<SfRotator>().Last().SelectedIndex = holstein.Traits.Single(t => t.Code == "TPI").Index);
+            await Tap(search, "AddFilters");
+            var optionsPage = Top();
+            var bulls = ((FilterOptionsViewModel)optionsPage.BindingContext).Bulls.ToList();
+            var milk = bulls.Where(b => b.Milk.HasValue).Select(b => b.Milk.Value).OrderBy(m => m).ToList();
+
+            await Tap(optionsPage, "ProductionFilter");
+            var production = Top();
+            var row = Range(production, "Milk");
+            Assert.Equal(("Milk", milk.First(), milk.Last()), (row.Name, (double)row.Min.Value, (double)row.Max.Value));
+            double minimum = milk[milk.Count / 2];
+            await Host.Run(() => row.Min.Value = minimum);
+            await Host.Run(() => TestApp.Find<ContentButton>(production, b => b.Command == ((ProductionTraitsFilterViewModel)production.BindingContext).OnDoneClickedCommand).Command.Execute(null));
+            Assert.True(Host.Settle(1000, 60000));
+            await Tap(optionsPage, "ApplyFilters");
+            var list = Assert.IsType<BullListView>(Top());
+            Assert.Equal(bulls.Where(b => b.Milk >= minimum).Select(b => b.ShortName).OrderBy(n => n),
+                TestApp.Find<SfDataGrid>(list).View.Records.Select(r => ((BullListDisplayModel)r.Data).ShortName).OrderBy(n => n));
+            Assert.True(milk.First() < minimum);
+        }
 
         [Fact]
         public async Task SearchFilterSaveRestartApplyDelete()
@@ -98,17 +139,24 @@ namespace Dorrora.DairySireSearch.Tests
             // ICC: a maximum of 1300 leaves none; a minimum above the maximum is held at the
             // maximum; the full maximum and a minimum of 1300 keep TANNER (1324).
             await Tap(optionsPage, "ICCFilter");
-            var icc = ((ICCTraitsFilterJerseyViewModel)Top().BindingContext).MinMaxFilters.Single(r => r.Filter.Name == "ICC");
-            await Host.Run(() => icc.MaxSelectedItem = 1300);
+            var icc = Range(Top(), "ICC");
+            var iccMaximum = icc.Max.Value;
+            await Host.Run(() => icc.Max.Value = 1300d);
             Assert.Empty(Matching(options));
-            await Host.Run(() => icc.MinSelectedItem = 1450);
-            Assert.Equal((1300d, 1300d), (icc.MinSelectedItem, icc.MaxSelectedItem));
-            await Host.Run(() => { icc.MaxSelectedItem = icc.MinMax.MaxValue; icc.MinSelectedItem = 1300; });
+            await Host.Run(() => icc.Min.Value = 1450d);
+            Assert.Equal((1300d, 1300d), ((double)icc.Min.Value, (double)icc.Max.Value));
+            await Host.Run(() => { icc.Max.Value = iccMaximum; icc.Min.Value = 1300d; });
             await Tap(Top(), "Done");
             Assert.Equal(new[] { "TANNER" }, Matching(options));
 
-            await Host.Run(() => TestApp.Find<Entry>(optionsPage).Text = "A1A2 ICC 1300+");
-            await Tap(optionsPage, "SaveFilters");
+            // A name that is empty, of 20 characters or more, or taken is refused with its message, and nothing is saved.
+            foreach (var (name, message) in new[] { ("", "SavedFilterErrorNameLength"), ("A1A2 ICC 1300+", null), ("A1A2 ICC 1300+", "SavedFilterErrorAlreadyName") })
+            {
+                await Host.Run(() => TestApp.Find<Entry>(optionsPage).Text = name);
+                await Tap(optionsPage, "SaveFilters");
+                Assert.Equal(message == null ? "" : T(message), TestApp.Find<Label>(optionsPage, l => l.TextColor == Color.Red).Text);
+            }
+            Assert.Equal(new[] { "A1A2 ICC 1300+" }, (await AppRepository.Instance.SavedFilterRepository.GetListOfSavedFilters()).Select(f => f.SavedFilterName));
 
             // After a restart the saved filter, chosen on the saved filters page, brings back the same bulls.
             await Start(folder);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using AppHost;
@@ -25,8 +24,7 @@ namespace Dorrora.DairySireSearch.Tests
 
         static async Task<BullRepository> StoredBulls()
         {
-            Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory().FullName);
-            Host.Init();
+            await TestApp.UseDataFolder();
             var repository = AppRepository.Instance.BullRepository;
             await repository.DeleteAllBulls();
             await repository.SaveBullData(JsonConvert.DeserializeObject<List<BullDetail>>(Download));
@@ -70,8 +68,7 @@ namespace Dorrora.DairySireSearch.Tests
         [Fact]
         public async Task FiltersSavedWithNoUserGoToTheSignedInUserFoundByMobileServiceId()
         {
-            Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory().FullName);
-            Host.Init();
+            await TestApp.UseDataFolder();
             var user = new UserDetail { Id = Guid.NewGuid().ToString(), UserId = "sid:" + Guid.NewGuid() };
             await AppRepository.Instance.UserRepository.Save(user);
             var filter = new SavedFilter { Id = Guid.NewGuid().ToString(), SavedFilterName = "High TPI", UserId = "" };

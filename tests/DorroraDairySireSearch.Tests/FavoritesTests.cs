@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -28,11 +27,9 @@ namespace Dorrora.DairySireSearch.Tests
             new Models.Bull { BullKey = "JEUSA5", Breed = "JE", Country = "USA", RegistrationNumber = "5", NAABCode = "7JE5", ShortName = "FIVE", LongName = "SIRE FIVE" },
         };
 
-        static void Start()
+        static async Task Start()
         {
-            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(DataFolder.Variable)))
-                Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory().FullName);
-            Host.Init();
+            await TestApp.UseDataFolder(Environment.GetEnvironmentVariable(DataFolder.Variable));
             BackendAddress.Url = TestBackend.Url;
         }
 
@@ -68,7 +65,7 @@ namespace Dorrora.DairySireSearch.Tests
         [Fact]
         public async Task ListsMadeFilledRenamedAndDeletedAreFoundSoAfterARestart()
         {
-            Start();
+            await Start();
             await Restart();
             string best = "Best " + Guid.NewGuid().ToString("N"), spare = "Spare " + Guid.NewGuid().ToString("N");
             var lists = new BullListOfFavoriteListsViewModel();
@@ -103,7 +100,7 @@ namespace Dorrora.DairySireSearch.Tests
         [Fact]
         public async Task ASecondListOfTheSameNameIsNumbered()
         {
-            Start();
+            await Start();
             await Restart();
             string name = "Heifers " + Guid.NewGuid().ToString("N");
             var lists = new BullListOfFavoriteListsViewModel();
@@ -124,7 +121,7 @@ namespace Dorrora.DairySireSearch.Tests
         [Fact]
         public async Task ASignedInUsersNewListIsPushedToTheBackendUnderTheirUser()
         {
-            Start();
+            await Start();
             Assert.StartsWith("http://127.0.0.1", BackendAddress.SyncService);
             await Restart();
             var user = new UserDetail { Id = Guid.NewGuid().ToString(), UserId = "sid:" + Guid.NewGuid() };

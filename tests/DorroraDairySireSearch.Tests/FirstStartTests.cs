@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using AppHost;
@@ -19,8 +18,7 @@ namespace Dorrora.DairySireSearch.Tests
         [Fact]
         public async Task LicenceIsAcceptedWithLanguageAndMarketingListThenStartPageShows()
         {
-            Environment.SetEnvironmentVariable("DSS_DATA_DIR", Directory.CreateTempSubdirectory().FullName);
-            BackendAddress.Url = TestBackend.Url;
+            await TestApp.NewInstall();
             var app = await Host.StartApp();
             Assert.True(Host.Settle());
             var licence = Assert.IsType<EULAAcceptView>(Host.VisiblePages(app).Last());

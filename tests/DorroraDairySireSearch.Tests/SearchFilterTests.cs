@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -42,8 +41,7 @@ namespace Dorrora.DairySireSearch.Tests
 
         static async Task Start(string dataFolder)
         {
-            Environment.SetEnvironmentVariable(DataFolder.Variable, dataFolder);
-            Host.Init();
+            await TestApp.UseDataFolder(dataFolder);
             BackendAddress.Url = TestBackend.Url;
             await Host.StartApp();
             Assert.True(Host.Settle(500, 60000));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using AppHost;
 using Dorrora.DairySireSearch.Helpers;
@@ -17,14 +18,60 @@ namespace Dorrora.DairySireSearch.Tests
     /// <summary>The app started as a user starts it, over the shared backend stand-in.</summary>
     static class TestApp
     {
+        // The app's work begun on the main thread and not ended: each of its async handlers (its start, a tap's
+        // command, a page's event) counts from its first step to its last, while the main thread runs its steps.
+        sealed class AppWork : SynchronizationContext
+        {
+            int running;
+
+            public bool Running => Volatile.Read(ref running) > 0;
+
+            public override void OperationStarted() => Interlocked.Increment(ref running);
+
+            public override void OperationCompleted() => Interlocked.Decrement(ref running);
+
+            public override void Post(SendOrPostCallback d, object state) => Host.Dispatcher.Post(d, state);
+
+            public override void Send(SendOrPostCallback d, object state) => Host.Dispatcher.Send(d, state);
+
+            public override SynchronizationContext CreateCopy() => this;
+        }
+
+        static AppWork work;
+
+        /// <summary>Waits until the app's work is over: none of its async handlers still running, the main thread quiet.</summary>
+        static void WaitForTheAppsWork()
+        {
+            long end = Environment.TickCount64 + 120000;
+            while (!Host.Settle(500) || work.Running)
+                Assert.True(Environment.TickCount64 < end, "The app's work did not end");
+        }
+
+        /// <summary>
+        /// Points the data folder at the folder (else a new empty one) once the app an earlier test started has
+        /// ended its work: the settings follow the data folder at each write, so a sync, a download or the
+        /// licence's settings still under way would land in the new folder.
+        /// </summary>
+        public static async Task<string> UseDataFolder(string folder = null)
+        {
+            Host.Init();
+            if (work == null)
+            {
+                work = new AppWork();
+                await Host.Run(() => SynchronizationContext.SetSynchronizationContext(work));
+            }
+            WaitForTheAppsWork();
+            folder ??= Directory.CreateTempSubdirectory().FullName;
+            Environment.SetEnvironmentVariable(DataFolder.Variable, folder);
+            return folder;
+        }
+
         // A new install: an empty data folder, no bulls on the device (the database connection lasts
         // the whole test process) and no answers left over from other tests.
         public static async Task<string> NewInstall()
         {
-            string folder = Directory.CreateTempSubdirectory().FullName;
-            Environment.SetEnvironmentVariable("DSS_DATA_DIR", folder);
+            string folder = await UseDataFolder();
             BackendAddress.Url = TestBackend.Url;
-            Host.Init();
             Host.Answers.Clear();
             await Host.Run(() => AppRepository.Instance.BullRepository.DeleteAllBulls());
             return folder;
@@ -34,7 +81,7 @@ namespace Dorrora.DairySireSearch.Tests
         public static async Task<Application> AcceptLicence(string downloadAnswer, string marketingList = "ml-eu", string language = "de-DE")
         {
             var app = await Host.StartApp();
-            Assert.True(Host.Settle());
+            WaitForTheAppsWork();
             var licence = Assert.IsType<EULAAcceptView>(Host.VisiblePages(app).Last());
             var viewModel = (EULAAcceptViewModel)licence.BindingContext;
             await Host.Run(() =>
@@ -44,7 +91,7 @@ namespace Dorrora.DairySireSearch.Tests
             });
             Host.Answers.Enqueue(TranslationHelper.Translate(downloadAnswer));
             await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
-            Assert.True(Host.Settle(3000));
+            WaitForTheAppsWork();
             return app;
         }
 

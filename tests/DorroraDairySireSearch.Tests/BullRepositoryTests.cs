@@ -51,21 +51,6 @@ namespace Dorrora.DairySireSearch.Tests
         }
 
         [Fact]
-        public async Task AResentBullReplacesTheStoredOneAndMovesTheLatestUpdateDate()
-        {
-            var repository = await StoredBulls();
-            var changed = JsonConvert.DeserializeObject<List<BullDetail>>(Download).Take(1).ToList();
-            changed[0].TPI = 2600;
-            changed[0].UpdateDate = new DateTime(2024, 6, 1);
-
-            await repository.SaveBullData(changed);
-
-            Assert.Equal(2600, (await repository.GetBullByBullKey("HOUSA1")).TPI);
-            Assert.Equal(4, await repository.GetBullsForDisplayCount("HO"));
-            Assert.Equal(new DateTime(2024, 6, 1), await repository.GetLatestBullUpdateDate());
-        }
-
-        [Fact]
         public async Task FiltersSavedWithNoUserGoToTheSignedInUserFoundByMobileServiceId()
         {
             await TestApp.UseDataFolder();

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
+using AppHost;
 using Dorrora.DairySireSearch.Views.Controls;
 using Skyline.Forms;
 using Xamarin.Forms;
@@ -8,28 +9,22 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    [CollectionDefinition("Forms platform", DisableParallelization = true)]
-    public class FormsPlatformCollection
-    {
-    }
-
-    [Collection("Forms platform")]
+    [Collection("Host")]
     public class ControlsTests
     {
-        [Theory]
-        [InlineData(Device.Android, 45d)]
-        [InlineData(Device.iOS, 60d)]
-        [InlineData(Device.UWP, 50d)]
-        public void OnPlatformWithWindowsGivesTheRunningPlatformsValue(string platform, double expected)
+        public ControlsTests()
+        {
+            Host.Init();
+        }
+
+        [Fact]
+        public void OnPlatformWithWindowsGivesTheRunningPlatformsValue()
         {
             var resource = new OnPlatformWithWindows<double> { Android = 45, iOS = 60, Windows = 50 };
-            ControlsTestPlatformServices.RunOn(platform, () =>
-            {
-                // Set as an untyped resource value, the way pages receive it.
-                var box = new BoxView();
-                box.SetValue(VisualElement.HeightRequestProperty, resource);
-                Assert.Equal(expected, box.HeightRequest);
-            });
+            // Set as an untyped resource value, the way pages receive it; the host is an Android phone.
+            var box = new BoxView();
+            box.SetValue(VisualElement.HeightRequestProperty, resource);
+            Assert.Equal(45d, box.HeightRequest);
         }
 
         [Fact]

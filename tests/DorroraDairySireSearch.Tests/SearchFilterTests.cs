@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using AppHost;
 using Dorrora.DairySireSearch.Helpers;
@@ -123,7 +122,7 @@ namespace Dorrora.DairySireSearch.Tests
 
             // Deleted in the saved filters page's edit mode.
             await Host.Run(() => AppNavigation.PopAsync());
-            var edit = (ContentButton)savedPage.GetType().GetField("btnEditList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(savedPage);
+            var edit = savedPage.FindByName<ContentButton>("btnEditList");
             await Host.Run(() => edit.Command.Execute(null));
             await Host.Run(() => grid.Tap(1, 1));
             Assert.True(Host.Settle(1000, 60000));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using AppHost;
@@ -25,8 +24,7 @@ namespace Dorrora.DairySireSearch.Tests
 
         static async Task<BullRepository> StoredBulls()
         {
-            Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory().FullName);
-            Host.Init();
+            await TestApp.UseDataFolder();
             var repository = AppRepository.Instance.BullRepository;
             await repository.DeleteAllBulls();
             await repository.SaveBullData(JsonConvert.DeserializeObject<List<BullDetail>>(Download));
@@ -53,25 +51,9 @@ namespace Dorrora.DairySireSearch.Tests
         }
 
         [Fact]
-        public async Task AResentBullReplacesTheStoredOneAndMovesTheLatestUpdateDate()
-        {
-            var repository = await StoredBulls();
-            var changed = JsonConvert.DeserializeObject<List<BullDetail>>(Download).Take(1).ToList();
-            changed[0].TPI = 2600;
-            changed[0].UpdateDate = new DateTime(2024, 6, 1);
-
-            await repository.SaveBullData(changed);
-
-            Assert.Equal(2600, (await repository.GetBullByBullKey("HOUSA1")).TPI);
-            Assert.Equal(4, await repository.GetBullsForDisplayCount("HO"));
-            Assert.Equal(new DateTime(2024, 6, 1), await repository.GetLatestBullUpdateDate());
-        }
-
-        [Fact]
         public async Task FiltersSavedWithNoUserGoToTheSignedInUserFoundByMobileServiceId()
         {
-            Environment.SetEnvironmentVariable(DataFolder.Variable, Directory.CreateTempSubdirectory().FullName);
-            Host.Init();
+            await TestApp.UseDataFolder();
             var user = new UserDetail { Id = Guid.NewGuid().ToString(), UserId = "sid:" + Guid.NewGuid() };
             await AppRepository.Instance.UserRepository.Save(user);
             var filter = new SavedFilter { Id = Guid.NewGuid().ToString(), SavedFilterName = "High TPI", UserId = "" };

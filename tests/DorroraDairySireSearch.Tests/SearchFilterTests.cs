@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading.Tasks;
 using AppHost;
 using Dorrora.DairySireSearch.Helpers;
@@ -43,8 +41,7 @@ namespace Dorrora.DairySireSearch.Tests
 
         static async Task Start(string dataFolder)
         {
-            Environment.SetEnvironmentVariable(DataFolder.Variable, dataFolder);
-            Host.Init();
+            await TestApp.UseDataFolder(dataFolder);
             BackendAddress.Url = TestBackend.Url;
             await Host.StartApp();
             Assert.True(Host.Settle(500, 60000));
@@ -173,7 +170,7 @@ namespace Dorrora.DairySireSearch.Tests
 
             // Deleted in the saved filters page's edit mode.
             await Host.Run(() => AppNavigation.PopAsync());
-            var edit = (ContentButton)savedPage.GetType().GetField("btnEditList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(savedPage);
+            var edit = savedPage.FindByName<ContentButton>("btnEditList");
             await Host.Run(() => edit.Command.Execute(null));
             await Host.Run(() => grid.Tap(1, 1));
             Assert.True(Host.Settle(1000, 60000));

@@ -10,11 +10,12 @@ namespace Microsoft.AppCenter.Analytics
     {
         static bool enabled = true;
 
+        // The flag is stored off the caller's thread, so the caller's await resumes through its
+        // main-thread queue, as it does with the service on a phone.
         public static Task SetEnabledAsync(bool isEnabled)
         {
-            enabled = isEnabled;
             AppCenter.Record("Analytics enabled: " + isEnabled);
-            return Task.CompletedTask;
+            return Task.Run(() => enabled = isEnabled);
         }
 
         public static Task<bool> IsEnabledAsync()

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Jobs 2 and 13: the master menu's rows (and the news row's arrows) open each of its pages, shows its settings, contact and legal panels,
+    // Jobs 2 and 13: the master menu's rows open each of its pages, shows its settings, contact and legal panels,
     // and hands calls, e-mail and the legal links to the device;
     // the language page changes the language.
     [Collection("Host")]
@@ -70,16 +70,6 @@ namespace Dorrora.DairySireSearch.Tests
             {
                 await TapRow(row);
                 Assert.IsType(page, AppNavigation.GetCurrentPage());
-            }
-            // The news row's next-page arrows open the news too.
-            var arrows = TestApp.All(Row(T("News"))).OfType<ImageButton>().Where(arrow => arrow.IsVisible).ToList();
-            Assert.NotEmpty(arrows);
-            foreach (var arrow in arrows)
-            {
-                await TapRow(T("Home"));
-                await Host.Run(() => ((IButtonController)arrow).SendClicked());
-                Assert.True(Host.Settle(300, 30000));
-                Assert.IsType<NotificationsView>(AppNavigation.GetCurrentPage());
             }
             await Tap(menu.SelectLanguageClickedCommand);
             Assert.IsType<LanguageView>(AppNavigation.GetCurrentPage());

@@ -8,5 +8,11 @@ namespace Dorrora.DairySireSearch.DTO
     /// </summary>
     public class BaseNavigationMenuItemComposite : ObservableModel
     {
+        public bool HasStarGroup { get; set; }
+        public bool IsVisibleAprMemo { get; set; }
+        public string Superscript { get; set; }
+        public bool HasNextLevelMenuItems { get; set; }
+        public bool IsVisibleSelectMenu { get; set; }
+        public bool PdfAvailable { get; set; }
     }
 }

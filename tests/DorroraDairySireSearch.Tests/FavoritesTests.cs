@@ -9,10 +9,6 @@ using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;
 using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels.Bull;
-using Microsoft.WindowsAzure.MobileServices;
-using Microsoft.WindowsAzure.MobileServices.SQLiteStore;
-using Microsoft.WindowsAzure.MobileServices.Sync;
-using Xamarin.Forms;
 using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
@@ -27,46 +23,17 @@ namespace Dorrora.DairySireSearch.Tests
             new Models.Bull { BullKey = "JEUSA5", Breed = "JE", Country = "USA", RegistrationNumber = "5", NAABCode = "7JE5", ShortName = "FIVE", LongName = "SIRE FIVE" },
         };
 
-        static async Task Start()
-        {
-            await TestApp.UseDataFolder(Environment.GetEnvironmentVariable(DataFolder.Variable));
-            BackendAddress.Url = TestBackend.Url;
-        }
-
         static async Task<SavedFavoriteBullList> ListNamed(BullListOfFavoriteListsViewModel vm, string name)
         {
             await vm.LoadData();
             return vm.FavoriteBullLists.Single(l => l.SavedFavoriteBullListName == name);
         }
 
-        /// <summary>
-        /// The app starting (again) over the data folder: a new mobile-services client over its local store file, which the
-        /// app's repositories take up afresh, and a new repository.
-        /// </summary>
-        static async Task<SavedFavoriteBullListRepository> Restart()
-        {
-            var store = new MobileServiceSQLiteStore(DependencyService.Get<Dorrora.DairySireSearch.DependencyServices.ILocalStorageService>().DatabaseFilePath("DairySireSearchOtherThanBulls.db3"));
-            store.DefineTable<UserDetail>();
-            store.DefineTable<Log>();
-            store.DefineTable<DocumentExport>();
-            store.DefineTable<DocumentExportBull>();
-            store.DefineTable<SavedFilter>();
-            store.DefineTable<SavedFavoriteBullList>();
-            store.DefineTable<TableSchemaModel>();
-            store.DefineTable<MarketingList>();
-            var client = new MobileServiceClient(BackendAddress.SyncService, new HttpClientHandler());
-            await client.SyncContext.InitializeAsync(store, new AppSyncHandler(), StoreTrackingOptions.AllNotificationsAndChangeDetection);
-            AppSyncService.Client = client;
-            AppRepository.Instance.SavedFavoriteBullListRepository.Table = null;
-            AppRepository.Instance.UserRepository.Table = null;
-            return new SavedFavoriteBullListRepository();
-        }
-
         [Fact]
         public async Task ListsMadeFilledRenamedAndDeletedAreFoundSoAfterARestart()
         {
-            await Start();
-            await Restart();
+            string folder = await TestApp.NewInstall();
+            await TestApp.AcceptLicence("Later", "ml-us", "en-US");
             string best = "Best " + Guid.NewGuid().ToString("N"), spare = "Spare " + Guid.NewGuid().ToString("N");
             var lists = new BullListOfFavoriteListsViewModel();
             await lists.CreateFavoriteBullListList("Top " + best);
@@ -89,7 +56,8 @@ namespace Dorrora.DairySireSearch.Tests
             // The list-of-lists page in remove mode: a tap on a list deletes it.
             await AppRepository.Instance.SavedFavoriteBullListRepository.RemoveFavoriteListById((await ListNamed(lists, spare)).Id);
 
-            var restarted = await Restart();
+            await TestApp.Restart(folder);
+            var restarted = AppRepository.Instance.SavedFavoriteBullListRepository;
             var names = (await restarted.GetListOfFavoriteBullLists()).Select(l => l.SavedFavoriteBullListName).ToList();
             Assert.Contains(best, names);
             Assert.DoesNotContain(spare, names);
@@ -100,8 +68,8 @@ namespace Dorrora.DairySireSearch.Tests
         [Fact]
         public async Task ASecondListOfTheSameNameIsNumbered()
         {
-            await Start();
-            await Restart();
+            await TestApp.NewInstall();
+            var menu = TestApp.Menu(await TestApp.AcceptLicence("Later", "ml-us", "en-US"));
             string name = "Heifers " + Guid.NewGuid().ToString("N");
             var lists = new BullListOfFavoriteListsViewModel();
             await lists.CreateFavoriteBullListList(name);
@@ -110,52 +78,47 @@ namespace Dorrora.DairySireSearch.Tests
             await lists.LoadData();
             Assert.Single(lists.FavoriteBullLists.Where(l => l.SavedFavoriteBullListName.Equals(name, StringComparison.OrdinalIgnoreCase)));
 
-            // A rename (or another device's list pulled in) can still give two lists one name; the app resolves that on start.
+            // A rename (or another device's list pulled in) can still give two lists one name; the app resolves that
+            // after a sign-in (and on a signed-in user's start).
             await lists.UpdateFavoriteBullListList((await ListNamed(lists, "Other " + name)).Id, name);
-            await AppRepository.Instance.SavedFavoriteBullListRepository.UpdateListNameIfDuplicateListName();
+            await TestApp.SignIn(menu, login => login.OnSigninMicrosoftClickedCommand);
 
             await lists.LoadData();
             Assert.Equal(new[] { name, name + " (1)" }, lists.FavoriteBullLists.Select(l => l.SavedFavoriteBullListName).Where(n => n.StartsWith(name)).OrderBy(n => n));
+            await Host.Run(() => menu.SignOutClickedCommand.Execute(null));
+            Assert.True(Host.Settle());
         }
 
         [Fact]
         public async Task ASignedInUsersNewListIsPushedToTheBackendUnderTheirUser()
         {
-            await Start();
+            await TestApp.NewInstall();
             Assert.StartsWith("http://127.0.0.1", BackendAddress.SyncService);
-            await Restart();
-            var user = new UserDetail { Id = Guid.NewGuid().ToString(), UserId = "sid:" + Guid.NewGuid() };
-            await AppRepository.Instance.UserRepository.Save(user);
-            SettingsHelper.MobileServiceUserId = user.UserId;
-            SettingsHelper.MobileServiceUserToken = "token";
+            var menu = TestApp.Menu(await TestApp.AcceptLicence("Later", "ml-us", "en-US"));
+            await TestApp.SignIn(menu, login => login.OnSigninMicrosoftClickedCommand);
+            var user = await AppRepository.Instance.UserRepository.GetUserModelByMobileServicesId(SettingsHelper.MobileServiceUserId);
+            string name = "Pushed " + Guid.NewGuid().ToString("N");
+            var synced = new TaskCompletionSource<bool>();
+            EventHandler done = (sender, e) => synced.TrySetResult(true);
+            AppSyncService.Instance.FavoritesSyncComplete += done;
             try
             {
-                string name = "Pushed " + Guid.NewGuid().ToString("N");
-                var synced = new TaskCompletionSource<bool>();
-                EventHandler done = (sender, e) => synced.TrySetResult(true);
-                AppSyncService.Instance.FavoritesSyncComplete += done;
-                try
-                {
-                    await new BullListOfFavoriteListsViewModel().CreateFavoriteBullListList(name);
-                    // The view model starts the sync and does not wait for it; the service says when it is done.
-                    Assert.Same(synced.Task, await Task.WhenAny(synced.Task, Task.Delay(20000)));
-                }
-                finally
-                {
-                    AppSyncService.Instance.FavoritesSyncComplete -= done;
-                }
-
-                string rows;
-                using (var http = new HttpClient())
-                    rows = await http.GetStringAsync(BackendAddress.SyncService.TrimEnd('/') + "/tables/SavedFavoriteBullList");
-                var pushed = Newtonsoft.Json.JsonConvert.DeserializeObject<List<SavedFavoriteBullList>>(rows).Single(l => l.SavedFavoriteBullListName == name);
-                Assert.Equal(user.Id, pushed.UserId);
+                await new BullListOfFavoriteListsViewModel().CreateFavoriteBullListList(name);
+                // The view model starts the sync and does not wait for it; the service says when it is done.
+                Assert.Same(synced.Task, await Task.WhenAny(synced.Task, Task.Delay(20000)));
             }
             finally
             {
-                SettingsHelper.MobileServiceUserToken = "";
-                SettingsHelper.MobileServiceUserId = "";
+                AppSyncService.Instance.FavoritesSyncComplete -= done;
             }
+
+            string rows;
+            using (var http = new HttpClient())
+                rows = await http.GetStringAsync(BackendAddress.SyncService.TrimEnd('/') + "/tables/SavedFavoriteBullList");
+            var pushed = Newtonsoft.Json.JsonConvert.DeserializeObject<List<SavedFavoriteBullList>>(rows).Single(l => l.SavedFavoriteBullListName == name);
+            Assert.Equal(user.Id, pushed.UserId);
+            await Host.Run(() => menu.SignOutClickedCommand.Execute(null));
+            Assert.True(Host.Settle());
         }
     }
 }

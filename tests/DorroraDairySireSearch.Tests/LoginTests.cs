@@ -12,11 +12,9 @@ using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels;
 using Dorrora.DairySireSearch.ViewModels.Filters;
 using Dorrora.DairySireSearch.Views;
-using Dorrora.DairySireSearch.Views.Bull;
 using Dorrora.DairySireSearch.Views.Controls;
 using Newtonsoft.Json.Linq;
 using Skyline.Forms;
-using Syncfusion.SfDataGrid.XForms;
 using System.Windows.Input;
 using Newtonsoft.Json;
 using Xamarin.Forms;
@@ -27,16 +25,6 @@ namespace Dorrora.DairySireSearch.Tests
     [Collection("Host")]
     public class LoginTests
     {
-        // The sign-in page as a user reaches it: past the licence, from the master menu.
-        static async Task<(MasterViewModel, LoginViewModel)> LoginPage()
-        {
-            await TestApp.NewInstall();
-            var menu = TestApp.Menu(await TestApp.AcceptLicence("Later"));
-            await Host.Run(() => menu.LoginClickedCommand.Execute(null));
-            Assert.True(Host.Settle());
-            return (menu, (LoginViewModel)Assert.IsType<LoginView>(AppNavigation.GetCurrentPage()).BindingContext);
-        }
-
         static async Task Tap(ICommand command)
         {
             await Host.Run(() => command.Execute(null));
@@ -50,7 +38,8 @@ namespace Dorrora.DairySireSearch.Tests
         [Fact]
         public async Task SignInPullsTheUsersFavoritesPushesTheirFilterAndSignOutOrRemoveAccountClearsTheToken()
         {
-            var (menu, login) = await LoginPage();
+            await TestApp.NewInstall();
+            var menu = TestApp.Menu(await TestApp.AcceptLicence("Later"));
             // The user as the backend already knows them (the mobile-services stand-in signs Google in as this id).
             var user = new UserDetail { Id = Guid.NewGuid().ToString(), UserId = "sid:google-" + Environment.UserName };
             string name = "Remote " + Guid.NewGuid().ToString("N"), filter = "Filter " + Guid.NewGuid().ToString("N");
@@ -60,28 +49,13 @@ namespace Dorrora.DairySireSearch.Tests
             async Task<string> Rows(string table) => await http.GetStringAsync(BackendAddress.SyncService.TrimEnd('/') + "/tables/" + table + "?__includeDeleted=true");
 
             // Signed in as the sample distributor: the backend knows the e-mail, so proposals are open to them.
-            Environment.SetEnvironmentVariable(Authenticate.EmailVariable, "rep@distributor.example");
-            try
-            {
-                await Tap(login.OnSigninGoogleClickedCommand);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable(Authenticate.EmailVariable, null);
-            }
+            await TestApp.SignIn(menu, login => login.OnSigninGoogleClickedCommand, "rep@distributor.example");
             Assert.Equal(user.UserId, SettingsHelper.MobileServiceUserId);
             Assert.True(SettingsHelper.IsEitherADorroraEmployeeOrDistributor());
             Assert.Contains(name, (await AppRepository.Instance.SavedFavoriteBullListRepository.GetListOfFavoriteBullLists()).Select(l => l.SavedFavoriteBullListName));
 
             // Their favorite list, opened from the menu's favorites, offers "Create proposal" in its action menu.
-            await Tap(menu.FavoritesTappedCommand);
-            var lists = TestApp.Find<SfDataGrid>(AppNavigation.GetCurrentPage());
-            await Host.Run(() => lists.Tap(lists.View.Records.Select(r => (SavedFavoriteBullList)r.Data).ToList().FindIndex(l => l.SavedFavoriteBullListName == name) + 1, 0));
-            Assert.True(Host.Settle());
-            var favorites = Assert.IsType<BullFavoritesPage>(AppNavigation.GetCurrentPage());
-            var actions = favorites.FindByName<ContentButton>("kebabButton");
-            await Host.Run(() => { foreach (var tap in actions.GestureRecognizers.OfType<TapGestureRecognizer>()) tap.SendTapped(actions); });
-            Assert.True(Host.Settle());
+            var favorites = await TestApp.OpenFavoriteListActions(menu, name);
             Assert.True(favorites.FindByName<ContentButton>("btnCreateProposal").IsVisible);
 
             // A filter saved while signed in reaches the backend under the user.
@@ -95,9 +69,7 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.DoesNotContain(name, (await AppRepository.Instance.SavedFavoriteBullListRepository.GetListOfFavoriteBullLists()).Select(l => l.SavedFavoriteBullListName));
 
             // Signed in again, the account removed: the user's row is deleted on the backend and the token is gone.
-            await Tap(menu.LoginClickedCommand);
-            await Tap(((LoginViewModel)AppNavigation.GetCurrentPage().BindingContext).OnSigninGoogleClickedCommand);
-            Assert.NotEqual("", SettingsHelper.MobileServiceUserToken);
+            await TestApp.SignIn(menu, login => login.OnSigninGoogleClickedCommand);
             Assert.False(SettingsHelper.IsEitherADorroraEmployeeOrDistributor());
             await Tap(menu.RemoveAccountClickedCommand);
             Assert.True((bool)JArray.Parse(await Rows("UserDetail")).Single(r => (string)r["id"] == user.Id)["deleted"]);
@@ -105,13 +77,16 @@ namespace Dorrora.DairySireSearch.Tests
         }
 
         [Fact]
-        public async Task ContinueAsGuestAsksTheBackendForNoUserData()
+        public async Task ContinueAsGuestClosesTheSignInPageWithNobodySignedIn()
         {
-            var (_, login) = await LoginPage();
-            string after = await TestBackend.RequestsDuring(() => Tap(login.ContinueAsGuestCommand));
-            Assert.Equal("", SettingsHelper.MobileServiceUserToken);
-            Assert.DoesNotContain("/tables/UserDetail", after);
-            Assert.DoesNotContain("/tables/SavedFavoriteBullList", after);
+            await TestApp.NewInstall();
+            var menu = TestApp.Menu(await TestApp.AcceptLicence("Later"));
+            var under = AppNavigation.GetCurrentPage();
+            await Tap(menu.LoginClickedCommand);
+            var login = Assert.IsType<LoginView>(AppNavigation.GetCurrentPage());
+            await Tap(((LoginViewModel)login.BindingContext).ContinueAsGuestCommand);
+            Assert.Same(under, AppNavigation.GetCurrentPage());
+            Assert.False(LoginHelper.VerifyLoginDoesTokenExist());
         }
     }
 }

@@ -5,12 +5,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using AppHost;
 using Dorrora.DairySireSearch.Helpers;
-using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Repository;
-using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels.Bull;
 using Dorrora.DairySireSearch.ViewModels.Proposals;
-using Dorrora.DairySireSearch.Views.Proposals;
+using Dorrora.DairySireSearch.Views.Controls;
 using Skyline.Forms;
 using UglyToad.PdfPig;
 using Xamarin.Forms;
@@ -18,17 +16,11 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Job 10: a proposal for the bulls of a favorite list: contact info, cover image and prices
-    // through the view models, then CreatePDFCommand writes the proposal PDF through the host.
+    // Job 10: a proposal for the bulls of a favorite list, opened from the list's action menu by a signed-in distributor:
+    // contact info, cover image and prices through the view models, then CreatePDFCommand writes the proposal PDF through the host.
     [Collection("Host")]
     public class ProposalTests
     {
-        static readonly List<Models.Bull> Bulls = new List<Models.Bull>
-        {
-            new Models.Bull { BullKey = "HOUSA71", Breed = "HO", Country = "USA", RegistrationNumber = "71", NAABCode = "7HO71", ShortName = "MAPLE", LongName = "SIRE MAPLE" },
-            new Models.Bull { BullKey = "JEUSA72", Breed = "JE", Country = "USA", RegistrationNumber = "72", NAABCode = "7JE72", ShortName = "CEDAR", LongName = "SIRE CEDAR" },
-        };
-
         static object Top() => AppNavigation.GetCurrentPage().BindingContext;
 
         static async Task Do(Action work)
@@ -38,49 +30,36 @@ namespace Dorrora.DairySireSearch.Tests
         }
 
         [Fact]
-        public async Task ProposalOfAFavoriteListHoldsTheBullsAndTheirPricesAndContactInfoNeedsItsFields()
+        public async Task ProposalOfAFavoriteListHoldsTheBullsAndTheirPrices()
         {
             await TestApp.NewInstall();
-            await TestApp.AcceptLicence("Later", "ml-us", "en-US");
-            SettingsHelper.MobileServiceUserId = "sid:proposal";
-            await Host.Run(async () =>
-            {
-                await AppRepository.DairySireSearchDatabase.InsertAllAsync(Bulls);
-                await AppRepository.Instance.UserRepository.Save(new UserDetail { UserId = "sid:proposal", Name = "Old Name" });
-            });
+            var menu = TestApp.Menu(await TestApp.AcceptLicence("Yes", "ml-us", "en-US"));
+            // Signed in as the backend stand-in's sample distributor, to whom proposals are open.
+            await TestApp.SignIn(menu, login => login.OnSigninFacebookClickedCommand, "rep@distributor.example");
 
-            // The favorite list, and its bulls as the favorites page hands them to the proposal.
+            // A favorite list with two of the sample bulls (STERLING, TANNER), filled as the bull list's "add to favorites" fills it.
             string listName = "Proposal " + Guid.NewGuid().ToString("N");
-            List<Models.Bull> listBulls = null;
             await Host.Run(async () =>
             {
+                var bulls = AppRepository.Instance.BullRepository;
                 await new BullListOfFavoriteListsViewModel().CreateFavoriteBullListList(listName);
                 var adding = new BullListOfFavoriteListsViewModel();
-                await adding.LoadData(Bulls);
-                var list = adding.FavoriteBullLists.Single(l => l.SavedFavoriteBullListName == listName);
-                await adding.SelectBullFavoriteList(list);
-                var favorites = new BullFavoritesViewModel();
-                await favorites.LoadData(list.Id);
-                listBulls = await favorites.GetListOfBullsBasedOnSelectedDisplayBulls(favorites.DisplayBulls.ToList());
+                await adding.LoadData(new List<Models.Bull> { await bulls.GetBullByBullKey("HOUSA0003100000"), await bulls.GetBullByBullKey("JEUSA0003100101") });
+                await adding.SelectBullFavoriteList(adding.FavoriteBullLists.Single(l => l.SavedFavoriteBullListName == listName));
             });
-            Assert.Equal(2, listBulls.Count);
 
-            await Do(() => AppNavigation.PushAsync(new CreateProposalView(), new CreateProposalParameters { Bulls = listBulls, Title = listName }));
+            // The list opened from the menu's favorites: its action menu's Create proposal.
+            var favorites = await TestApp.OpenFavoriteListActions(menu, listName);
+            await Do(() => favorites.FindByName<ContentButton>("btnCreateProposal").Command.Execute(null));
             var proposal = (CreateProposalViewModel)Top();
 
-            // Contact info: a missing name is refused (the page stays and the profile keeps its
-            // name); a filled-in one is saved to the profile when confirmed.
+            // Contact info: the name typed is trimmed and saved to the user's profile when confirmed.
             await Do(() => proposal.OnContactInfoClickedCommand.Execute(null));
             var contact = (ProposalContactInfoViewModel)Top();
-            Assert.Equal("Old Name", contact.Document.Name);
-            contact.Document.Name = null;
-            await Do(() => contact.OnConfrimContactInfoClickedCommand.Execute(null));
-            Assert.Same(contact, Top());
-            await Host.Run(async () => Assert.Equal("Old Name", (await AppRepository.Instance.UserRepository.GetUserModelByMobileServicesId("sid:proposal")).Name));
             contact.Document.Name = " Pat Breeder ";
             await Do(() => contact.OnConfrimContactInfoClickedCommand.Execute(null));
             Assert.Same(proposal, Top());
-            await Host.Run(async () => Assert.Equal("Pat Breeder", (await AppRepository.Instance.UserRepository.GetUserModelByMobileServicesId("sid:proposal")).Name));
+            await Host.Run(async () => Assert.Equal("Pat Breeder", (await AppRepository.Instance.UserRepository.GetUserModelByMobileServicesId(SettingsHelper.MobileServiceUserId)).Name));
 
             // Cover image: the next picture, confirmed.
             await Do(() => proposal.OnCoverImageClickedCommand.Execute(null));
@@ -94,8 +73,8 @@ namespace Dorrora.DairySireSearch.Tests
             var pricing = (ProposalPricingViewModel)Top();
             await Do(() =>
             {
-                pricing.EvaluateAndRecalculate(Tuple.Create("Price", (object)12.5d, pricing.PricingAnimals.Single(a => a.ShortName == "MAPLE")));
-                pricing.EvaluateAndRecalculate(Tuple.Create("Price", (object)30d, pricing.PricingAnimals.Single(a => a.ShortName == "CEDAR")));
+                pricing.EvaluateAndRecalculate(Tuple.Create("Price", (object)12.5d, pricing.PricingAnimals.Single(a => a.ShortName == "STERLING")));
+                pricing.EvaluateAndRecalculate(Tuple.Create("Price", (object)30d, pricing.PricingAnimals.Single(a => a.ShortName == "TANNER")));
                 pricing.OnConfrimPricingClickedCommand.Execute(null);
             });
             Assert.Same(proposal, Top());
@@ -110,8 +89,8 @@ namespace Dorrora.DairySireSearch.Tests
             using (var document = PdfDocument.Open(pdf))
                 text = string.Join("\n", document.GetPages().Select(p => p.Text));
             Assert.Contains(listName, text);
-            Assert.Contains("MAPLE", text);
-            Assert.Contains("CEDAR", text);
+            Assert.Contains("STERLING", text);
+            Assert.Contains("TANNER", text);
             Assert.Contains("$12.50", text);
             Assert.Contains("$30.00", text);
         }

@@ -39,14 +39,6 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.True(Host.Settle(1000, 60000));
         }
 
-        static async Task Start(string dataFolder)
-        {
-            await TestApp.UseDataFolder(dataFolder);
-            BackendAddress.Url = TestBackend.Url;
-            await Host.StartApp();
-            Assert.True(Host.Settle(500, 60000));
-        }
-
         // A range row on a filter page: the trait's name and its minimum and maximum boxes.
         static (string Name, SfNumericTextBox Min, SfNumericTextBox Max) Range(Page page, string trait)
         {
@@ -156,7 +148,7 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.Equal(new[] { "A1A2 ICC 1300+" }, (await AppRepository.Instance.SavedFilterRepository.GetListOfSavedFilters()).Select(f => f.SavedFilterName));
 
             // After a restart the saved filter, chosen on the saved filters page, brings back the same bulls.
-            await Start(folder);
+            await TestApp.Restart(folder);
             await Host.Run(() => TestApp.Menu(Host.App).SavedFiltersTappedCommand.Execute(null));
             Assert.True(Host.Settle(1000, 60000));
             var savedPage = Top();

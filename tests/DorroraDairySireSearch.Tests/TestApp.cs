@@ -4,12 +4,17 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Input;
 using AppHost;
 using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Repository;
 using Dorrora.DairySireSearch.Services;
 using Dorrora.DairySireSearch.ViewModels;
 using Dorrora.DairySireSearch.Views;
+using Dorrora.DairySireSearch.Views.Bull;
+using Dorrora.DairySireSearch.Views.Controls;
+using Skyline.Forms;
+using Syncfusion.SfDataGrid.XForms;
 using Xamarin.Forms;
 using Xunit;
 
@@ -93,6 +98,52 @@ namespace Dorrora.DairySireSearch.Tests
             await Host.Run(() => viewModel.OnAgreeClickedCommand.Execute(null));
             WaitForTheAppsWork();
             return app;
+        }
+
+        /// <summary>The app started again over the data folder, as the phone starts it after it was closed.</summary>
+        public static async Task Restart(string folder)
+        {
+            await UseDataFolder(folder);
+            BackendAddress.Url = TestBackend.Url;
+            await Host.StartApp();
+            Assert.True(Host.Settle(500, 60000));
+        }
+
+        /// <summary>
+        /// Signs in from the master menu's sign-in page with a provider's button, through the sign-in stand-in, as the
+        /// e-mail given (else the stand-in's own).
+        /// </summary>
+        public static async Task SignIn(MasterViewModel menu, Func<LoginViewModel, ICommand> provider, string email = null)
+        {
+            await Host.Run(() => menu.LoginClickedCommand.Execute(null));
+            Assert.True(Host.Settle());
+            var login = (LoginViewModel)Assert.IsType<LoginView>(AppNavigation.GetCurrentPage()).BindingContext;
+            Environment.SetEnvironmentVariable(Authenticate.EmailVariable, email);
+            try
+            {
+                await Host.Run(() => provider(login).Execute(null));
+                Assert.True(Host.Settle());
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(Authenticate.EmailVariable, null);
+            }
+            Assert.True(LoginHelper.VerifyLoginDoesTokenExist());
+        }
+
+        /// <summary>The favorite list of that name, opened from the menu's favorites, with its action menu shown.</summary>
+        public static async Task<BullFavoritesPage> OpenFavoriteListActions(MasterViewModel menu, string name)
+        {
+            await Host.Run(() => menu.FavoritesTappedCommand.Execute(null));
+            Assert.True(Host.Settle());
+            var lists = Find<SfDataGrid>(AppNavigation.GetCurrentPage());
+            await Host.Run(() => lists.Tap(lists.View.Records.Select(r => (Models.SavedFavoriteBullList)r.Data).ToList().FindIndex(l => l.SavedFavoriteBullListName == name) + 1, 0));
+            Assert.True(Host.Settle());
+            var favorites = Assert.IsType<BullFavoritesPage>(AppNavigation.GetCurrentPage());
+            var actions = favorites.FindByName<ContentButton>("kebabButton");
+            await Host.Run(() => { foreach (var tap in actions.GestureRecognizers.OfType<TapGestureRecognizer>()) tap.SendTapped(actions); });
+            Assert.True(Host.Settle());
+            return favorites;
         }
 
         /// <summary>An element and every element under it.</summary>

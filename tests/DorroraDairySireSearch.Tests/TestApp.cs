@@ -45,7 +45,7 @@ namespace Dorrora.DairySireSearch.Tests
         static AppWork work;
 
         /// <summary>Waits until the app's work is over: none of its async handlers still running, the main thread quiet.</summary>
-        static void WaitForTheAppsWork()
+        public static void WaitForTheAppsWork()
         {
             long end = Environment.TickCount64 + 120000;
             while (!Host.Settle(500) || work.Running)
@@ -138,7 +138,8 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.True(Host.Settle());
             var lists = Find<SfDataGrid>(AppNavigation.GetCurrentPage());
             await Host.Run(() => lists.Tap(lists.View.Records.Select(r => (Models.SavedFavoriteBullList)r.Data).ToList().FindIndex(l => l.SavedFavoriteBullListName == name) + 1, 0));
-            Assert.True(Host.Settle());
+            // The page loads the list's bulls from the database, which the main thread does not wait on.
+            WaitForTheAppsWork();
             var favorites = Assert.IsType<BullFavoritesPage>(AppNavigation.GetCurrentPage());
             var actions = favorites.FindByName<ContentButton>("kebabButton");
             await Host.Run(() => { foreach (var tap in actions.GestureRecognizers.OfType<TapGestureRecognizer>()) tap.SendTapped(actions); });

@@ -83,6 +83,23 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
         }
 
         /// <summary>
+        /// Runs a change to the local store once no push is sending rows, so that the change is
+        /// neither folded into an operation being sent nor overwritten by the backend's answer.
+        /// </summary>
+        internal async Task WhenNotPushingAsync(Action change)
+        {
+            await pushLock.WaitAsync();
+            try
+            {
+                change();
+            }
+            finally
+            {
+                pushLock.Release();
+            }
+        }
+
+        /// <summary>
         /// Queues a local change, folding it into a change already queued for the same item: an
         /// insert or update followed by updates stays one operation (sent with the row as it is at
         /// push time), an insert followed by a delete is dropped, an update followed by a delete
@@ -391,14 +408,16 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
                 item[MobileServiceSystemColumns.Id] = id;
                 MobileServiceJson.Serializer.Populate(item.CreateReader(), instance);
             }
-            if (Store.Lookup(TableName, id) != null)
+            return context.WhenNotPushingAsync(() =>
             {
-                throw new InvalidOperationException("An item with id '" + id + "' already exists in table '" + TableName + "'.");
-            }
-            Store.Upsert(TableName, item);
-            context.Enqueue(TableName, id, MobileServiceTableOperationKind.Insert, null);
-            context.Changed(TableName, id);
-            return Task.CompletedTask;
+                if (Store.Lookup(TableName, id) != null)
+                {
+                    throw new InvalidOperationException("An item with id '" + id + "' already exists in table '" + TableName + "'.");
+                }
+                Store.Upsert(TableName, item);
+                context.Enqueue(TableName, id, MobileServiceTableOperationKind.Insert, null);
+                context.Changed(TableName, id);
+            });
         }
 
         public Task UpdateAsync(T instance)
@@ -420,17 +439,19 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
             var item = MobileServiceJson.ToJObject(instance);
             string id = MobileServiceJson.IdOf(item);
             bool delete = kind == MobileServiceTableOperationKind.Delete;
-            if (delete)
+            return context.WhenNotPushingAsync(() =>
             {
-                Store.Delete(TableName, id);
-            }
-            else
-            {
-                Store.Upsert(TableName, item);
-            }
-            context.Enqueue(TableName, id, kind, delete ? item : null);
-            context.Changed(TableName, id);
-            return Task.CompletedTask;
+                if (delete)
+                {
+                    Store.Delete(TableName, id);
+                }
+                else
+                {
+                    Store.Upsert(TableName, item);
+                }
+                context.Enqueue(TableName, id, kind, delete ? item : null);
+                context.Changed(TableName, id);
+            });
         }
 
         string PullPointKey(string queryId)
@@ -441,7 +462,8 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
         /// <summary>
         /// Pushes first when the table has pending changes, then GETs the table's rows (with a
         /// query id, only those updated since that query's last pull, deleted ones included) and
-        /// keeps those the query selects; rows the backend marks deleted leave the local store.
+        /// keeps those the query selects; rows the backend marks deleted leave the local store. A
+        /// row changed locally since the push keeps its change, which the next push sends.
         /// </summary>
         public async Task PullAsync(string queryId, IMobileServiceTableQuery<T> query)
         {
@@ -455,28 +477,35 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
             var rows = (JArray)MobileServiceJson.Parse(await context.Client.SendAsync(HttpMethod.Get, path, null, null));
             var selection = (MobileServiceTableQuery<T>)(query ?? CreateQuery());
             DateTimeOffset? latest = null;
-            foreach (JObject row in rows)
+            await context.WhenNotPushingAsync(() =>
             {
-                string id = MobileServiceJson.IdOf(row);
-                var updatedAt = (DateTimeOffset?)row[MobileServiceSystemColumns.UpdatedAt];
-                if (updatedAt != null && (latest == null || updatedAt > latest))
+                foreach (JObject row in rows)
                 {
-                    latest = updatedAt;
+                    string id = MobileServiceJson.IdOf(row);
+                    var updatedAt = (DateTimeOffset?)row[MobileServiceSystemColumns.UpdatedAt];
+                    if (updatedAt != null && (latest == null || updatedAt > latest))
+                    {
+                        latest = updatedAt;
+                    }
+                    if (Store.ReadOperations(TableName).Any(o => o.ItemId == id))
+                    {
+                        continue;
+                    }
+                    if ((bool?)row[MobileServiceSystemColumns.Deleted] == true)
+                    {
+                        Store.Delete(TableName, id);
+                    }
+                    else if (selection.Apply(new[] { MobileServiceJson.ToItem<T>(row) }).Any())
+                    {
+                        Store.Upsert(TableName, row);
+                    }
+                    else
+                    {
+                        continue;
+                    }
+                    context.Changed(TableName, id);
                 }
-                if ((bool?)row[MobileServiceSystemColumns.Deleted] == true)
-                {
-                    Store.Delete(TableName, id);
-                }
-                else if (selection.Apply(new[] { MobileServiceJson.ToItem<T>(row) }).Any())
-                {
-                    Store.Upsert(TableName, row);
-                }
-                else
-                {
-                    continue;
-                }
-                context.Changed(TableName, id);
-            }
+            });
             if (queryId != null && latest != null)
             {
                 Store.SetConfig(pointKey, latest.Value.ToString("o"));

@@ -479,6 +479,7 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
             DateTimeOffset? latest = null;
             await context.WhenNotPushingAsync(() =>
             {
+                var queuedIds = new HashSet<string>(Store.ReadOperations(TableName).Select(o => o.ItemId));
                 foreach (JObject row in rows)
                 {
                     string id = MobileServiceJson.IdOf(row);
@@ -487,7 +488,7 @@ namespace Microsoft.WindowsAzure.MobileServices.Sync
                     {
                         latest = updatedAt;
                     }
-                    if (Store.ReadOperations(TableName).Any(o => o.ItemId == id))
+                    if (queuedIds.Contains(id))
                     {
                         continue;
                     }

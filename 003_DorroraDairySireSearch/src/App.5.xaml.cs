@@ -51,7 +51,7 @@ namespace Dorrora.DairySireSearch
 			{
 				Margin = new Thickness(0),
 				Padding = new Thickness(0),
-				BackgroundColor = (Color)Resources["Background"],
+				BackgroundColor = Color.Transparent,
 				CornerRadius = 25,
 				HeightRequest = 50,
 				HorizontalOptions = LayoutOptions.Center,

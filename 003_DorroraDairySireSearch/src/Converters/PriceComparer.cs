@@ -12,8 +12,10 @@ namespace Dorrora.DairySireSearch.Converters
         {
             BullListDisplayModel first = (BullListDisplayModel)x;
             BullListDisplayModel second = (BullListDisplayModel)y;
-            // Pairs where either price is null compare equal, so unpriced bulls keep no fixed
-            // position in the sort.
+            // Unpriced bulls sort after priced bulls in either direction and compare equal
+            // to each other.
+            if (first.RetailPrice.HasValue != second.RetailPrice.HasValue)
+                return first.RetailPrice.HasValue ? -1 : 1;
             if (first.RetailPrice > second.RetailPrice && first.RetailPrice.HasValue && second.RetailPrice.HasValue)
                 return SortDirection == ListSortDirection.Ascending ? 1 : -1;
             else if (first.RetailPrice < second.RetailPrice && first.RetailPrice.HasValue && second.RetailPrice.HasValue)

@@ -104,8 +104,7 @@ namespace Dorrora.DairySireSearch.Helpers
                 // Star adding table with header
                 PdfGrid pdfHeaderGrid = new PdfGrid();
                 // The order of this list is the column order. Row cells are filled in the same
-                // order further down, and later code reaches columns by position (1 for status, 11
-                // for the long name).
+                // order further down, and later code reaches the long name column by position (9).
                 List<string> headerFields = new List<string>() { "AnimalName", "Status", "LifetimeMerit", "ProductionMerit", "ReproductiveMerit", "Calving", "Type", "DCE", "SCE", "LongName", "NAAB", "BD" };
                 var hasIndustryIndexField = headerFields.Contains("IndustryIndexValue");
                 var headerTable = new DataTable();
@@ -164,7 +163,7 @@ namespace Dorrora.DairySireSearch.Helpers
                 PdfGridRow pdfGridHeaderRow = pdfHeaderGrid.Rows.Add();
                 // Header cells are filled by position from headerFields, so the header labels line
                 // up with the row values only while both follow the same order.
-                for (int i = 0; i < count; i++)
+                for (int i = 0; i < count && i < pdfGridHeaderRow.Cells.Count; i++)
                 {
                     if (!toRemoveList.Contains(headerFields[i]))
                     {
@@ -287,17 +286,17 @@ namespace Dorrora.DairySireSearch.Helpers
 
                         if (headerFields.Contains("ProductionMerit") && AppRepository.Instance.TraitClassificationRepository.fetch("PM$", breedTraitKeys, breed) != null)
                         {
-                            if (double.TryParse(typeof(Bull).GetProperty("PM$").GetValue(bull)?.ToString(), out traitValue))
+                            if (double.TryParse(typeof(Bull).GetProperty("PM$")?.GetValue(bull)?.ToString(), out traitValue))
                             {
                                 pdfGridRow.Cells[pdfGridRowIndex].Value = string.Format("{0:0}", traitValue);
                                 pdfGridRow.Cells[pdfGridRowIndex].Style.Font = font15;
-                                height = pdfGridRow.Cells[pdfGridRowIndex].Style.Font.MeasureString(typeof(Bull).GetProperty("PM$").GetValue(bull)?.ToString()).Height;
+                                height = pdfGridRow.Cells[pdfGridRowIndex].Style.Font.MeasureString(typeof(Bull).GetProperty("PM$")?.GetValue(bull)?.ToString() ?? string.Empty).Height;
                             }
                             else
                             {
                                 pdfGridRow.Cells[pdfGridRowIndex].Value = string.Empty;
                                 pdfGridRow.Cells[pdfGridRowIndex].Style.Font = font15;
-                                height = pdfGridRow.Cells[pdfGridRowIndex].Style.Font.MeasureString(typeof(Bull).GetProperty("PM$").GetValue(bull)?.ToString()).Height;
+                                height = pdfGridRow.Cells[pdfGridRowIndex].Style.Font.MeasureString(typeof(Bull).GetProperty("PM$")?.GetValue(bull)?.ToString() ?? string.Empty).Height;
                             }
 
                             //Set color for ProductionMerit based on value
@@ -328,17 +327,17 @@ namespace Dorrora.DairySireSearch.Helpers
 
                         if (headerFields.Contains("ReproductiveMerit") && AppRepository.Instance.TraitClassificationRepository.fetch("RM$", breedTraitKeys, breed) != null)
                         {
-                            if (double.TryParse(typeof(Bull).GetProperty("RM$").GetValue(bull)?.ToString(), out traitValue))
+                            if (double.TryParse(typeof(Bull).GetProperty("RM$")?.GetValue(bull)?.ToString(), out traitValue))
                             {
                                 pdfGridRow.Cells[pdfGridRowIndex].Value = string.Format("{0:0}", traitValue);
                                 pdfGridRow.Cells[pdfGridRowIndex].Style.Font = font15;
-                                height = pdfGridRow.Cells[pdfGridRowIndex].Style.Font.MeasureString(typeof(Bull).GetProperty("RM$").GetValue(bull)?.ToString()).Height;
+                                height = pdfGridRow.Cells[pdfGridRowIndex].Style.Font.MeasureString(typeof(Bull).GetProperty("RM$")?.GetValue(bull)?.ToString() ?? string.Empty).Height;
                             }
                             else
                             {
                                 pdfGridRow.Cells[pdfGridRowIndex].Value = string.Empty;
                                 pdfGridRow.Cells[pdfGridRowIndex].Style.Font = font15;
-                                height = pdfGridRow.Cells[pdfGridRowIndex].Style.Font.MeasureString(typeof(Bull).GetProperty("RM$").GetValue(bull)?.ToString()).Height;
+                                height = pdfGridRow.Cells[pdfGridRowIndex].Style.Font.MeasureString(typeof(Bull).GetProperty("RM$")?.GetValue(bull)?.ToString() ?? string.Empty).Height;
                             }
 
                             //Set color for ReproductiveMerit based on value
@@ -611,25 +610,27 @@ namespace Dorrora.DairySireSearch.Helpers
                 {
                     for (int i = 0; i < pdfHeaderGrid.Rows.Count; i++)
                     {
-                        // Covers every row, including the header row, and marks rows whose second
-                        // cell contains "V".
-                        if (pdfHeaderGrid.Rows[i].Cells[1].Value.ToString().Contains("V"))
+                        // Skips the header row and marks rows whose bull's availability status
+                        // contains "V".
+                        if (i > 0 && traits[i - 1].AvailabilityStatus?.Contains("V") == true)
                         {
-                            pdfHeaderGrid.Rows[i].Cells[0].Value = pdfHeaderGrid.Rows[i].Cells[0].Value + " <div> <img src='../Resources/vip-logo.png' height='20px' width='20px'> </div> <div><strong>" + TranslationHelper.Translate("VIPGenetics") + "</strong></div>";
+                            pdfHeaderGrid.Rows[i].Cells[0].Value = pdfHeaderGrid.Rows[i].Cells[0].Value + " " + TranslationHelper.Translate("VIPGenetics");
                         }
                     }
                     for (int i = 0; i < pdfHeaderGrid.Rows.Count; i++)
                     {
-                        // Column 11 is the long name column only when the grid has all twelve
-                        // columns.
-                        pdfHeaderGrid.Rows[i].Cells[11].Value = FormatLongName(pdfHeaderGrid.Rows[i].Cells[11].Value.ToString());
+                        // Column 9 is the long name column when the columns follow the header
+                        // field order.
+                        if (pdfHeaderGrid.Rows[i].Cells[9].Value is string longName)
+                            pdfHeaderGrid.Rows[i].Cells[9].Value = FormatLongName(longName);
                     }
                 }
                 else
                 {
                     for (int i = 0; i < pdfHeaderGrid.Rows.Count; i++)
                     {
-                        pdfHeaderGrid.Rows[i].Cells[11].Value = FormatLongName(pdfHeaderGrid.Rows[i].Cells[11].Value.ToString());
+                        if (pdfHeaderGrid.Rows[i].Cells[9].Value is string longName)
+                            pdfHeaderGrid.Rows[i].Cells[9].Value = FormatLongName(longName);
                     }
                 }
 

@@ -110,9 +110,9 @@ namespace Dorrora.DairySireSearch.Helpers
 
 
             // Only HO and JE bulls are kept; others never appear. Groups key on characters 3-4 of
-            // the NAAB code, so a code shorter than 5 characters throws, and bulls with no code
+            // the NAAB code, and bulls with no code or a code shorter than 5 characters
             // group by breed instead. Each group becomes its own page run.
-            var grouped = bulls.Where(x => x.Breed == "HO" || x.Breed == "JE").GroupBy(x => x.NAABCode?.Substring(3, 2) ?? x.Breed).Select(x => x.ToList()).ToList();
+            var grouped = bulls.Where(x => x.Breed == "HO" || x.Breed == "JE").GroupBy(x => x.NAABCode?.Length >= 5 ? x.NAABCode.Substring(3, 2) : x.Breed).Select(x => x.ToList()).ToList();
 
             foreach (var breedBulls in grouped)
             {
@@ -212,7 +212,7 @@ namespace Dorrora.DairySireSearch.Helpers
                             // Groups where every bull is unregistered, or whose NAAB code contains
                             // "XD", label the JPI column as URPI. The values still come from the
                             // JPI property.
-                            columnNames.Add((allUnregistered || subbreed.Contains("XD")) ? TranslationHelper.Translate("URPI") : TranslationHelper.Translate("JPI"));
+                            columnNames.Add((allUnregistered || subbreed?.Contains("XD") == true) ? TranslationHelper.Translate("URPI") : TranslationHelper.Translate("JPI"));
                         }
                         data.fields.Add("Fat");
                         columnNames.Add(TranslationHelper.Translate("Fat"));
@@ -252,7 +252,7 @@ namespace Dorrora.DairySireSearch.Helpers
                             data.fields.Add("LifetimeCheeseMerit");
                             columnNames.Add(TranslationHelper.Translate("LifetimeCheeseMeritAbbr"));
                             data.fields.Add("JPI");
-                            columnNames.Add((allUnregistered || subbreed.Contains("XD")) ? TranslationHelper.Translate("URPI") : TranslationHelper.Translate("JPI"));
+                            columnNames.Add((allUnregistered || subbreed?.Contains("XD") == true) ? TranslationHelper.Translate("URPI") : TranslationHelper.Translate("JPI"));
                         }
                         else 
                         {

@@ -51,10 +51,11 @@ namespace Dorrora.DairySireSearch.Helpers
             pdfDocument.PageSettings.Margins.All = 15;
 
             // Bulls are grouped by the two characters at index 3 and 4 of the NAAB code, so a code
-            // such as "123HO4567" lands in group "HO". A bull without a NAAB code is grouped by
-            // its Breed value instead. Each group becomes one page, in first-seen order.
+            // such as "123HO4567" lands in group "HO". A bull without a NAAB code, or with one
+            // shorter than 5 characters, is grouped by its Breed value instead. Each group becomes
+            // one page, in first-seen order.
             var allBreedsListOfLists = bulls
-                .GroupBy(x => x.NAABCode?.Substring(3,2) ?? x.Breed)
+                .GroupBy(x => x.NAABCode?.Length >= 5 ? x.NAABCode.Substring(3,2) : x.Breed)
                 .Select(x => x.ToList())
                 .ToList();
 
@@ -87,8 +88,8 @@ namespace Dorrora.DairySireSearch.Helpers
 
                 // Pages holding only unregistered bulls, or bulls with an XD NAAB code, use the
                 // URPI / URUI labels instead of JPI and the Jersey udder index.
-                var abbrevPTAColumnValue = (!isUnregisteredOnly && !breedCodeNAABCode.Contains("XD")) ? TranslationHelper.Translate("JPI") : TranslationHelper.Translate("URPI");
-                var abbrevUdderIndexColumnValue = (!isUnregisteredOnly && !breedCodeNAABCode.Contains("XD")) ? TranslationHelper.Translate("JerseyUdderIndex") : TranslationHelper.Translate("URUI");
+                var abbrevPTAColumnValue = (!isUnregisteredOnly && !(breedCodeNAABCode?.Contains("XD") ?? false)) ? TranslationHelper.Translate("JPI") : TranslationHelper.Translate("URPI");
+                var abbrevUdderIndexColumnValue = (!isUnregisteredOnly && !(breedCodeNAABCode?.Contains("XD") ?? false)) ? TranslationHelper.Translate("JerseyUdderIndex") : TranslationHelper.Translate("URUI");
 
                 // Draw Title
                 var titleX = 0;
@@ -195,7 +196,7 @@ namespace Dorrora.DairySireSearch.Helpers
 
                         // Inside the JE/XD branch, the NAAB code decides between the crossbred and
                         // the Jersey maximums.
-                        if (breedCodeNAABCode.Contains("XD"))
+                        if (breedCodeNAABCode?.Contains("XD") == true)
                         {
                             jerseyMax = await AppRepository.Instance.BullRepository.GetICCMaxForMixed();
                         }
@@ -396,7 +397,7 @@ namespace Dorrora.DairySireSearch.Helpers
                                                     new RectangleF(titleBox4, 135, titleBox1, 40),
                                                     new PdfStringFormat() { Alignment = PdfTextAlignment.Center });
                         }
-                        else if (breedCode == "JE")
+                        else if (breedCode == "JE" || breedCode == "XD")
                         {
                             graphics.DrawImage(chmaxIconImage, new PointF(titleBox2Text - 16, 62), new SizeF(32f, 32f));
                             graphics.DrawString($"{averageCheeseMaximizer}", poppins18, PdfBrushes.Black,
@@ -1182,7 +1183,7 @@ namespace Dorrora.DairySireSearch.Helpers
                         }
                         else if (breedCode == "JE")
                         {
-                            if (breedCodeNAABCode.Contains("XD"))
+                            if (breedCodeNAABCode?.Contains("XD") == true)
                             {
                                 var (industryAverageMilk, industryAverageFat, industryAverageProtein, industryAverageTotalProtein, industryAverageCombinedFat) = await AppRepository.Instance.BullRepository.GetAveragesForMixed();
 
@@ -1397,9 +1398,9 @@ namespace Dorrora.DairySireSearch.Helpers
                 bullModel.Breed = breedCode;
 
                 // Determine naab code
-                bullModel.NAABCode = listOfBreedBulls.Any(c => c.NAABCode.Contains("XD"))
+                bullModel.NAABCode = listOfBreedBulls.Any(c => c.NAABCode?.Contains("XD") == true)
                     ? "XD"
-                    : listOfBreedBulls.Any(c => c.NAABCode.Contains("JE"))
+                    : listOfBreedBulls.Any(c => c.NAABCode?.Contains("JE") == true)
                         ? "JE"
                         : "";
 

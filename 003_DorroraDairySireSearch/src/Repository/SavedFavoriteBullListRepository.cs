@@ -229,7 +229,7 @@ namespace Dorrora.DairySireSearch.Repository
             {
                 // If there is no current list then it creates a new List
 
-                var deserializedListOfBulls = JsonConvert.DeserializeObject<List<FavoriteBullDisplayModel>>(specificFavoriteList.SavedFavoriteBullListString);
+                var deserializedListOfBulls = specificFavoriteList.SavedFavoriteBullListString != null ? JsonConvert.DeserializeObject<List<FavoriteBullDisplayModel>>(specificFavoriteList.SavedFavoriteBullListString) : null;
 
                 // Deserializing an empty string gives null, so a new list starts here with no
                 // bulls.

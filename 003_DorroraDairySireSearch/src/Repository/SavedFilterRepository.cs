@@ -183,6 +183,7 @@ namespace Dorrora.DairySireSearch.Repository
                     foreach (var item in newFilter.FilterItems.Where(f => f.FilterType == "SelectOneFilterItem"))
                     {
                         var selected = (item as SelectOneFilterItem).SelectedItem;
+                        if (selected == null) continue;
                         (item as SelectOneFilterItem).SelectedItem = (item as SelectOneFilterItem).SelectionItems
                             .Where(c => c.DisplayText == selected.DisplayText).FirstOrDefault();
 

@@ -315,6 +315,7 @@ namespace Dorrora.DairySireSearch.Services
             // The flag is set only after the connectivity check, so an offline early return never
             // leaves it stuck.
             isSyncing = true;
+            bool showLoadingScreen = false;
 
             try
             {
@@ -325,7 +326,8 @@ namespace Dorrora.DairySireSearch.Services
                     await PurgeUserSpecifcTables();
                 }
 
-                if (ignoreWifiOnlySetting || IsWholeSchemaUpdated())
+                showLoadingScreen = ignoreWifiOnlySetting || IsWholeSchemaUpdated();
+                if (showLoadingScreen)
                 {
                     await LoadingScreenHelper.ShowLoadingScreen(TranslationHelper.Translate("Syncing"));
                 }
@@ -344,7 +346,7 @@ namespace Dorrora.DairySireSearch.Services
             // Reached after success or a caught failure, because every exception in the try block
             // is caught.
             isSyncing = false;
-            if (ignoreWifiOnlySetting || IsWholeSchemaUpdated())
+            if (showLoadingScreen)
             {
                 await LoadingScreenHelper.HideLoadingScreen();
             }

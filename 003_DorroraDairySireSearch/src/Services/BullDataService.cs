@@ -179,9 +179,9 @@ namespace Dorrora.DairySireSearch.Services
 
         public async Task GetBullDetailsAsync(HttpClient client, int startAt, int pageSize, int bullCount, int currentBullLatestCount, bool bullDataExists)
         {
-            // A resume point past the total means every page is already on disk, so nothing is
+            // A resume point at or past the total means every page is already on disk, so nothing is
             // fetched.
-            if (startAt > bullCount) return;
+            if (startAt >= bullCount) return;
 
             // counter is the 1-based number of the next page; with pageSize 5000 and startAt 10000
             // it is 3, so after this page skip becomes 15000.
@@ -196,9 +196,9 @@ namespace Dorrora.DairySireSearch.Services
             JsonSerializer serializer = new JsonSerializer();
             List<string> jsonList = new List<string>();
 
-            // The change feed is used only when the pending change count fits in one page; larger
-            // change sets fall back to the full paged download.
-            if (bullDataExists && SettingsHelper.LatestBullCount < BullDataService.pageSize)
+            // The change feed is used whenever bull data already exists; it is paged like the
+            // full download.
+            if (bullDataExists)
             {
                 //We are doing a slow sync for bull changes
                 do

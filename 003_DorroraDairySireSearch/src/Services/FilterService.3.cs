@@ -34,11 +34,11 @@ namespace Dorrora.DairySireSearch.Services
             // a missing selection, gets international pricing.
             if (filterItem?.SelectedItem?.DisplayText == "United States")
             {
-                priceType = "ConventionalUSDomestic";
+                priceType = filteringSexedSemen ? "SexedSemenUSDomestic" : "ConventionalUSDomestic";
             }
             else
             {
-                priceType = "ConventionalInternational";
+                priceType = filteringSexedSemen ? "SexedSemenInternational" : "ConventionalInternational";
             }
 
 

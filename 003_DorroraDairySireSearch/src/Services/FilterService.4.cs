@@ -191,7 +191,7 @@ namespace Dorrora.DairySireSearch.Services
             else if (filterItem.SelectedItem.DisplayText == "DaughterProven")
                 filteredBulls = filteredBullQuery.Where(b => b.IsDaughterProven == true);
             else if (filterItem.SelectedItem.DisplayText == "Both")
-                filteredBulls = filteredBullQuery.Where(b => (b.IsGenomicProven.HasValue && b.IsDaughterProven.HasValue && (b.IsGenomicProven == true || b.IsDaughterProven == true)) || b.IsGenomicProven == null);
+                filteredBulls = filteredBullQuery.Where(b => b.IsGenomicProven == true || b.IsDaughterProven == true || b.IsGenomicProven == null);
             return filteredBulls;
         }
 

@@ -86,7 +86,7 @@ namespace Dorrora.DairySireSearch.Services
                     double feedSavedMin = minMaxQuery.Where(b => b.FeedSaved.HasValue).Select(b => (double)b.FeedSaved.Value).DefaultIfEmpty().Min();
                     double feedSavedMax = minMaxQuery.Where(b => b.FeedSaved.HasValue).Select(b => (double)b.FeedSaved.Value).DefaultIfEmpty().Max();
 
-                    return new BullTraitMinMax(trait, feedSavedMin.Floor(0), feedSavedMax.Floor(0));
+                    return new BullTraitMinMax(trait, feedSavedMin.Floor(0), feedSavedMax.Ceiling(0));
                 // The key "PregCheck" reads PregCheckValue, not a property named PregCheck.
                 case "PregCheck":
 
@@ -338,7 +338,7 @@ namespace Dorrora.DairySireSearch.Services
                     double robotCompositeMin = minMaxQuery.Where(b => b.RobotComposite.HasValue).Select(b => (double)b.RobotComposite.Value).DefaultIfEmpty().Min();
                     double robotCompositeMax = minMaxQuery.Where(b => b.RobotComposite.HasValue).Select(b => (double)b.RobotComposite.Value).DefaultIfEmpty().Max();
 
-                    return new BullTraitMinMax(trait, robotCompositeMin.Floor(0), robotCompositeMax.Floor(0));
+                    return new BullTraitMinMax(trait, robotCompositeMin.Floor(0), robotCompositeMax.Ceiling(0));
                 // Percent traits use two decimal places. For example, a ProteinPercent of 0.047
                 // rounds up to 0.05 for the upper bound.
                 case "ProteinPercent":
@@ -414,7 +414,7 @@ namespace Dorrora.DairySireSearch.Services
                     double fatPercentMin = minMaxQuery.Where(b => b.FatPercent.HasValue).Select(b => (double)b.FatPercent.Value).DefaultIfEmpty().Min();
                     double fatPercentMax = minMaxQuery.Where(b => b.FatPercent.HasValue).Select(b => (double)b.FatPercent.Value).DefaultIfEmpty().Max();
 
-                    return new BullTraitMinMax(trait, fatPercentMin.Floor(2), fatPercentMax.Floor(2));
+                    return new BullTraitMinMax(trait, fatPercentMin.Floor(2), fatPercentMax.Ceiling(2));
 
                 case "UdderCleft":
                     double udderCleftMin = minMaxQuery.Where(b => b.UdderCleft.HasValue).Select(b => (double)b.UdderCleft.Value).DefaultIfEmpty().Min();

@@ -382,6 +382,8 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
                 SetSirePropertiesAsync();
             }
             
+            HasMGS = false;
+            HasMGGS = false;
             HasDam = CheckCurrentBullHasDam();
             if (HasDam) {
                 SetDamProperties();

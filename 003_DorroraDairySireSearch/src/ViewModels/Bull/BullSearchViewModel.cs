@@ -557,10 +557,12 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
         public ICommand ClearTraitSearchClickedCommand { get; private set; }
         private void OnClearTraitSearchClicked()
         {
-            // Picks the breed with code HO and clears the trait. SelectedBreedIndex, Traits and
-            // the stored settings codes are left unchanged.
+            // Picks the breed with code HO and clears the trait. SelectedBreedIndex, Traits, the
+            // first trait and the stored settings codes then follow that breed.
             SelectedBreed = Breeds.FirstOrDefault(breed => breed.Code == "HO");
             SelectedTrait = null;
+            SelectedBreedIndex = SelectedBreed.Index;
+            BreedSelectedIndexChanged(SelectedBreedIndex);
         }
 
         private void OnMenuClicked()

@@ -113,12 +113,12 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
 
             set
             {
-                // A value that is null or contains any ASCII letter is not stored in the field.
+                // A value that is null or contains any ASCII letter is not stored; the field is cleared.
                 // Only letter-free values are kept, with trailing whitespace removed. The change
                 // notification is raised in every case.
                 if (value == null || System.Text.RegularExpressions.Regex.Matches(value, "[a-zA-Z]").Count > 0)
                 {
-                    value = String.Empty;
+                    aAa = String.Empty;
                 }
                 else
                 {
@@ -158,11 +158,14 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
             // Unknown proof type shows "N/A"; otherwise the text is the translated daughter-proven
             // or genomic-proven label.
             GenomicOrDaughterProven = (bull.IsDaughterProven == null) ? "N/A" : (bull.IsDaughterProven == true) ? Helpers.TranslationHelper.Translate("DaughterProven") : Helpers.TranslationHelper.Translate("GenomicProven");
-            // IsDaughterProven is only ever set to true here, never back to false, so it keeps its
-            // previous value unless the bull is daughter proven.
+            // IsDaughterProven is true only when the bull is daughter proven, and false otherwise.
             if (bull.IsDaughterProven != null && GenomicOrDaughterProven != "N/A" && bull.IsDaughterProven == true)
             {
                 IsDaughterProven = true;
+            }
+            else
+            {
+                IsDaughterProven = false;
             }
             NumberOfDaughters = bull.NumberOfDaughters.ToString();
             // A null herd count shows "N/A" rather than an empty string.

@@ -85,7 +85,10 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.Equal("2020-01-02", ((HolsteinGeneralAttributesViewModel)await Tab(holstein, "General")).DateOfBirth);
             var production = (ProductionViewModel)await Tab(holstein, "Production");
             Assert.Equal("0.06%", production.ProductionTraits.Single(r => r.Trait == T("Fat")).ValueSecond);
-            Assert.Equal("2.80", Value(((HealthTraitsViewModel)await Tab(holstein, "Health")).HealthTraits, "SomaticCellScore"));
+            var health = (HealthTraitsViewModel)await Tab(holstein, "Health");
+            Assert.Equal("2.80", Value(health.HealthTraits, "SomaticCellScore"));
+            // A Holstein has the CDCB functional traits too.
+            Assert.Contains(health.HealthCDCBTraits, r => r.Trait == T("Mastitis"));
             var calving = ((CalvingTraitsViewModel)await Tab(holstein, "Calving")).CalvingTraits;
             Assert.Equal("2.4%", Value(calving, "SireCalvingEase"));
             Assert.Equal("6.1%", Value(calving, "DaughterStillbirth"));

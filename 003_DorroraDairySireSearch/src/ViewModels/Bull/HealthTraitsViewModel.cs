@@ -265,7 +265,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
             HealthTraits.Add(BullDetailTraitDisplayModel.CreateDetailTraitModel(TranslationHelper.Translate("HeiferConceptionRate"), DoubleRoundToNearestTenthConverter.Convert(bull.HeiferConceptionRate).ToString()));
             HealthTraits.Add(BullDetailTraitDisplayModel.CreateDetailTraitModel(TranslationHelper.Translate("SireConceptionRate"), DoubleRoundToNearestTenthConverter.Convert(bull.SireConceptionRate).ToString(), $"{TranslationHelper.Translate("Rel")} {bull.SireConceptionRateReliablity}%"));
 
-            // PregCheck rows and the CDCB section are filled for every breed except HO and JE.
+            // PregCheck rows are filled for every breed except HO and JE.
             if (!(bull.Breed == "HO" || bull.Breed == "JE") || bull.Breed == "XD")
             {
                 ShowPregCheck = true;
@@ -289,13 +289,14 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
                     ShowPregCheckPlusTwo = false;
                 }
 
-                // CDCB traits are filled only inside this branch, and within it only when
+                // CDCB traits are filled in both branches, but only when
                 // IsHolsteinJerseyOrMixedBreed is true.
                 SetCDCBFunctionalTraits(bull);
             }
             else
             {
                 ShowPregCheck = false;
+                SetCDCBFunctionalTraits(bull);
             }
 
             HealthTraits.Add(BullDetailTraitDisplayModel.CreateDetailTraitModel(TranslationHelper.Translate("ExpectedFutureInbreeding"), $"{Math.Round(bull.ExpectedFutureInbreeding.GetValueOrDefault(), 1)}%"));

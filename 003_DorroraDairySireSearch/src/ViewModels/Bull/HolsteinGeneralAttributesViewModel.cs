@@ -133,11 +133,11 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
 
             set
             {
-                // A value that is null or contains any ASCII letter is not stored. Only
+                // A value that is null or contains any ASCII letter is stored as an empty string. Only
                 // letter-free values are kept, with trailing whitespace removed.
                 if (value == null || System.Text.RegularExpressions.Regex.Matches(value, "[a-zA-Z]").Count > 0)
                 {
-                    value = String.Empty;
+                    aAa = String.Empty;
                 }
                 else
                 {
@@ -158,10 +158,10 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
 
             set
             {
-                // As with AAa, a value that is null or contains any letter is not stored.
+                // As with AAa, a value that is null or contains any letter is stored as an empty string.
                 if (value == null || System.Text.RegularExpressions.Regex.Matches(value, "[a-zA-Z]").Count > 0)
                 {
-                    value = String.Empty;
+                    dMS = String.Empty;
                 }
                 else
                 {
@@ -217,20 +217,27 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
             Polled = (bull.Polled == null) ? "" : (bull.Polled == true) ? Helpers.TranslationHelper.Translate("Polled") : Helpers.TranslationHelper.Translate("NotPolled");
             IsPolledVisible = (String.IsNullOrEmpty(Polled) || Polled == Helpers.TranslationHelper.Translate("Polled")) ? false : true;
             GenomicOrDaughterProven = (bull.IsDaughterProven == null) ? "N/A" : (bull.IsDaughterProven == true) ? Helpers.TranslationHelper.Translate("DaughterProven") : Helpers.TranslationHelper.Translate("GenomicProven");
-            // As in the Guernsey model, the daughter-proven flag is only ever raised to true,
-            // never reset to false here.
+            // The daughter-proven flag is raised to true for daughter-proven bulls and reset to
+            // false otherwise.
             if (bull.IsDaughterProven != null && GenomicOrDaughterProven != "N/A" && bull.IsDaughterProven == true)
             {
                 IsDaughterProven = true;
             }
+            else
+            {
+                IsDaughterProven = false;
+            }
             NumberOfDaughters = bull.NumberOfDaughters.ToString();
             NumberOfHerds = (bull.NumberOfHerds == null) ? "N/A" : bull.NumberOfHerds.ToString();
             PositiveRecessivesOrHaplotypes = bull.RecessivesOrHaplotypes;
-            // HasRecessivesOrHaplotypes is only set to true here, so it stays set from any earlier
-            // bull.
+            // HasRecessivesOrHaplotypes reflects only the current bull.
             if (!String.IsNullOrEmpty(PositiveRecessivesOrHaplotypes))
             {
                 HasRecessivesOrHaplotypes = true;
+            }
+            else
+            {
+                HasRecessivesOrHaplotypes = false;
             }
 
             DateOfBirth = bull.BirthDate;

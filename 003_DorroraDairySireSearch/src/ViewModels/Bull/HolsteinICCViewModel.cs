@@ -98,7 +98,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
 
         public void AddRowsToPieChartData(Models.Bull bull)
         {
-            var total = bull.ProductionEfficiency + bull.FertilityAndFitness + bull.Health;
+            var total = bull.ProductionEfficiency.GetValueOrDefault() + bull.FertilityAndFitness.GetValueOrDefault() + bull.Health.GetValueOrDefault();
 
             // Slice order is PREF, FERT, SUST, while the list above uses a different order; keep
             // the order in line with the chart's colours and legend if those rely on it.

@@ -415,6 +415,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
                 SavedFilter = savedFilter;
 
                 FilterOptionHeaderText = savedFilter.SavedFilterName + " " + TranslationHelper.Translate("Filters");
+                await HandleSavedFilter(savedFilter);
             }
             else if (viewParameter is Models.Filters.Filter)
             {

@@ -711,7 +711,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
 
                 // A changed region refreshes the price filter. Price ranges and the price mapping
                 // column depend on the region.
-                if (previousSelectedItem?.DisplayText != value.DisplayText)
+                if (previousSelectedItem?.DisplayText != value?.DisplayText)
                 {
                     this.didMarketingListChange = true;
                     this.ResetFiltersOnMarketingListChange();
@@ -1522,6 +1522,8 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
                     this.PriceFilter.MaximumDoubleValue = this.PriceMinMax.MaxValue;
                     this.PriceFilter.SelectedMinItem = this.PriceMinMax.MinValue;
                     this.PriceFilter.SelectedMaxItem = this.PriceMinMax.MaxValue;
+                    this.didBreedChange = false;
+                    this.didMarketingListChange = false;
                 }
                 else
                 {

@@ -276,6 +276,10 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
         /// </summary>
         private void SendICCTraitsAnalytics()
         {
+            if (Filter == null)
+            {
+                return;
+            }
             var ICCTraitsParameters = new Dictionary<string, string>();
             var nonDefaultFilters = Filter.FilterItems.Where(f => ICCFilterNames.Contains(f.Name));
             foreach (var filter in nonDefaultFilters)

@@ -764,12 +764,12 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
         /// <summary>
         /// Rebuilds a BreedSelectionItem from the display text of the saved "Breed" item. The text
         /// must match one of these exact spellings. Any other text gives an empty code, and an
-        /// empty code gets no breed-specific traits in OnPageLoadedAsync. This expects a "Breed"
-        /// SelectOneFilterItem with a SelectedItem to be present in the Filter.
+        /// empty code gets no breed-specific traits in OnPageLoadedAsync. A missing "Breed"
+        /// SelectOneFilterItem or SelectedItem also gives an empty code.
         /// </summary>
         private BreedSelectionItem GetBreedFromSavedFilter()
         {
-            string breedFilter = (Filter.FilterItems.Where(c => c.Name == "Breed").FirstOrDefault() as SelectOneFilterItem).SelectedItem.DisplayText;
+            string breedFilter = (Filter.FilterItems.Where(c => c.Name == "Breed").FirstOrDefault() as SelectOneFilterItem)?.SelectedItem?.DisplayText;
             // The nested conditional maps display text to a code, for example "Mixed" to "XD". The
             // comparison is exact and case-sensitive.
             string breedCode = breedFilter == "Holstein" ? "HO" : breedFilter == "Jersey" ? "JE" : breedFilter == "Ayrshire" ? "AY" : breedFilter == "BrownSwiss" ? "BS" : breedFilter == "Guernsey" ? "GU" : breedFilter == "MilkingShorthorn" ? "MS" : breedFilter == "Mixed" ? "XD" : string.Empty;

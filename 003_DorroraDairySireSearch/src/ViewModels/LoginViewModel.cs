@@ -88,9 +88,9 @@ namespace Dorrora.DairySireSearch.ViewModels
             }
             catch (Exception e)
             {
-                // The exception is captured but not shown or rethrown, so Apple sign-in failures
-                // and cancellations leave the user on this screen without a message.
+                // Apple sign-in failures and cancellations are shown to the user in an alert.
                 var x = e.GetBaseException();
+                await AppNavigation.DisplayAlert(TranslationHelper.Translate("Error"), x.Message, TranslationHelper.Translate("Ok"));
             }
         }
         #endregion

@@ -221,7 +221,7 @@ namespace Dorrora.DairySireSearch.ViewModels
 
         public async void PopNavigationMenuItems()
         {
-            NavigationMenuItems = new ObservableCollection<NavigationMenuItem>();
+            ObservableCollection<NavigationMenuItem> menuItems = NavigationMenuItems = new ObservableCollection<NavigationMenuItem>();
 
             Action signInAction = () => { OnLoginClicked(null); };
             NavigationMenuItem signIn = new NavigationMenuItem("account_primary.png", SignInString, signInAction, false, false, false, true, true);
@@ -246,7 +246,12 @@ namespace Dorrora.DairySireSearch.ViewModels
             Action repLocatorAction = () => { OnFieldRepViewTapped(); };
             NavigationMenuItem repLocator = new NavigationMenuItem("rep_primary.png", TranslationHelper.Translate("RepLocator"), repLocatorAction);
 
-            if (await this.CanShowVIPGenetics())
+            bool canShowVIPGenetics = await this.CanShowVIPGenetics();
+            if (menuItems != NavigationMenuItems)
+            {
+                return;
+            }
+            if (canShowVIPGenetics)
             {
                 Action vipGeneticsAction = () => { OnVIPGeneticsTapped(); };
                 NavigationMenuItem vipGenetics = new NavigationMenuItem("vip_startview.png", TranslationHelper.Translate("VIPGenetics"), vipGeneticsAction);
@@ -515,7 +520,7 @@ namespace Dorrora.DairySireSearch.ViewModels
             {
                 if (user != null)
                 {
-                    settings["MarketingListKey"] = selectedMarketingList.Id.ToString();
+                    settings["MarketingListKey"] = selectedMarketingList?.Id.ToString() ?? "";
                     user.SettingsString = JsonConvert.SerializeObject(settings);
 
 

@@ -93,6 +93,10 @@ namespace Dorrora.DairySireSearch.Tests
             }
             Assert.Contains("[Device] share \"Featured sire: STERLING\": A high ICC Holstein sire. https://sire-search.example/Pages/NewsItem?id=news-2", printed.ToString());
 
+            // Before the bulls are on the phone the link's bull is not found: the tap leaves the item open.
+            await Host.Run(() => TestApp.Find<Button>(detail, b => b.Text == "Navigate To Bull").Command.Execute(null));
+            Assert.True(Host.Settle(500, 30000));
+            Assert.Same(detail, Host.VisiblePages(app).Last());
             await Host.Run(async () => await AppRepository.DairySireSearchDatabase.InsertOrReplaceAsync(new Bull { BullKey = "HOUSA0003100000", Breed = "HO", Country = "USA", RegistrationNumber = "0003100000", ShortName = "STERLING" }));
             await Host.Run(() => TestApp.Find<Button>(detail, b => b.Text == "Navigate To Bull").Command.Execute(null));
             Assert.True(Host.Settle(500, 30000));

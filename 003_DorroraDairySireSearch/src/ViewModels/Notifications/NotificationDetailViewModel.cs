@@ -85,9 +85,10 @@ namespace Dorrora.DairySireSearch.ViewModels.Notifications
             {
                 case "NavigateToBull":
                     var bullRegistrationNumber = Notification.CallToActionParameter;
-                    // The bull is used unchecked below, so a registration number with no match
-                    // would fail on bull.BullKey after the push.
+                    // A registration number with no match leaves the tap without effect.
                     var bull = await AppRepository.Instance.BullRepository.GetBullByRegistrationNumber(bullRegistrationNumber);
+                    if (bull == null)
+                        break;
                     await AppNavigation.PushAsync(new BullView(), bull);
                     // Logged after navigation, so a failed push or lookup records no event.
                     Analytics.TrackEvent("NewsItem_NavigateToBull", new Dictionary<string, string> { { "Bull", bull.BullKey } });

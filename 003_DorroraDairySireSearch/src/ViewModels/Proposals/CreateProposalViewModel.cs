@@ -464,7 +464,8 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
             }
             catch (Exception e)
             {
-                e.GetBaseException();
+                await LoadingScreenHelper.HideLoadingScreen();
+                await AppNavigation.DisplayAlert(TranslationHelper.Translate("LoadingPDF"), e.GetBaseException().Message, TranslationHelper.Translate("Ok"));
             }
         }
     }

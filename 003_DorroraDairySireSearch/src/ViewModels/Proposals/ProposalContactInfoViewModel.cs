@@ -82,6 +82,14 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
         {
             try
             {
+                // Without a stored profile there is nothing to update; the entered values stay on
+                // the document and the page closes.
+                if (user == null)
+                {
+                    await AppNavigation.PopAsync();
+                    return;
+                }
+
                 // Surrounding whitespace is trimmed before the values are written to the profile.
                 user.Name = Document.Name.Trim();
                 user.OrganizationName = Document.OrganizationName.Trim();

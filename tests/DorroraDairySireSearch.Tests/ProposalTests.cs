@@ -78,6 +78,10 @@ namespace Dorrora.DairySireSearch.Tests
                 pricing.OnConfrimPricingClickedCommand.Execute(null);
             });
             Assert.Same(proposal, Top());
+            // Opened again, the page lists the saved prices with their average.
+            await Do(() => proposal.OnPricingClickedCommand.Execute(null));
+            Assert.Equal("$21.25", ((ProposalPricingViewModel)Top()).Average);
+            await Do(() => ((ProposalPricingViewModel)Top()).OnConfrimPricingClickedCommand.Execute(null));
 
             proposal.IsPriceListToBeExported = true;
             // Saving the PDF pauses twice for half a second on timers, which the host does not count as work.

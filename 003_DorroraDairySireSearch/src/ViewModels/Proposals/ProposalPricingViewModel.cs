@@ -247,10 +247,9 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
         {
             try
             {
-                Document.Bulls.Clear();
-
                 if (await CheckIsPricingAnimalsValid())
                 {
+                    Document.Bulls.Clear();
                     foreach(ProposalBullDisplayModel proposalAnimal in PricingAnimals) 
                     {
                         // Each save gives the exported bull a new Id.
@@ -454,9 +453,8 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
             List<ProposalBullDisplayModel> proposalBullDisplayModelList = new List<ProposalBullDisplayModel>();
             foreach(Models.Bull bull in wholeBulls) 
             {
-                // Every bull in wholeBulls needs a saved entry here, because bullPricing is
-                // dereferenced without a null check.
-                var bullPricing = Document.Bulls.FirstOrDefault(x => x.BullKey == bull.BullKey);
+                // A bull without a saved entry starts as Conventional with no price or units.
+                var bullPricing = Document.Bulls.FirstOrDefault(x => x.BullKey == bull.BullKey) ?? new DocumentExportBull { BullKey = bull.BullKey, SemenType = SemenTypes.Conventional, ShouldAdjustPrice = true };
                 var wholeBull = wholeBulls.FirstOrDefault(x => x.BullKey == bull.BullKey); // we need this to get retail price
 
                 ProposalBullDisplayModel proposalBull = new ProposalBullDisplayModel
@@ -474,6 +472,8 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
                     LongName = bull.LongName,
                     NAABCode = bull.NAABCode,
                     SemenType = bullPricing.SemenType,
+                    Price = bullPricing.Price,
+                    Units = bullPricing.Units,
                     RetailPrice = wholeBull?.RetailPrice,
                     RetailPrice501 = wholeBull?.RetailPrice501 ?? default,
                     RetailPrice601 = wholeBull?.RetailPrice601 ?? default,
@@ -500,6 +500,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Proposals
             {
                 this.PricingAnimals.AddItems(proposalBullDisplayModelList);
             }
+            CaclulateAverage();
         }
 
         public void FlagBullToExcludeFromPriceChange(Tuple<string, int> bullPricingInfo = null)

@@ -13,10 +13,9 @@ namespace Dorrora.DairySireSearch.Views.Bull
     public partial class BullFavoritesPage : ContentPage
     {
         /// <summary>
-        /// Static, so the toggle state is shared by every instance of this page and outlives it; a
-        /// new page can start with the plus icon while this flag is still true.
+        /// Per instance, so each new page starts collapsed with the plus icon and the flag false.
         /// </summary>
-        static bool isClicked = false;
+        bool isClicked = false;
         public BullFavoritesPage()
         {
             // Assigns the language setting to itself; whatever the setter does runs before the

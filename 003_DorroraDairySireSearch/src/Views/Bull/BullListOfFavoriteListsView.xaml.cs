@@ -190,9 +190,9 @@ namespace Dorrora.DairySireSearch.Views.Bull
                     btnCancelEdit.IsVisible = false;
                     btnRemoveList.IsVisible = true;
                     btnEditList.IsVisible = true;
-                    // Back is hidden after leaving edit or remove mode, so the cancel button no
+                    // Back is shown after leaving edit or remove mode, since the cancel button no
                     // longer stands in for it.
-                    btnBack.IsVisible = false;
+                    btnBack.IsVisible = true;
                 }
 
                 sfGrid.Refresh();
@@ -234,6 +234,7 @@ namespace Dorrora.DairySireSearch.Views.Bull
                         catch (Exception ex)
                         {
                             ex.GetBaseException();
+                            sfGrid.GridTapped += sfGrid_GridTapped;
                         }
                     }
                     else //Remove-mode

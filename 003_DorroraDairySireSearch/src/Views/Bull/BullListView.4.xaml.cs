@@ -217,6 +217,7 @@ namespace Dorrora.DairySireSearch.Views.Bull
                 catch (Exception ex)
                 {
                     Exception baseException = ex.GetBaseException();
+                    await DisplayAlert(TranslationHelper.Translate("Error"), baseException.Message, TranslationHelper.Translate("Ok"));
                 }
                 #endregion
             }

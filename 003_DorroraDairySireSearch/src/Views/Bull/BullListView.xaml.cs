@@ -95,6 +95,7 @@ namespace Dorrora.DairySireSearch.Views.Bull
 
         public void OnTabTapped(string p)
         {
+            var previousTab = vm.selectedTabView;
             if (p == "0")
             {
                 boxViewConventionalTab.IsVisible = true;
@@ -112,10 +113,10 @@ namespace Dorrora.DairySireSearch.Views.Bull
                 vm.selectedTabView = 1;
             }
 
-            // The first tab tap forces the grid to be built for the newly shown tab, and later
-            // taps only refresh its layout. The counter is never reset, so this happens once per
-            // page instance and not once per tab.
-            if (popDataGridCount < 1)
+            // The first tap that switches tabs forces the grid to be built for the newly shown tab,
+            // and other taps only refresh its layout. The counter is never reset, so this happens
+            // once per page instance and not once per tab.
+            if (popDataGridCount < 1 && vm.selectedTabView != previousTab)
             {
                 DoOnAppearingThings(true, true);
                 popDataGridCount++;

@@ -168,6 +168,10 @@ namespace Dorrora.DairySireSearch.Tests
             Assert.True(Host.Settle(1000, 60000));
             Assert.True(saved.IsNothingInListTextDisplayed);
             Assert.Empty(await AppRepository.Instance.SavedFilterRepository.GetListOfSavedFilters());
+            // Cancel ends edit mode; back stays to leave the page.
+            await Host.Run(() => savedPage.FindByName<ContentButton>("btnCancelEdit").Command.Execute(null));
+            Assert.True(Host.Settle());
+            Assert.True(savedPage.FindByName<ContentButton>("btnBack").IsVisible);
             Assert.Empty(Host.Errors);
         }
     }

@@ -82,7 +82,7 @@ namespace Dorrora.DairySireSearch.Views.Filters
                     removeTemplate.IsHidden = true;
                     btnCancelEdit.IsVisible = false;
                     btnEditList.IsVisible = true;
-                    btnBack.IsVisible = false;
+                    btnBack.IsVisible = true;
                 }
 
                 sfGrid.Refresh();

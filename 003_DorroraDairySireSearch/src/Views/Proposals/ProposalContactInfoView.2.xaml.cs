@@ -348,9 +348,12 @@ namespace Dorrora.DairySireSearch.Views.Proposals
             rootLayout.Children.Add(topBar);
             rootLayout.Children.Add(contentFrame);
             rootLayout.Children.Add(bottomBar);
-            rootLayout.Children.Add(ActionMenu);
 
-            Content = rootLayout;
+            var pageLayout = new Grid();
+            pageLayout.Children.Add(rootLayout);
+            pageLayout.Children.Add(ActionMenu);
+
+            Content = pageLayout;
         }
 
         private static T GetResource<T>(string key)

@@ -47,6 +47,7 @@ namespace Skyline.Forms
             }
             catch
             {
+                throw;
             }
             finally
             {

@@ -252,7 +252,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
 
             // Mixed breed is recognised by "XD" anywhere in the NAAB code, not by the Breed field.
             // This flag decides whether SetCDCBFunctionalTraits adds any rows.
-            IsHolsteinJerseyOrMixedBreed = (bull.Breed == "HO" || bull.Breed == "JE" || bull.NAABCode.Contains("XD")) ? true : false;
+            IsHolsteinJerseyOrMixedBreed = (bull.Breed == "HO" || bull.Breed == "JE" || bull.NAABCode?.Contains("XD") == true) ? true : false;
 
             HealthTraits.Add(BullDetailTraitDisplayModel.CreateDetailTraitModel(TranslationHelper.Translate("ProductiveLife"), DoubleRoundToNearestTenthConverter.Convert(bull.ProductiveLife).ToString()));
             HealthTraits.Add(BullDetailTraitDisplayModel.CreateDetailTraitModel(TranslationHelper.Translate("CowLivability"), DoubleRoundToNearestTenthConverter.Convert(bull.CowLivability).ToString()));

@@ -26,11 +26,10 @@ namespace Dorrora.DairySireSearch.Views.Bull
             List<List<Object>> lists = new List<List<Object>>();
 
             // Groups by the two characters at index 3 and 4 of NAABCode, or by Breed when NAABCode
-            // is null. For a code "abcHOxyz" the key is "HO". A non-null NAABCode shorter than
-            // five characters makes Substring throw ArgumentOutOfRangeException, which aborts the
-            // whole export. GroupBy keeps groups in the order their first bull appears, so the
+            // is null or shorter than five characters. For a code "abcHOxyz" the key is "HO".
+            // GroupBy keeps groups in the order their first bull appears, so the
             // returned lists follow the favourites order.
-            var groups = listOfBullsAsBull.GroupBy(x => x.NAABCode != null ?
+            var groups = listOfBullsAsBull.GroupBy(x => x.NAABCode?.Length >= 5 ?
                                   x.NAABCode.Substring(3, 2) : x.Breed).Select(x => x.ToList())
                                   .ToList();
             // A null BindingContext, or one that is not a BullFavoritesViewModel, counts as no VIP

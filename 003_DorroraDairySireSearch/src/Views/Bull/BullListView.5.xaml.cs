@@ -254,11 +254,10 @@ namespace Dorrora.DairySireSearch.Views.Bull
             {
                 // A single bull whose NAABCode contains "XD" switches the whole Jersey export to
                 // the mixed-breed column set. The check is case-sensitive, so "xd" does not match.
-                if (listOfBullsAsBull.Any(c => c.NAABCode.Contains("XD")))
+                if (listOfBullsAsBull.Any(c => c.NAABCode?.Contains("XD") == true))
                 {
                     // Each row in an XD list becomes a mixed-breed row, including bulls whose own
-                    // code lacks "XD". Unlike the other breeds, this branch reads NAABCode on
-                    // every bull and would throw on a null code.
+                    // code lacks "XD".
                     if (SettingsHelper.IsEitherADorroraEmployeeOrDistributor())
                     {
                         foreach (var bull in listOfBullsAsBull)

@@ -231,7 +231,7 @@ namespace Dorrora.DairySireSearch.Views.Bull
                 // A JE bull whose NAABCode contains "XD" is exported with the mixed-breed layout
                 // instead of the Jersey one. The test is ordinal and case-sensitive and matches
                 // "XD" at any position in the code.
-                if (currentBull.NAABCode.Contains("XD"))//Mixed Breed
+                if (currentBull.NAABCode?.Contains("XD") == true)//Mixed Breed
                 {
                     if (SettingsHelper.IsEitherADorroraEmployeeOrDistributor())
                     {

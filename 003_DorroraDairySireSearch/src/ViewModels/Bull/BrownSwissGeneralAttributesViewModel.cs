@@ -125,22 +125,28 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
 			DateOfBirth = bull.BirthDate;
 			Company = bull.Controller;
 			GenomicOrDaughterProven = bull.IsDaughterProven != null ? (bool)bull.IsDaughterProven ? TranslationHelper.Translate("DaughterProven") : TranslationHelper.Translate("GenomicProven") : "N/A";
-			// IsDaughterProven is only ever set to true here, so reusing this instance for a
-			// genomic bull keeps an earlier true value.
+			// IsDaughterProven is true only for a daughter-proven bull.
 			if (bull.IsDaughterProven != null && GenomicOrDaughterProven != "N/A" && (bool)bull.IsDaughterProven)
 			{
 				IsDaughterProven = true;
+			}
+			else
+			{
+				IsDaughterProven = false;
 			}
 			// Unlike herds, there is no "N/A" fallback here, so a null count yields an empty
 			// string.
 			NumberOfDaughters = bull.NumberOfDaughters.ToString();
 			NumberOfHerds = bull.NumberOfHerds == null ? "N/A" : bull.NumberOfHerds.ToString();
 			PositiveRecessivesOrHaplotypes = bull.RecessivesOrHaplotypes;
-			// Like IsDaughterProven, this flag is only raised, never cleared, when the text is
-			// empty.
+			// Like IsDaughterProven, this flag reflects only the current bull.
 			if(!string.IsNullOrEmpty(PositiveRecessivesOrHaplotypes))
 			{
 				HasRecessivesOrHaplotypes = true;
+			}
+			else
+			{
+				HasRecessivesOrHaplotypes = false;
 			}
 
 			BetaCasein = bull.BetaCasein;

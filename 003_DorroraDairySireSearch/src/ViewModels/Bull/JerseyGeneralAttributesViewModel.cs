@@ -50,11 +50,10 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
             }
             set
             {
-                // Any letter in the value rejects it. Only the local value is cleared, so the
-                // field keeps its previous contents and only the property change is raised.
+                // Any letter in the value rejects it, and the field is cleared.
                 if (value == null || Regex.Matches(value, "[a-zA-Z]").Count > 0)
                 {
-                    value = string.Empty;
+                    aAa = string.Empty;
                 }
                 else
                 {
@@ -107,10 +106,10 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
             }
             set
             {
-                // As with AAa, a value containing letters leaves the stored DMS unchanged.
+                // As with AAa, a value containing letters clears the stored DMS.
                 if (value == null || Regex.Matches(value, "[a-zA-Z]").Count > 0)
                 {
-                    value = string.Empty;
+                    dMS = string.Empty;
                 }
                 else
                 {
@@ -257,10 +256,14 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
             GenomicOrDaughterProven = bull.IsDaughterProven == null ? "N/A" : bull.IsDaughterProven.GetValueOrDefault() ? TranslationHelper.Translate("DaughterProven") : TranslationHelper.Translate("GenomicProven");
             AAa = bull.AAA;
 
-            // IsDaughterProven is only ever set to true here and never reset to false.
+            // IsDaughterProven is true only for a daughter-proven bull.
             if (bull.IsDaughterProven != null && (GenomicOrDaughterProven != "N/A" && bull.IsDaughterProven.GetValueOrDefault()))
             {
                 IsDaughterProven = true;
+            }
+            else
+            {
+                IsDaughterProven = false;
             }
 
             // A null count gives an empty string from ToString, replacing the "N/A" default; herds
@@ -269,10 +272,14 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
             NumberOfHerds = !bull.NumberOfHerds.HasValue ? "N/A" : bull.NumberOfHerds.ToString();
             PositiveRecessivesOrHaplotypes = bull.RecessivesOrHaplotypes;
 
-            // The flag is only ever set to true; it never goes back to false within this method.
+            // The flag reflects only the current bull.
             if (!string.IsNullOrEmpty(PositiveRecessivesOrHaplotypes))
             {
                 HasRecessivesOrHaplotypes = true;
+            }
+            else
+            {
+                HasRecessivesOrHaplotypes = false;
             }
 
             BetaCasein = bull.BetaCasein;

@@ -98,8 +98,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
 
         public void AddRowsToPieChartData(Models.Bull bull)
         {
-            // A single null component makes the total null, and it converts to 0 for every slice.
-            var total = bull.CheeseMaximizer + bull.Sustainability + bull.Fertility;
+            var total = bull.CheeseMaximizer.GetValueOrDefault() + bull.Sustainability.GetValueOrDefault() + bull.Fertility.GetValueOrDefault();
 
             // Slice order is ChMAX, SUST, FERT, which differs from the list order above.
             PieChartData.Add(new ICCChartModel("ChMAX", bull.CheeseMaximizer.GetValueOrDefault(), Convert.ToDouble(total)));

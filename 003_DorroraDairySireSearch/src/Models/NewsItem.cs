@@ -137,10 +137,12 @@ namespace Dorrora.DairySireSearch.Models
             switch (CallToAction)
             {
                 // The parameter is read as a bull registration number and the found bull is passed
-                // to the view as navigation data.
+                // to the view as navigation data; a number with no match leaves the tap without effect.
                 case "NavigateToBull":
                     var bullRegistrationNumber = CallToActionParameter;
                     var bull = await AppRepository.Instance.BullRepository.GetBullByRegistrationNumber(bullRegistrationNumber);
+                    if (bull == null)
+                        break;
                     await AppNavigation.PushAsync(new BullView(), bull);
                     break;
                 // The parameter is read as an absolute URL; a malformed value makes the Uri

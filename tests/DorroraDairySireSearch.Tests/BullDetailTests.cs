@@ -20,7 +20,7 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Job 8: a bull opened from the start page shows every tab of BullView for its breed; a pedigree
+    // A bull opened from the start page shows every tab of BullView for its breed; a pedigree
     // tap opens the ancestor when it is in the data, and otherwise shows the not-found alert.
     [Collection("Host")]
     public class BullDetailTests

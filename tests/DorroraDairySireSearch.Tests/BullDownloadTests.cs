@@ -15,7 +15,7 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Job 3: the bull download on first start, the refresh check, a changed bull picked up, the full
+    // The bull download on first start, the refresh check, a changed bull picked up, the full
     // re-download, and a broken download resumed.
     [Collection("Host")]
     public class BullDownloadTests

@@ -25,10 +25,10 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Job 7 on the sample bulls: the Jersey JPI tile's list (MARIGOLD, TANNER) sorted by the index
+    // On the sample bulls: the Jersey JPI tile's list (MARIGOLD, TANNER) sorted by the index
     // and by price, exported with nothing picked (every bull of the tab); a name search's list with
     // two bulls picked in multi-select, exported to Excel (both exports) and to the PDF bull list,
-    // or added to one favorite list (job 9).
+    // or added to one favorite list.
     [Collection("Host")]
     public class BullListViewTests
     {

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Jobs 2 and 13: the master menu's rows open each of its pages, shows its settings, contact and legal panels,
+    // The master menu's rows open each of its pages, shows its settings, contact and legal panels,
     // and hands calls, e-mail and the legal links to the device;
     // the language page changes the language.
     [Collection("Host")]

@@ -20,7 +20,7 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Jobs 11 and 14: the news fetched from the backend stand-in is listed, an item opens from its
+    // The news fetched from the backend stand-in is listed, an item opens from its
     // app link with its text and shares its link, a Highlights link opens the bull, and a link to
     // an unknown page shows the parse-issue alert.
     [Collection("Host")]

@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Job 10: a proposal for the bulls of a favorite list, opened from the list's action menu by a signed-in distributor:
+    // A proposal for the bulls of a favorite list, opened from the list's action menu by a signed-in distributor:
     // contact info, cover image and prices through the view models, then CreatePDFCommand writes the proposal PDF through the host.
     [Collection("Host")]
     public class ProposalTests

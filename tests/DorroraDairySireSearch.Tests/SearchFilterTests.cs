@@ -24,7 +24,7 @@ using Xunit;
 
 namespace Dorrora.DairySireSearch.Tests
 {
-    // Jobs 4 to 6, on the sample bulls (Jerseys: MARIGOLD ICC 1211 A2A2, TANNER ICC 1324 A1A2): direct search by name and code from the search page, a breed and index
+    // On the sample bulls (Jerseys: MARIGOLD ICC 1211 A2A2, TANNER ICC 1324 A1A2): direct search by name and code from the search page, a breed and index
     // with an ICC maximum and a beta casein choice, saved, applied again after a restart, deleted.
     [Collection("Host")]
     public class SearchFilterTests
@@ -50,7 +50,7 @@ namespace Dorrora.DairySireSearch.Tests
         static List<string> Matching(FilterOptionsViewModel options) =>
             new FilterService().FilterBullList(options.Filter, options.Bulls, false).Select(b => b.ShortName).OrderBy(n => n).ToList();
 
-        // Job 5: on the Holstein TPI list's production page, a minimum typed into the Milk row leaves the bulls at or above it.
+        // On the Holstein TPI list's production page, a minimum typed into the Milk row leaves the bulls at or above it.
         [Fact]
         public async Task MilkMinimumAppliedLeavesTheBullsAtOrAboveIt()
         {

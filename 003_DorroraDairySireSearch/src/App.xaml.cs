@@ -26,7 +26,7 @@ namespace Dorrora.DairySireSearch
         {
             SyncfusionLicenseProvider.RegisterLicense("YOUR_SYNCFUSION_LICENSE_KEY");
             TranslationHelper.CheckAndSetSelectedLanguage();
-            // App.2's converters, icon strings, styles and templates, which App.xaml's styles use.
+            // App.Resources.xaml.cs's converters, icon strings, styles and templates, which App.xaml's styles use.
             InitializeResources();
             InitializeComponent();
             ApplicationContext.Initialize();

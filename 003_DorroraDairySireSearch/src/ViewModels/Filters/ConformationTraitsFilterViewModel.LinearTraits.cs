@@ -9,7 +9,7 @@ namespace Dorrora.DairySireSearch.ViewModels.Filters
     /// <summary>
     /// The linear type traits from rump angle to teat length, which none of the other pieces
     /// carries: the same add-or-adopt filter item and checked selected ends as Stature and the
-    /// other traits. Rear teat rear view has its Pop method in piece 5.
+    /// other traits. Rear teat rear view has its Pop method in ConformationTraitsFilterViewModel.UdderAndMobility.cs.
     /// </summary>
     public partial class ConformationTraitsFilterViewModel : BasePageViewModel
     {

@@ -25,7 +25,7 @@ namespace Dorrora.DairySireSearch.Views.App
         }
 
         // The loaders of the two item templates that InitializeComponent adds: the row cells of
-        // pieces 3 (unselected) and 4 (selected).
+        // SettingsContentView.UnselectedItemTemplate.xaml.cs and .SelectedItemTemplate.xaml.cs.
         private object LoadUnselectedItemTemplate() => CreateSettingsItemCell();
 
         private object LoadSelectedItemTemplate() => new fv().LoadDataTemplate();

@@ -9,7 +9,7 @@ namespace Dorrora.DairySireSearch.Views.App
     /// </summary>
     public partial class SettingsContentView : ContentView
     {
-        private sealed partial class fv
+        private sealed partial class SelectedItemTemplate
         {
             private object[] parentValues;
 

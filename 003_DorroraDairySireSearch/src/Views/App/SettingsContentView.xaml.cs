@@ -28,6 +28,6 @@ namespace Dorrora.DairySireSearch.Views.App
         // SettingsContentView.UnselectedItemTemplate.xaml.cs and .SelectedItemTemplate.xaml.cs.
         private object LoadUnselectedItemTemplate() => CreateSettingsItemCell();
 
-        private object LoadSelectedItemTemplate() => new fv().LoadDataTemplate();
+        private object LoadSelectedItemTemplate() => new SelectedItemTemplate().LoadDataTemplate();
     }
 }

@@ -8,7 +8,7 @@ namespace Dorrora.DairySireSearch.Views.Proposals {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     [XamlFilePath("Views\\Proposals\\ProposalCoverImageView.xaml")]
     public partial class ProposalCoverImageView : ContentPage {
-        private sealed partial class aq {
+        private sealed partial class CarouselItemTemplate {
             
             internal object LoadDataTemplate() {
                 var coverImageLayout = new StackLayout();

@@ -89,8 +89,8 @@ namespace Dorrora.DairySireSearch.ViewModels
             catch (Exception e)
             {
                 // Apple sign-in failures and cancellations are shown to the user in an alert.
-                var x = e.GetBaseException();
-                await AppNavigation.DisplayAlert(TranslationHelper.Translate("Error"), x.Message, TranslationHelper.Translate("Ok"));
+                var baseException = e.GetBaseException();
+                await AppNavigation.DisplayAlert(TranslationHelper.Translate("Error"), baseException.Message, TranslationHelper.Translate("Ok"));
             }
         }
         #endregion

@@ -45,10 +45,6 @@ namespace Skyline.Forms
                 else
                     _executeWithParameter(parameter);
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 this._viewModel.IsExecutingCommand = false;

@@ -288,16 +288,15 @@ namespace Dorrora.DairySireSearch.ViewModels.Bull
                 {
                     ShowPregCheckPlusTwo = false;
                 }
-
-                // CDCB traits are filled in both branches, but only when
-                // IsHolsteinJerseyOrMixedBreed is true.
-                SetCDCBFunctionalTraits(bull);
             }
             else
             {
                 ShowPregCheck = false;
-                SetCDCBFunctionalTraits(bull);
             }
+
+            // CDCB traits are filled for every breed, but only when IsHolsteinJerseyOrMixedBreed
+            // is true.
+            SetCDCBFunctionalTraits(bull);
 
             HealthTraits.Add(BullDetailTraitDisplayModel.CreateDetailTraitModel(TranslationHelper.Translate("ExpectedFutureInbreeding"), $"{Math.Round(bull.ExpectedFutureInbreeding.GetValueOrDefault(), 1)}%"));
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Dorrora.DairySireSearch.Helpers;
 using Dorrora.DairySireSearch.Models;
 using Dorrora.DairySireSearch.Models.Filters;
@@ -10,9 +11,10 @@ namespace Dorrora.DairySireSearch.Repository
     public class MarketingListBullRepository
     {
         /// <summary>
-        /// Async void: callers cannot await it and exceptions are not returned to them.
+        /// Returns a task, so a caller can await the replace before reading the bull's lists, and its
+        /// exceptions reach that caller.
         /// </summary>
-        public async void Save(List<MarketingListBull> marketingLists, string bullKey)
+        public async Task Save(List<MarketingListBull> marketingLists, string bullKey)
         {
             // Replaces all marketing-list rows for the bull: old rows are deleted one by one
             // before the new list is inserted.

@@ -16,7 +16,7 @@ namespace Dorrora.DairySireSearch.Views.Bull
         #region Filter columns
         /// <summary>
         /// Builds the sexed grid's trait columns from the active filters, inserting from position 2
-        /// so the first columns stay in front, then attaches the shared average row once.
+        /// so the first columns stay in front, then attaches its average row in place of the last one.
         /// </summary>
         private void PopDataGridColumnsSexed()
         {
@@ -95,12 +95,10 @@ namespace Dorrora.DairySireSearch.Views.Bull
                 }
             }
 
-            // The summary row object is reused between rebuilds; adding it only when none is
-            // attached keeps a single average row.
-            if (sfGridSexed.TableSummaryRows.Count == 0)
-            {
-                sfGridSexed.TableSummaryRows.Add(summaryRowSexed);
-            }
+            // Each rebuild fills a new summary row, which replaces the attached one so a single
+            // average row shows the current columns.
+            sfGridSexed.TableSummaryRows.Clear();
+            sfGridSexed.TableSummaryRows.Add(summaryRowSexed);
         }
         /// <summary>
         /// Removal is by position, so the caller must pass the index where the matching column

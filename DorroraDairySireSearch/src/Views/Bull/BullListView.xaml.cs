@@ -177,9 +177,8 @@ namespace Dorrora.DairySireSearch.Views.Bull
                     cvSexedTab.IsEnabled = true;
                 }
                 
-                // A new summary row is created each time the page appears. A row already attached
-                // to the grid stays in TableSummaryRows, so the index and trait summaries added
-                // later go to this new, unattached instance.
+                // A new summary row is created each time the page appears. A rebuild of the grid
+                // fills it and puts it in place of the row that is attached.
                 if (vm.selectedTabView == 1)
                 {
                     summaryRowSexed = new GridTableSummaryRow();
@@ -432,10 +431,10 @@ namespace Dorrora.DairySireSearch.Views.Bull
                 }
             }
 
-            // The summary row is attached only once; later rebuilds add their summary columns to
-            // the instance that DoOnAppearingThings created.
-            if (sfGridConventional.TableSummaryRows.Count == 0)
-                sfGridConventional.TableSummaryRows.Add(summaryRowConventional);
+            // Each rebuild fills the row that DoOnAppearingThings created, so it replaces the one
+            // attached before.
+            sfGridConventional.TableSummaryRows.Clear();
+            sfGridConventional.TableSummaryRows.Add(summaryRowConventional);
         }
     }
 }

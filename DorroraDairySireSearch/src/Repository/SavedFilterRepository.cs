@@ -82,8 +82,8 @@ namespace Dorrora.DairySireSearch.Repository
         }
 
         /// <summary>
-        /// Inserts a new filter with this name, or overwrites the JSON of the existing one. Any
-        /// exception is caught and not rethrown, so a failed save reports no failure to the caller.
+        /// Inserts a new filter with this name, or overwrites the JSON of the existing one. A failed
+        /// save is rethrown to the caller.
         /// </summary>
         public async Task AddFilterToFavorites(Filter filter, string savedFilterName)
         {
@@ -137,6 +137,7 @@ namespace Dorrora.DairySireSearch.Repository
             catch (Exception e)
             {
                 var ex = e.GetBaseException();
+                throw;
             }
         }
 

@@ -28,12 +28,12 @@ namespace Dorrora.DairySireSearch.Helpers
         /// </summary>
         /// <param name="bull">The bull.</param>
         /// <param name="graphics">The graphics.</param>
-        public static async void GenerateIndividualPdfDocAsync(Bull bull, PdfGraphics graphics)
+        public static async Task GenerateIndividualPdfDocAsync(Bull bull, PdfGraphics graphics)
         {
             // Draws one bull's heading in fixed positions: name at the top, NAAB code line at y
-            // 30, optional VIP mark at the right, pedigree at y 40. The method returns void, so
-            // the caller cannot await it, and everything after the repository fetch is drawn only
-            // once that fetch completes.
+            // 30, optional VIP mark at the right, pedigree at y 40. The caller awaits the task
+            // before saving, as everything after the repository fetch is drawn only once that
+            // fetch completes.
             PdfSolidBrush brush = new PdfSolidBrush(new PdfColor(0, 149, 142));
             // ShortName is preferred, and LongName is used only when ShortName is null. The same
             // fallback is used for the LongName column of the table.
@@ -149,8 +149,9 @@ namespace Dorrora.DairySireSearch.Helpers
                 }
                 else
                 {
-                    // Integer arithmetic: (540 - 525) / 4 = 15 / 4 = 3 points per column.
-                    int WidthPerColumn = (540 - (75 * 7)) / 4;
+                    // Columns 4 to 6 share what the first four columns leave of the 540-point
+                    // width: (540 - 70 - 45 * 3) / 3 = 111 points each.
+                    int WidthPerColumn = (540 - 70 - (45 * 3)) / 3;
                     pdfHeaderGrid.Columns[4].Width = WidthPerColumn;
                     pdfHeaderGrid.Columns[5].Width = WidthPerColumn;
                     pdfHeaderGrid.Columns[6].Width = WidthPerColumn;

@@ -31,7 +31,7 @@ namespace Dorrora.DairySireSearch.Helpers
         public static async Task GenerateIndividualPdfDocAsync(Bull bull, PdfGraphics graphics)
         {
             // Draws one bull's heading in fixed positions: name at the top, NAAB code line at y
-            // 30, optional VIP mark at the right, pedigree at y 40. The caller awaits the task
+            // 30, optional VIP mark at the right, pedigree at y 40. A caller awaits the task
             // before saving, as everything after the repository fetch is drawn only once that
             // fetch completes.
             PdfSolidBrush brush = new PdfSolidBrush(new PdfColor(0, 149, 142));
